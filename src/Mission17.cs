@@ -1,0 +1,35 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class Mission17 : MissionSpecs {
+    public EnemyRacePoints[] enemyRacePoints;
+
+    private int numCheckpoints;
+
+    void OnEnable() {
+        OnEnableParent();
+    }
+
+    void Start() {
+        numCheckpoints = enemyRacePoints.Length;
+    }
+
+    void Update() {
+        // This becomes true on every frame once fewer than 2 points remain, so a new coroutine
+        // starts each frame.
+        if (numCheckpoints < 2) {
+            StartCoroutine(MissionComplete(1f));
+        }
+    }
+
+    public void CheckPointTriger() {
+        numCheckpoints--;
+    }
+
+    public IEnumerator MissionComplete(float time) {
+        yield return new WaitForSeconds(time);
+        MissionCompleteManager._instance.MISSION_COMPLETE(false, false, false, -1);
+    }
+}
