@@ -377,6 +377,14 @@ public class Ads_Manager : MonoBehaviour {
 	#endregion
 
 	#region UNITY_ADS
+	public Action _unityRewardEvent = delegate { };
+
+	public void ShowUnityRewardedAd(){
+		if (Advertisement.IsReady("rewardedVideo"))
+			Advertisement.Show("rewardedVideo", new ShowOptions { resultCallback = result => { if (result == ShowResult.Finished) _unityRewardEvent(); } });
+		else
+			Debug.Log("Advertisement not ready");
+	}
 
 	//Calll Ads with index
 	public void ShowUnityRewardedAd(int index){

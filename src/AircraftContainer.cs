@@ -121,13 +121,13 @@ public class AircraftContainer : MonoBehaviour
         {
             PlaneManager._instance.PlaneClick(MainMenuManager.instance.allPlaneRef[PlaneManager._instance.planeActiveIndex]);
         }
-        else if(PlaneManager._instance == null && GarageManager.instance == null)
+        else if(PlaneManager._instance == null)
         {
             Debug.Log("PURCHASED FROM SHOP ");
         }
         else
         {
-            GarageManager.instance.PlaneClick(MainMenuManager.instance.garagePlaneRef[GarageManager.instance.activeIndex]);
+            PlaneManager._instance.PlaneClick(MainMenuManager.instance.garagePlaneRef[PlaneManager._instance.planeActiveIndex]);
         }
         for (int i = 0; i < allAirplanesConfig.Count; i++)
         {

@@ -80,7 +80,7 @@ public class CameraFollow : MonoBehaviour
             GamePlayManager._Instance.stopClickObject.SetActive(true);
             GamePlayManager._Instance.m_GameUI.GetComponent<CanvasGroup>().alpha = 0;
 
-             if (PlayerPrefsHelper.getJoystickState() == 1)
+             if (PlayerPrefManager.getJoystickState() == 1)
             {
                 GamePlayManager._Instance.Joystick3D.SetActive(false);
             }
@@ -168,7 +168,7 @@ public class CameraFollow : MonoBehaviour
                 if (_fadeEffect.sinAngle >= 3)
                 {
                     GamePlayManager._Instance.m_GameUI.GetComponent<CanvasGroup>().alpha = 1;
-                     if (PlayerPrefsHelper.getJoystickState() == 1)
+                     if (PlayerPrefManager.getJoystickState() == 1)
                     {
                         GamePlayManager._Instance.Joystick3D.SetActive(true);
                     }
@@ -188,7 +188,7 @@ public class CameraFollow : MonoBehaviour
             {
                 GamePlayManager._Instance.stopClickObject.SetActive(false);
                  GamePlayManager._Instance.m_GameUI.GetComponent<CanvasGroup>().alpha = 1;
-                     if (PlayerPrefsHelper.getJoystickState() == 1)
+                     if (PlayerPrefManager.getJoystickState() == 1)
                     {
                         GamePlayManager._Instance.Joystick3D.SetActive(true);
                     }

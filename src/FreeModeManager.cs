@@ -163,8 +163,8 @@ public class FreeModeManager : MonoBehaviour
         // Handlers are cleared before subscribing, so a single ad reward never runs both the fuel
         // and the time handler.
         RemoveAdEvents();
-        AdManager._instance._unityRewardEvent += getFuelAndContinue;
-        AdManager._instance.ShowUnityRewardedAd();
+        Ads_Manager._instance._unityRewardEvent += getFuelAndContinue;
+        Ads_Manager._instance.ShowUnityRewardedAd();
     }
     public void getFuelAndContinue()
     {
@@ -210,8 +210,8 @@ public class FreeModeManager : MonoBehaviour
     public void showTimeAd()
     {
         RemoveAdEvents();
-        AdManager._instance._unityRewardEvent += getTimeAndContinue;
-        AdManager._instance.ShowUnityRewardedAd();
+        Ads_Manager._instance._unityRewardEvent += getTimeAndContinue;
+        Ads_Manager._instance.ShowUnityRewardedAd();
     }
     public void getTimeAndContinue()
     {
@@ -248,8 +248,8 @@ public class FreeModeManager : MonoBehaviour
 
     public void RemoveAdEvents()
     {
-        AdManager._instance._unityRewardEvent -= getTimeAndContinue;
-        AdManager._instance._unityRewardEvent -= getFuelAndContinue;
+        Ads_Manager._instance._unityRewardEvent -= getTimeAndContinue;
+        Ads_Manager._instance._unityRewardEvent -= getFuelAndContinue;
     }
     /// <summary>
     /// when replay button clicked by the user

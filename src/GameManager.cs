@@ -139,8 +139,7 @@ public class GameManager : MonoBehaviour
             Debug.Log("<color=blue>In Grade 4</color>");
             MainMenuManager.instance.m_Grades[3].SetActive(true);
         }
-        else if (PlayerPrefsHelper.getActiveGrade() == 4
-            && PlayerPrefsHelper.getLastMissionPlayedGrade5() != 5)
+        else if (PlayerPrefsHelper.getActiveGrade() == 4)
         {
             Debug.Log("<color=blue>In Grade 5</color>");
             MainMenuManager.instance.m_Grades[4].SetActive(true);

@@ -229,7 +229,7 @@ public class GamePlayManager : MonoBehaviour {
     {
         // Writes back the value it just read. This can only matter for side effects inside
         // setJoystickState, which are not shown here.
-        PlayerPrefsHelper.setJoystickState(PlayerPrefsHelper.getJoystickState());
+        PlayerPrefManager.setJoystickState(PlayerPrefManager.getJoystickState());
     }
     private void OnDestroy()
     {
@@ -688,7 +688,7 @@ public class GamePlayManager : MonoBehaviour {
 
         // Four branches cover joystick state 0 or 1, for fighter and non-fighter planes. Any other
         // stored value changes nothing. The non-fighter branches never hide Fighter_Joystick.
-        if (PlayerPrefsHelper.getJoystickState() == 1 && _aeroplaneObject.GetComponent<InputController>().isFighting)
+        if (PlayerPrefManager.getJoystickState() == 1 && _aeroplaneObject.GetComponent<InputController>().isFighting)
         {
 
             FighterUIObject.SetActive(true);
@@ -698,7 +698,7 @@ public class GamePlayManager : MonoBehaviour {
             Fighter_Joystick.SetActive(true);
 
         }
-        else if (PlayerPrefsHelper.getJoystickState() == 0 && _aeroplaneObject.GetComponent<InputController>().isFighting)
+        else if (PlayerPrefManager.getJoystickState() == 0 && _aeroplaneObject.GetComponent<InputController>().isFighting)
         {
             FighterUIObject.SetActive(true);
             Fighter_Joystick.SetActive(false);
@@ -706,7 +706,7 @@ public class GamePlayManager : MonoBehaviour {
             Joystick3D.SetActive(false);
             Tilt.SetActive(true);
         }
-        else if(PlayerPrefsHelper.getJoystickState() == 1 && !_aeroplaneObject.GetComponent<InputController>().isFighting)
+        else if(PlayerPrefManager.getJoystickState() == 1 && !_aeroplaneObject.GetComponent<InputController>().isFighting)
         {
             Debug.Log("Setting Joystick True");
 
@@ -714,7 +714,7 @@ public class GamePlayManager : MonoBehaviour {
             Joystick.SetActive(true);
             Joystick3D.SetActive(true);
         }
-        else if(PlayerPrefsHelper.getJoystickState() == 0 && !_aeroplaneObject.GetComponent<InputController>().isFighting)
+        else if(PlayerPrefManager.getJoystickState() == 0 && !_aeroplaneObject.GetComponent<InputController>().isFighting)
         {
             Debug.Log("Setting Joystick False");
             Joystick.SetActive(false);

@@ -66,6 +66,14 @@ public class GarageAnimationScript : MonoBehaviour
             indexVector = new Vector3(CyclePoints[1].position.x, m_ApContainer.Aeroplanes[index].UIObject.transform.position.y, CyclePoints[1].position.z);
             indexVectorplus = new Vector3(CyclePoints[2].position.x, m_ApContainer.Aeroplanes[index].UIObject.transform.position.y, CyclePoints[2].position.z);
         }
+        // A middle aeroplane has both neighbours: the previous one goes to the left point and the
+        // next one to the right point.
+        if (index > 0 && index < m_ApContainer.Aeroplanes.Length-1)
+        {
+            indexVectorminus = new Vector3(CyclePoints[0].position.x, m_ApContainer.Aeroplanes[index-1].UIObject.transform.position.y, CyclePoints[0].position.z);
+            indexVector = new Vector3(CyclePoints[1].position.x, m_ApContainer.Aeroplanes[index].UIObject.transform.position.y, CyclePoints[1].position.z);
+            indexVectorplus = new Vector3(CyclePoints[2].position.x, m_ApContainer.Aeroplanes[index+1].UIObject.transform.position.y, CyclePoints[2].position.z);
+        }
 
     }
    

@@ -31,16 +31,16 @@ public class GaragePlaneManagement : MonoBehaviour
             PlayerPrefsHelper.setMissionType(8);
             SetAeroplane();
         }
-        else if (MissionContainer.instance.allMissionsConfig[PlayerPrefsHelper.getMissionIndex()].m_SinglePistonLand && MissionContainer.instance.allMissionsConfig[PlayerPrefsHelper.getMissionIndex()].m_Stunt)
-        {
-            Debug.Log("SPL and Stunt");
-            PlayerPrefsHelper.setMissionType(7);
-            SetAeroplane();
-        }
         else if (MissionContainer.instance.allMissionsConfig[PlayerPrefsHelper.getMissionIndex()].m_SinglePistonLand && MissionContainer.instance.allMissionsConfig[PlayerPrefsHelper.getMissionIndex()].m_Stunt && MissionContainer.instance.allMissionsConfig[PlayerPrefsHelper.getMissionIndex()].m_Fighter)
         {
             Debug.Log("SPL and Stunt");
             PlayerPrefsHelper.setMissionType(9);
+            SetAeroplane();
+        }
+        else if (MissionContainer.instance.allMissionsConfig[PlayerPrefsHelper.getMissionIndex()].m_SinglePistonLand && MissionContainer.instance.allMissionsConfig[PlayerPrefsHelper.getMissionIndex()].m_Stunt)
+        {
+            Debug.Log("SPL and Stunt");
+            PlayerPrefsHelper.setMissionType(7);
             SetAeroplane();
         }
         

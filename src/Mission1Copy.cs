@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using UnityEngine.SocialPlatforms.Impl;
 using UnityEngine.UI;
 
 /// <summary>
@@ -302,7 +301,7 @@ public class Mission1Copy : MissionSpecs
         // more. From then until take-off, time runs at 0.1.
         if ((int)_controller.ForwardSpeed > 9.5f && isTakeOff == false)
         {
-            if (PlayerPrefsHelper.getJoystickState() == 0)
+            if (PlayerPrefManager.getJoystickState() == 0)
             {
                 takeOffTutorial.SetActive(true);
             }
@@ -340,7 +339,7 @@ public class Mission1Copy : MissionSpecs
                 {
                     if (timeTakeOFFMissionComplete <= 0)
                     {
-                        if (PlayerPrefsHelper.getJoystickState() == 0)
+                        if (PlayerPrefManager.getJoystickState() == 0)
                         {
                             tiltLeft.SetActive(true);
                         }
@@ -390,7 +389,7 @@ public class Mission1Copy : MissionSpecs
             if ((tiltLeft.activeSelf || tiltLeftJoystick.activeSelf) && orentation > rollangle || turnLeft)
             {
                 turnLeft = true;
-                if (PlayerPrefsHelper.getJoystickState() == 0)
+                if (PlayerPrefManager.getJoystickState() == 0)
                 {
                     tiltLeft.SetActive(false);
                     tiltLeftJoystick.SetActive(false);

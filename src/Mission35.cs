@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using JsonFx.Json;
 
 /// <summary>
 /// Enemy hunt that counts time up. The player's health must stay above zero until every enemy is

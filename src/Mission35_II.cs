@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using JsonFx.Json;
 
 /// <summary>
 /// Night variant of the enemy hunt. MissionCompleteTimer counts down from 200, and the third

@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using ObvevelCoder;
 using UnityEngine.SceneManagement;
-using UnityEngine.Analytics;
 using System;
 
 public class MissionCompleteManager : MonoBehaviour

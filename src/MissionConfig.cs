@@ -100,7 +100,7 @@ public class MissionConfig : MonoBehaviour
     public void Deselection()
     {
         // The button that MissionManager currently targets keeps its highlighted look.
-        if (index == MissionManager.instance.selectedTarget) return;
+        if (positionInGrade == MissionManager.instance.selectedTarget) return;
         Debug.Log("Deselection at ::" + index);
         m_LevelText.color = new Color32(255, 255, 255, 255);
         m_LevelSelected.SetActive(false);

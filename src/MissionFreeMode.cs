@@ -1,9 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using UnityEngine.SocialPlatforms;
 using UnityEngine.UI;
-using JsonFx.Json;
 
 /// <summary>
 /// Free-flight mode: counts distance flown, drains fuel while airborne, offers missions at airport

@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Assets.Scripts.TapVsTouch.Mobile;
 public class Missions : MonoBehaviour
 {
     public GameObject[] m_AllMissionObject;
@@ -12,6 +11,10 @@ public class Missions : MonoBehaviour
     private float timer;
 
     public static Missions instance;
+
+    // Mission numbers as getCurrentMission() gives them, for the garage's plane choice.
+    public const int Mystic = 20;       // the follow flight in thickening fog (Mission13)
+    public const int Hydrophobia = 10;  // the night rescue of a sinking yacht (Mission5)
 
     void Awake()
     {

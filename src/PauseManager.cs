@@ -28,9 +28,9 @@ public class PauseManager : MonoBehaviour
     /// </summary>
     void OnEnable()
     {
-        Debug.Log("On Enable called :: " + PlayerPrefsHelper.getJoystickState());
+        Debug.Log("On Enable called :: " + PlayerPrefManager.getJoystickState());
 
-        if (PlayerPrefsHelper.getJoystickState() == (int)JoystickState.TILT)
+        if (PlayerPrefManager.getJoystickState() == (int)JoystickState.TILT)
         {
             m_ControlScheme[(int)JoystickState.FIXED].GetComponent<CanvasGroup>().alpha = 0;
             m_ControlScheme[(int)JoystickState.TILT].GetComponent<CanvasGroup>().alpha = 1;
@@ -112,8 +112,8 @@ public class PauseManager : MonoBehaviour
                 case (int)Settings.ControlScheme:
                     // The new state is saved before SetContolScheme is called, so the gameplay
                     // side can read it back from PlayerPrefs.
-                    PlayerPrefsHelper.setJoystickState((int)JoystickState.TILT);
-                    Debug.Log("Joystick State :: " + PlayerPrefsHelper.getJoystickState());
+                    PlayerPrefManager.setJoystickState((int)JoystickState.TILT);
+                    Debug.Log("Joystick State :: " + PlayerPrefManager.getJoystickState());
                     GamePlayManager._Instance.SetContolScheme();
                     break;
 
@@ -128,8 +128,8 @@ public class PauseManager : MonoBehaviour
             switch (checkType)
             {
                 case (int)Settings.ControlScheme:
-                    PlayerPrefsHelper.setJoystickState((int)JoystickState.FIXED);
-                    Debug.Log("Joystick State :: " + PlayerPrefsHelper.getJoystickState());
+                    PlayerPrefManager.setJoystickState((int)JoystickState.FIXED);
+                    Debug.Log("Joystick State :: " + PlayerPrefManager.getJoystickState());
                     GamePlayManager._Instance.SetContolScheme();
                     break;
 

@@ -74,14 +74,14 @@ public class PlayerPrefManager : MonoBehaviour
 
     // Set method for state Vibration_State
 
-    public void setVibrationState(int state)
+    public static void setVibrationState(int state)
     {
         PlayerPrefs.SetInt(Vibration_State, state);
     }
 
     // Get method for state Vibration_State
 
-    public int getVibrationState()
+    public static int getVibrationState()
     {
         return PlayerPrefs.GetInt(Vibration_State);
     }

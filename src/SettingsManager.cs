@@ -1,4 +1,3 @@
-using DG.Tweening;
 using UnityEngine;
 using UnityEngine.UI;
 
@@ -54,7 +53,7 @@ public class SettingsManager : MonoBehaviour
 	/// </summary>
 	private void OnEnable()
 	{
-		Debug.Log("On Enable called :: " + PlayerPrefsHelper.getJoystickState());
+		Debug.Log("On Enable called :: " + PlayerPrefManager.getJoystickState());
 
 		setDefaultValue();
 	}
@@ -65,7 +64,7 @@ public class SettingsManager : MonoBehaviour
 	/// </summary>
 	public void setDefaultValue()
 	{
-		if(PlayerPrefsHelper.getJoystickState()==0)
+		if(PlayerPrefManager.getJoystickState()==0)
 		{
 			m_ControlScheme[1].GetComponent<CanvasGroup>().alpha = 0;
 			m_ControlScheme[0].GetComponent<CanvasGroup>().alpha = 1;
@@ -169,13 +168,13 @@ public class SettingsManager : MonoBehaviour
 			switch (checkType)
 			{
 				case 4:
-					PlayerPrefsHelper.setVibrationState(1);
-					Debug.Log("Vibraton State :: " + PlayerPrefsHelper.getVibrationState());
+					PlayerPrefManager.setVibrationState(1);
+					Debug.Log("Vibraton State :: " + PlayerPrefManager.getVibrationState());
 					break;
 
 				case 5:
-					PlayerPrefsHelper.setJoystickState(1);
-					Debug.Log("Joystick State :: " + PlayerPrefsHelper.getJoystickState());
+					PlayerPrefManager.setJoystickState(1);
+					Debug.Log("Joystick State :: " + PlayerPrefManager.getJoystickState());
 
 					// call gamplay script to update the joystick
 
@@ -196,14 +195,14 @@ public class SettingsManager : MonoBehaviour
 			{
 
 				case 4:
-					PlayerPrefsHelper.setVibrationState(0);
-					Debug.Log("Vibraton State :: " + PlayerPrefsHelper.getVibrationState());
+					PlayerPrefManager.setVibrationState(0);
+					Debug.Log("Vibraton State :: " + PlayerPrefManager.getVibrationState());
 
 					break;
 
 				case 5:
-					PlayerPrefsHelper.setJoystickState(0);
-					Debug.Log("Joystick State :: " + PlayerPrefsHelper.getJoystickState());
+					PlayerPrefManager.setJoystickState(0);
+					Debug.Log("Joystick State :: " + PlayerPrefManager.getJoystickState());
 
 					// call gamplay script to update the joystick
 

@@ -671,19 +671,20 @@ public class ShortTaskManager : MonoBehaviour
 
 
     /// <summary>
-    /// Saves the final balance after a short delay, then counts the shown value up in steps of 10
-    /// every 0.01 s, so 500 coins take about 50 steps.
+    /// Saves the final balance at once, then after a short delay counts the shown value up in steps
+    /// of 10 every 0.01 s, so 500 coins take about 50 steps.
     /// </summary>
     IEnumerator coinsValueLerp(int initialValue, int finalvalue)
     {
+        // StartCoroutine runs this first step at once, so the balance is saved before ClaimButton
+        // saves the claim; the animated text is only display and stopping the coroutine early
+        // does not lose coins.
+        PlayerPrefsHelper.SetCoins(finalvalue);
+
         // Realtime waits keep the animation running even when Time.timeScale is zero.
         yield return new WaitForSecondsRealtime(0.5f);
 
         float currentcoinValue = initialValue;
-
-        // The balance is saved before the count, so the animated text is only display and stopping
-        // the coroutine early does not lose coins.
-        PlayerPrefsHelper.SetCoins(finalvalue);
 
         Debug.Log("initial Coin Value :: " + initialValue);
         Debug.Log("final Coin Value :: " + finalvalue);

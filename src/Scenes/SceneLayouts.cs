@@ -8,5 +8,6 @@ public static class SceneLayouts
 {
     public static void RegisterAll()
     {
+        Engine.RegisterScene(1, "MainMenu", MenuLayout.Build);
     }
 }

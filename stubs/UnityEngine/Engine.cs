@@ -510,6 +510,8 @@ namespace UnityEngine
             SceneManager.s_Active = new Scene(-1, "");
             Time.Reset();
             Input.Reset();
+            AudioListener.volume = 1f; AudioListener.pause = false; RenderSettings.fogDensity = 0.01f;
+            UnityStandardAssets.CrossPlatformInput.CrossPlatformInputManager.Reset();
             PlayerPrefs.Reload();
         }
     }

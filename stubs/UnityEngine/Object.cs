@@ -59,9 +59,10 @@ namespace UnityEngine
             var found = new List<Object>();
             foreach (GameObject go in Engine.AllSceneObjects(false))
             {
+                if (!go.activeInHierarchy) continue;
                 if (type.IsInstanceOfType(go)) found.Add(go);
                 foreach (Component c in go.m_Components)
-                    if (type.IsInstanceOfType(c) && (!(c is Behaviour b) || b.enabled)) found.Add(c);
+                    if (type.IsInstanceOfType(c)) found.Add(c);
             }
             return found.ToArray();
         }

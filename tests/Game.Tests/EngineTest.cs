@@ -21,5 +21,7 @@ public abstract class EngineTest : IDisposable
     {
         Engine.Reset();
         try { Directory.Delete(DataPath, true); } catch (IOException) { }
+        // The game appends its save file names to the folder path without a separator.
+        foreach (string file in Directory.GetFiles(Path.GetTempPath(), Path.GetFileName(DataPath) + "*")) File.Delete(file);
     }
 }

@@ -1,0 +1,202 @@
+// The start, standing in for the Unity player: registers the scene layouts, loads the main menu
+// (build index 1), then runs typed commands, one a line, from standard input or the file named as
+// the first argument. See ARCHITECTURE.md "Host commands".
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+using UnityEngine.UI;
+using UnityStandardAssets.CrossPlatformInput;
+using Object = UnityEngine.Object;
+
+static class Program
+{
+    const float Frame = 1f / 30f;
+
+    static int Main(string[] args)
+    {
+        CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
+        CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+        SceneLayouts.RegisterAll();
+        if (Engine.HasScene(1)) { Engine.LoadScene(1); Engine.Step(Frame); }
+        else Console.WriteLine("no scene is laid out yet (build index 1); commands still run");
+
+        TextReader input = args.Length > 0 ? File.OpenText(args[0]) : Console.In;
+        string line;
+        while (!Engine.QuitRequested && (line = input.ReadLine()) != null)
+        {
+            line = line.Trim();
+            if (line.Length == 0 || line.StartsWith("#")) continue;
+            Console.WriteLine("> " + line);
+            List<string> words = Split(line);
+            if (words[0] == "quit") break;
+            try { Run(words[0], words.Skip(1).ToList()); }
+            catch (Exception ex) { Console.WriteLine("error: " + ex.Message); }
+        }
+        return 0;
+    }
+
+    static void Run(string command, List<string> a)
+    {
+        switch (command)
+        {
+            case "press": Need(a, 1, "press Type.Method [args]"); Press(a[0], a.Skip(1).ToList()); break;
+            case "toggle":
+                Need(a, 2, "toggle Name on|off");
+                string state = a[a.Count - 1];
+                if (state != "on" && state != "off") throw new Exception("toggle takes on or off, not " + state);
+                Toggle toggle = Find(string.Join(" ", a.Take(a.Count - 1)), true, typeof(Toggle)) as Toggle;
+                toggle.isOn = state == "on";
+                break;
+            case "axis": Need(a, 2, "axis Name value"); CrossPlatformInputManager.SetAxis(a[0], Number(a[1])); break;
+            case "key":
+                Need(a, 1, "key Name");
+                Engine.PressKey((KeyCode)Convert(a[0], typeof(KeyCode)));
+                Engine.Step(Frame);
+                break;
+            case "tilt": Need(a, 3, "tilt x y z"); Engine.SetAcceleration(new Vector3(Number(a[0]), Number(a[1]), Number(a[2]))); break;
+            case "wait": Need(a, 1, "wait seconds"); Engine.Run(Number(a[0])); break;
+            case "show": Show(); break;
+            case "prefs":
+                foreach (var p in PlayerPrefs.All)
+                    Console.WriteLine(p.Key + " = " + (p.Value is float f ? f.ToString("R") : p.Value));
+                break;
+            default: throw new Exception("unknown command: " + command + " (press, toggle, axis, key, tilt, wait, show, prefs, quit)");
+        }
+    }
+
+    static void Need(List<string> a, int count, string usage)
+    {
+        if (a.Count < count) throw new Exception("usage: " + usage);
+    }
+
+    /// <summary>Words split on blanks; "double quotes" keep a word with blanks together.</summary>
+    static List<string> Split(string line)
+    {
+        var words = new List<string>();
+        var word = new StringBuilder();
+        bool quoted = false, any = false;
+        foreach (char c in line)
+        {
+            if (c == '"') { quoted = !quoted; any = true; }
+            else if (char.IsWhiteSpace(c) && !quoted) { if (any) words.Add(word.ToString()); word.Clear(); any = false; }
+            else { word.Append(c); any = true; }
+        }
+        if (any) words.Add(word.ToString());
+        return words;
+    }
+
+    // ---- press ----
+    static void Press(string target, List<string> args)
+    {
+        int dot = target.LastIndexOf('.');
+        if (dot <= 0 || dot == target.Length - 1) throw new Exception("press takes Type.Method, not " + target);
+        string typeName = target.Substring(0, dot), methodName = target.Substring(dot + 1);
+        Type type = new[] { typeof(SceneLayouts).Assembly, Engine.StubAssembly }.SelectMany(asm => asm.GetTypes())
+            .FirstOrDefault(t => typeof(Component).IsAssignableFrom(t) && (t.Name == typeName || t.FullName == typeName || t.FullName.Replace('+', '.') == typeName))
+            ?? throw new Exception("no component type " + typeName);
+        Component instance = Object.FindObjectsOfType(type).Cast<Component>().FirstOrDefault(c => c.gameObject.activeInHierarchy)
+            ?? throw new Exception("no active " + type.Name + " in the scene");
+        MethodInfo[] methods = type.GetMethods(BindingFlags.Public | BindingFlags.Instance)
+            .Where(m => m.Name == methodName && !m.IsGenericMethodDefinition).ToArray();
+        if (methods.Length == 0) throw new Exception(type.Name + " has no public method " + methodName);
+        string why = null;
+        foreach (MethodInfo m in methods.OrderBy(m => m.GetParameters().Length))
+        {
+            ParameterInfo[] ps = m.GetParameters();
+            if (args.Count > ps.Length || ps.Skip(args.Count).Any(p => !p.IsOptional)) { why = why ?? methodName + " takes " + ps.Length + " argument(s)"; continue; }
+            object[] values;
+            try { values = ps.Select((p, i) => i < args.Count ? Convert(args[i], p.ParameterType) : p.DefaultValue).ToArray(); }
+            catch (Exception ex) { why = ex.Message; continue; }
+            try { m.Invoke(instance, values); }
+            catch (TargetInvocationException ex) { Debug.LogException(ex.InnerException ?? ex, instance); }
+            return;
+        }
+        throw new Exception(why);
+    }
+
+    static float Number(string text) { return (float)Convert(text, typeof(float)); }
+
+    static object Convert(string text, Type type)
+    {
+        try { return Parse(text, type); }
+        catch (FormatException) { throw new Exception("'" + text + "' is not a valid " + type.Name); }
+        catch (OverflowException) { throw new Exception("'" + text + "' is out of range for " + type.Name); }
+        catch (ArgumentException) when (type.IsEnum) { throw new Exception("no " + type.Name + " " + text); }
+    }
+
+    static object Parse(string text, Type type)
+    {
+        if (type == typeof(string)) return text;
+        if (type == typeof(GameObject)) return Find(text, false, null);
+        if (typeof(Component).IsAssignableFrom(type)) return Find(text, false, type);
+        if (type.IsEnum) return Enum.Parse(type, text, true);
+        if (type == typeof(int)) return int.Parse(text);
+        if (type == typeof(float)) return float.Parse(text);
+        if (type == typeof(bool)) return bool.Parse(text);
+        if (type == typeof(object))
+        {
+            if (int.TryParse(text, out int i)) return i;
+            if (float.TryParse(text, out float f)) return f;
+            if (bool.TryParse(text, out bool b)) return b;
+            return text;
+        }
+        return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
+    }
+
+    /// <summary>
+    /// The scene object with that name (or path A/B), active ones first, or that component on it.
+    /// With activeOnly, inactive objects are not taken.
+    /// </summary>
+    static Object Find(string name, bool activeOnly, Type component)
+    {
+        var all = new List<Transform>();
+        foreach (GameObject root in Engine.Roots) Collect(root.transform, all);
+        foreach (Transform t in all.OrderBy(t => t.gameObject.activeInHierarchy ? 0 : 1))
+        {
+            if (activeOnly && !t.gameObject.activeInHierarchy) continue;
+            if (t.name != name && !(name.Contains("/") && ("/" + PathOf(t)).EndsWith("/" + name.TrimStart('/')))) continue;
+            if (component == null) return t.gameObject;
+            Component c = t.GetComponent(component);
+            if (c != null) return c;
+        }
+        throw new Exception("no " + (activeOnly ? "active " : "") + "object " + name + (component != null ? " with a " + component.Name : "") + " in the scene");
+    }
+
+    static void Collect(Transform t, List<Transform> list)
+    {
+        list.Add(t);
+        for (int i = 0; i < t.childCount; i++) Collect(t.GetChild(i), list);
+    }
+
+    static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }
+
+    // ---- show ----
+    static void Show()
+    {
+        Scene scene = SceneManager.GetActiveScene();
+        Console.WriteLine("scene " + scene.buildIndex + " " + scene.name);
+        var texts = new List<string>();
+        foreach (GameObject root in Engine.Roots) ShowTree(root.transform, 1, texts);
+        foreach (string t in texts) Console.WriteLine(t);
+    }
+
+    static void ShowTree(Transform t, int depth, List<string> texts)
+    {
+        if (!t.gameObject.activeInHierarchy) return;
+        string marks = "";
+        if (t.GetComponent<Button>() != null) marks += " [button]";
+        Toggle toggle = t.GetComponent<Toggle>();
+        if (toggle != null) marks += toggle.isOn ? " [toggle on]" : " [toggle off]";
+        Console.WriteLine(new string(' ', depth * 2) + t.name + marks);
+        Text text = t.GetComponent<Text>();
+        if (text != null && text.enabled && !string.IsNullOrEmpty(text.text))
+            texts.Add(PathOf(t) + ": \"" + text.text.Replace("\r", "").Replace("\n", "\\n") + "\"");
+        for (int i = 0; i < t.childCount; i++) ShowTree(t.GetChild(i), depth + 1, texts);
+    }
+}

@@ -1,0 +1,32 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+/// <summary>
+/// An object's icon on the radar: shown while the marker is enabled, hidden while it is disabled,
+/// and kept at the object's place relative to the player, north up.
+/// </summary>
+public class MapMarker : MonoBehaviour
+{
+    public Image markerImage;
+
+    void OnEnable()
+    {
+        markerImage.enabled = true;
+    }
+
+    void OnDisable()
+    {
+        markerImage.enabled = false;
+    }
+
+    void LateUpdate()
+    {
+        MapCanvasController map = MapCanvasController._instance;
+        // No plane has spawned yet, so there is no centre to place the icon around.
+        if (map == null || map.playerTransform == null)
+            return;
+
+        Vector3 offset = transform.position - map.playerTransform.position;
+        markerImage.transform.localPosition = new Vector3(offset.x, offset.z, 0) * map.mapScale;
+    }
+}

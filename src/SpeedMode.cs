@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// The 2x speed switch on the gameplay HUD. Turning it on tells the missions (Events
+/// _speed2xDelegate) and starts the camera's 2x effect; turning it off ends the effect.
+/// </summary>
+public class SpeedMode : MonoBehaviour
+{
+    public static SpeedMode _instance;
+
+    void Awake()
+    {
+        _instance = this;
+    }
+
+    public void set2xOn(bool value)
+    {
+        // The camera runs the effect, so it goes on even if this switch is hidden meanwhile.
+        CameraFollow cameraFollow = GamePlayManager._Instance._cameraFollowScript;
+        if (value)
+        {
+            Events._Instance._speed2xDelegate();
+            cameraFollow.StartCoroutine(cameraFollow.set2xSpeedEffect(1f, true));
+        }
+        else
+        {
+            cameraFollow.StartCoroutine(cameraFollow.set2xSpeedEffectOff(1f, true));
+        }
+    }
+}

@@ -1,0 +1,14 @@
+// Stand-in for the Google Mobile Ads event arguments: Reward, AdFailedToLoadEventArgs, CustomNativeEventArgs (no fields are read).
+using System;
+
+namespace GoogleMobileAds.Api
+{
+    /// <summary>Passed with OnAdRewarded; the game reads nothing from it.</summary>
+    public class Reward : EventArgs { }
+
+    /// <summary>Named by IAdLoaderClient (src/GoogleMobileAds/Common); never raised here.</summary>
+    public class AdFailedToLoadEventArgs : EventArgs { }
+
+    /// <summary>Named by IAdLoaderClient (src/GoogleMobileAds/Common); never raised here.</summary>
+    public class CustomNativeEventArgs : EventArgs { }
+}
