@@ -22,6 +22,9 @@ static class Program
     {
         CultureInfo.DefaultThreadCurrentCulture = CultureInfo.InvariantCulture;
         CultureInfo.CurrentCulture = CultureInfo.InvariantCulture;
+        // Game logs (Debug.Log) are the Unity console's, not the player's screen: shown with --logs.
+        Application.printLogs = args.Contains("--logs");
+        args = args.Where(a => a != "--logs").ToArray();
         SceneLayouts.RegisterAll();
         if (Engine.HasScene(1)) { Engine.LoadScene(1); Engine.Step(Frame); }
         else Console.WriteLine("no scene is laid out yet (build index 1); commands still run");

@@ -1,6 +1,5 @@
 using System.Reflection;
 using UnityEngine;
-using UnityEngine.UI;
 
 /// <summary>
 /// The main menu scene (build index 1), laid out in code. Roots wake in the order they are made,

@@ -32,8 +32,10 @@ public static partial class MenuLayout
         menu.m_ModeManager = panels[1];
         home.mainMenu = panels[0];
 
-        ButtonComeEffect play = Effects.Come(Add<Image>("Play", panels[0]).gameObject);
-        play.gameObject.AddComponent<Button>();
+        GameObject play = MakeButton("Play", panels[0]);
+        play.AddComponent<Image>();
+        play.GetComponent<Button>().onClick.AddListener(menu.NextScene);
+        Effects.Come(play);
 
         ModeSelect(panels[1], canvas);
         GradeManager grades = GradeSelect(panels[2], canvas);
@@ -181,7 +183,7 @@ public static partial class MenuLayout
         manager.m_CameraAnimator = cameraAnimator;
         manager.cam = cameraRig;
         manager.BottomPanels = (RectTransform)Make("PlaneList", panel).transform;
-        manager.m_Content = new GameObject[MenuLayout.PlaneCount];
+        manager.m_Content = new GameObject[PlaneCount];
         for (int i = 0; i < manager.m_Content.Length; i++)
         {
             manager.m_Content[i] = MakeButton(planes.Aeroplanes[i].Name, manager.BottomPanels.gameObject);

@@ -2,6 +2,7 @@
 // PlayerPrefs (kept in a file under Application.persistentDataPath), and the script attributes.
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using System.Text.Json;
 
@@ -125,9 +126,9 @@ namespace UnityEngine
                 s_File = file;
                 s_Values = new Dictionary<string, object>();
                 if (File.Exists(file))
-                    foreach (var p in JsonSerializer.Deserialize<Dictionary<string, JsonElement>>(File.ReadAllText(file)))
-                        s_Values[p.Key] = p.Value.ValueKind == JsonValueKind.String ? p.Value.GetString()
-                            : p.Value.TryGetInt32(out int i) && !p.Value.GetRawText().Contains(".") ? i : (object)p.Value.GetSingle();
+                    foreach (var p in JsonSerializer.Deserialize<Dictionary<string, string[]>>(File.ReadAllText(file)))
+                        s_Values[p.Key] = p.Value[0] == "int" ? int.Parse(p.Value[1], CultureInfo.InvariantCulture)
+                            : p.Value[0] == "float" ? float.Parse(p.Value[1], CultureInfo.InvariantCulture) : (object)p.Value[1];
                 return s_Values;
             }
         }
@@ -148,9 +149,9 @@ namespace UnityEngine
         static void Set(string key, object value) { Values[key] = value; Save(); }
         public static void Save()
         {
-            var values = Values;
-            var json = new Dictionary<string, object>();
-            foreach (var p in values) json[p.Key] = p.Value is float f ? (object)(double)(decimal)f : p.Value;
+            var json = new Dictionary<string, string[]>();
+            foreach (var p in Values)
+                json[p.Key] = new[] { p.Value is int ? "int" : p.Value is float ? "float" : "string", Convert.ToString(p.Value, CultureInfo.InvariantCulture) };
             File.WriteAllText(s_File, JsonSerializer.Serialize(json));
         }
         /// <summary>All keys and values, for the host's prefs command.</summary>

@@ -384,11 +384,16 @@ namespace UnityEngine
             Type type = v.GetType();
             if (type.Assembly == StubAssembly) { try { return Activator.CreateInstance(type, true); } catch (MissingMethodException) { return v; } }
             if (!type.IsSerializable) return v;
-            object c = Activator.CreateInstance(type, true);
+            object c = NewSerialized(type);
             for (Type t = type; t != null && t != typeof(object); t = t.BaseType)
                 foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                     if (!f.IsInitOnly && !f.IsNotSerialized) f.SetValue(c, IsSerialized(f) ? CopyValue(f.GetValue(v), map, depth + 1) : f.GetValue(v));
             return c;
+        }
+        /// <summary>A serialized plain class as Unity's serializer makes it: by its parameterless constructor, else blank.</summary>
+        internal static object NewSerialized(Type type)
+        {
+            return SceneFill.HasDefaultConstructor(type) ? Activator.CreateInstance(type, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(type);
         }
         static object CloneAsset(Object original)
         {

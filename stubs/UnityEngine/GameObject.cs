@@ -94,6 +94,7 @@ namespace UnityEngine
         {
             for (Transform t = m_Transform; t != null; t = t.m_Parent)
             {
+                if (!t.gameObject.activeInHierarchy && !m_IsPrefab) continue;
                 T c = t.gameObject.GetComponent<T>();
                 if (c != null && !c.Equals(null)) return c;
             }

@@ -83,13 +83,18 @@ namespace UnityEngine
                 asset.name = name;
                 return asset;
             }
-            if (type.IsClass && (type.IsSerializable || type.Assembly == Engine.StubAssembly) && type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+            if (IsPlainSerializable(type) || type.Assembly == Engine.StubAssembly && HasDefaultConstructor(type))
             {
-                object made = Activator.CreateInstance(type, true);
+                object made = Engine.NewSerialized(type);
                 if (IsPlainSerializable(type)) FillObject(made, owner, scene, queue, depth + 1);
                 return made;
             }
             return null;
+        }
+
+        internal static bool HasDefaultConstructor(Type type)
+        {
+            return type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
         }
 
         static Component FindIn(List<GameObject> objects, Type type)

@@ -10,7 +10,7 @@ using Xunit;
 /// <summary>The main menu's jobs, through the scene layout the host loads.</summary>
 public class MenuTests : EngineTest
 {
-    // A panel switch: 0.5 s (Back, specificPanel) or 0.55 s (NextScene) and a frame.
+    // A panel switch (0.5 s for Back and specificPanel, 0.55 s for NextScene), with frames to spare.
     const float Switch = 0.7f;
 
     static MainMenuManager Menu { get { return MainMenuManager.instance; } }
@@ -22,7 +22,10 @@ public class MenuTests : EngineTest
         Engine.Step(1f / 30f);
     }
 
-    /// <summary>The menu past its first second (the mission locks), on the given panel.</summary>
+    /// <summary>
+    /// The menu past its first second (the mission locks), on the given panel; a mission page has
+    /// made its auto-selection.
+    /// </summary>
     static void Open(int panel = 0)
     {
         Load();
@@ -317,10 +320,6 @@ public class MenuTests : EngineTest
     public void TenPrivacyTapsWithinThreeSecondsOfEachOtherUnlockEverything()
     {
         Open();
-        // The scene fill leaves MissionConfig.config null on buttons never shown (it makes no
-        // [Serializable] class without a parameterless constructor); Unity's would not.
-        foreach (MissionConfig mission in Menu.allMissionRef)
-            mission.config = mission.config ?? MissionContainer.instance.allMissionsConfig[mission.index];
         MenuManager home = Get<MenuManager>("Canvas");
         for (int i = 0; i < 9; i++) home.PrivacyPollicyOpen();
         Engine.Run(3.1f);
