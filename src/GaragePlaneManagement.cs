@@ -220,7 +220,7 @@ public class GaragePlaneManagement : MonoBehaviour
         {
             for (int i = 0; i < m_AeroplanesContainer.Aeroplanes.Length; i++)
             {
-                if (m_AeroplanesContainer.Aeroplanes[i].isCargo || m_AeroplanesContainer.Aeroplanes[i].isPassenger || m_AeroplanesContainer.Aeroplanes[i].isFighter)
+                if (m_AeroplanesContainer.Aeroplanes[i].isSPL || m_AeroplanesContainer.Aeroplanes[i].isStunt || m_AeroplanesContainer.Aeroplanes[i].isFighter)
                 {
                     m_AeroplanesContainer.Aeroplanes[i].isActive = true;
 

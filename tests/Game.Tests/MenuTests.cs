@@ -240,6 +240,12 @@ public class MenuTests : EngineTest
             Assert.True(Menu.m_AeroplanesContainer.Aeroplanes.Count(plane => plane.isActive) >= 3, "mission " + (mission + 1));
             garage.SetActive(false);
         }
+        // Mission 26 (single piston, stunt and fighter) lets exactly those planes through.
+        PlayerPrefsHelper.setMissionIndex(25);
+        PlayerPrefsHelper.setCurrentMission(26);
+        garage.SetActive(true);
+        Assert.Equal(new[] { "Aircraft 1", "Aircraft 2", "Aircraft 3", "Aircraft 4", "Aircraft 11", "Plane_Airrage", "Aircraft 15", "Plane_Flying_Fury" },
+            Menu.m_AeroplanesContainer.Aeroplanes.Where(plane => !Find(plane.Name + "/NotAllowed").activeSelf).Select(plane => plane.Name));
     }
 
     [Fact]
@@ -291,8 +297,11 @@ public class MenuTests : EngineTest
         Button claim = Get<Button>("Claim");
         Assert.True(claim.interactable);
         Get<ShortTaskManager>("DailyTasks").ClaimButton();
+        Get<ModeManager>("ModeSelect").ShortTaskOpen(false);
         Engine.Run(0.7f);
         Assert.Equal(1000, PlayerPrefsHelper.GetCoins());
+        Get<ModeManager>("ModeSelect").ShortTaskOpen(true);
+        Engine.Step(1f / 30f);
         Assert.False(claim.interactable);
         Click("Objective7/Panel");
         Assert.True(claim.interactable);

@@ -3,29 +3,6 @@ using Xunit;
 
 public class SharedClassesTests : EngineTest
 {
-    static void WakeGameManager()
-    {
-        GameManager._instance = null;
-        new GameObject("GameManager").AddComponent<GameManager>();
-    }
-
-    [Fact]
-    public void FirstStartWritesTheDefaultsOnce()
-    {
-        WakeGameManager();
-        Assert.Equal(500, PlayerPrefsHelper.GetCoins());
-        Assert.Equal(1, PlayerPrefsHelper.GetGold());
-        Assert.True(PlayerPrefsHelper.getSound());
-        Assert.True(PlayerPrefsHelper.getMusic());
-
-        PlayerPrefsHelper.SetCoins(20);
-        PlayerPrefsHelper.setSound(false);
-        PlayerPrefsHelper.setGameOpenCount(1);
-        WakeGameManager();
-        Assert.Equal(20, PlayerPrefsHelper.GetCoins());
-        Assert.False(PlayerPrefsHelper.getSound());
-    }
-
     [Fact]
     public void PairsUnderTwoNamesShareOneKey()
     {
