@@ -191,7 +191,7 @@ static class Program
 
     static void ShowTree(Transform t, int depth, List<string> texts)
     {
-        if (!t.gameObject.activeInHierarchy) return;
+        if (!t.gameObject.activeInHierarchy || t.gameObject.hideFlags == HideFlags.HideAndDontSave) return;
         string marks = "";
         if (t.GetComponent<Button>() != null) marks += " [button]";
         Toggle toggle = t.GetComponent<Toggle>();

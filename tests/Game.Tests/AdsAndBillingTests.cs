@@ -20,17 +20,6 @@ public class AdsAndBillingTests : EngineTest
         return go.AddComponent<T>();
     }
 
-    /// <summary>What the action prints on the console (the stand-ins print there).</summary>
-    static string Printed(Action action)
-    {
-        TextWriter old = Console.Out;
-        var writer = new StringWriter();
-        Console.SetOut(writer);
-        try { action(); }
-        finally { Console.SetOut(old); }
-        return writer.ToString();
-    }
-
     // ---- shop ----
 
     /// <summary>

@@ -17,6 +17,17 @@ public abstract class EngineTest : IDisposable
         Engine.Reset();
     }
 
+    /// <summary>What the action prints on the console (the stand-ins print there).</summary>
+    protected static string Printed(Action action)
+    {
+        TextWriter old = Console.Out;
+        var writer = new StringWriter();
+        Console.SetOut(writer);
+        try { action(); }
+        finally { Console.SetOut(old); }
+        return writer.ToString();
+    }
+
     public void Dispose()
     {
         Engine.Reset();

@@ -53,16 +53,6 @@ public class MenuTests : EngineTest
     static T Get<T>(string path) { return Find(path).GetComponent<T>(); }
     static void Click(string path) { Get<Button>(path).onClick.Invoke(); }
 
-    static string Printed(Action action)
-    {
-        TextWriter old = Console.Out;
-        var writer = new StringWriter();
-        Console.SetOut(writer);
-        try { action(); }
-        finally { Console.SetOut(old); }
-        return writer.ToString();
-    }
-
     [Fact]
     public void FirstStartWritesTheDefaultsOnceAndEachMenuWakeCounts()
     {
