@@ -4,7 +4,6 @@ namespace UnityEngine
     public class Camera : Behaviour
     {
         public float fieldOfView { get; set; } = 60f;
-        public float nearClipPlane { get; set; } = 0.3f;
         public float farClipPlane { get; set; } = 1000f;
 
         /// <summary>The first enabled camera tagged "MainCamera" in the scene, else the first enabled camera.</summary>
@@ -16,7 +15,7 @@ namespace UnityEngine
                 foreach (Camera c in FindObjectsOfType<Camera>())
                 {
                     if (!c.isActiveAndEnabled) continue;
-                    if (c.CompareTag("MainCamera")) return c;
+                    if (c.tag == "MainCamera") return c;
                     if (first == null) first = c;
                 }
                 return first;
@@ -47,6 +46,5 @@ namespace UnityEngine
 
         public float alpha { get { return m_Alpha; } set { m_Alpha = Mathf.Clamp01(value); } }
         public bool interactable { get; set; } = true;
-        public bool blocksRaycasts { get; set; } = true;
     }
 }

@@ -69,19 +69,12 @@ namespace UnityEngine
     {
         public Vector3 center { get; set; }
         public float radius { get; set; } = 0.5f;
-        public float suspensionDistance { get; set; } = 0.3f;
         public float motorTorque { get; set; }
-        public float brakeTorque { get; set; }
         public float steerAngle { get; set; }
         [field: NonSerialized] public float rpm { get; internal set; }
         [field: NonSerialized] public bool isGrounded { get; internal set; }
         internal override Vector3 LocalCenter { get { return center; } }
         internal override Vector3 HalfSize(Vector3 scale) { return Vector3.one * (Math.Abs(radius) * Mathf.Max(scale.x, Mathf.Max(scale.y, scale.z))); }
 
-        public void GetWorldPose(out Vector3 pos, out Quaternion quat)
-        {
-            pos = transform.TransformPoint(center);
-            quat = transform.rotation * Quaternion.Euler(0f, steerAngle, 0f);
-        }
     }
 }

@@ -16,7 +16,7 @@ namespace UnityEngine
         static readonly List<MonoBehaviour> s_Behaviours = new List<MonoBehaviour>();
         static readonly List<MonoBehaviour> s_PendingStart = new List<MonoBehaviour>();
         static readonly List<Coroutine> s_Coroutines = new List<Coroutine>();
-        static readonly List<(MonoBehaviour mb, string name, float at, float repeat)> s_Invokes = new List<(MonoBehaviour, string, float, float)>();
+        static readonly List<(MonoBehaviour mb, string name, float at)> s_Invokes = new List<(MonoBehaviour, string, float)>();
         static readonly List<(Object obj, float at)> s_Destroys = new List<(Object, float)>();
         static readonly Dictionary<int, (string name, Action layout)> s_Scenes = new Dictionary<int, (string, Action)>();
         static readonly List<(AsyncOperation op, int index)> s_Loads = new List<(AsyncOperation, int)>();
@@ -236,9 +236,7 @@ namespace UnityEngine
                 if (Ready(co)) Advance(co);
             }
         }
-        internal static void ScheduleInvoke(MonoBehaviour mb, string name, float time, float repeat) { s_Invokes.Add((mb, name, Time.time + time, repeat)); }
-        internal static void CancelInvokes(MonoBehaviour mb, string name) { s_Invokes.RemoveAll(i => i.mb == mb && (name == null || i.name == name)); }
-        internal static bool IsInvoking(MonoBehaviour mb, string name) { return s_Invokes.Any(i => i.mb == mb && (name == null || i.name == name)); }
+        internal static void ScheduleInvoke(MonoBehaviour mb, string name, float time) { s_Invokes.Add((mb, name, Time.time + time)); }
         static void RunInvokes()
         {
             foreach (var inv in s_Invokes.ToArray())
@@ -247,7 +245,6 @@ namespace UnityEngine
                 if (inv.mb.m_Destroyed) { s_Invokes.Remove(inv); continue; }
                 if (Time.time < inv.at) continue;
                 s_Invokes.Remove(inv);
-                if (inv.repeat > 0f) s_Invokes.Add((inv.mb, inv.name, inv.at + inv.repeat, inv.repeat));
                 if (!inv.mb.gameObject.activeInHierarchy) continue;
                 CallMethod(inv.mb, inv.name, null, false, out bool found);
                 if (!found) Debug.LogError("Trying to Invoke method: " + inv.mb.GetType().Name + "." + inv.name + " couldn't be called.");
@@ -293,7 +290,7 @@ namespace UnityEngine
             foreach (Component c in o.m_Components)
             {
                 c.m_Destroyed = true;
-                if (c is MonoBehaviour mb) { s_Behaviours.Remove(mb); StopCoroutines(mb, x => true); CancelInvokes(mb, null); }
+                if (c is MonoBehaviour mb) { s_Behaviours.Remove(mb); StopCoroutines(mb, x => true); s_Invokes.RemoveAll(i => i.mb == mb); }
             }
         }
         static void RunDestroys()
@@ -335,7 +332,7 @@ namespace UnityEngine
             map[src.m_Transform] = go.m_Transform;
             Transform t = go.m_Transform, s = src.m_Transform;
             t.localPosition = s.localPosition; t.localRotation = s.localRotation; t.localScale = s.localScale;
-            if (s is RectTransform sr && t is RectTransform tr) { tr.sizeDelta = sr.sizeDelta; tr.anchorMin = sr.anchorMin; tr.anchorMax = sr.anchorMax; tr.pivot = sr.pivot; }
+            if (s is RectTransform sr && t is RectTransform tr) { tr.sizeDelta = sr.sizeDelta; tr.pivot = sr.pivot; }
             foreach (Component c in src.m_Components)
                 if (!(c is Transform) && !c.m_Destroyed) map[c] = CreateComponent(c.GetType(), go);
             foreach (Transform child in s.m_Children)

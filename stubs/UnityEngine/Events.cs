@@ -10,7 +10,6 @@ namespace UnityEngine.Events
     [Serializable]
     public abstract class UnityEventBase
     {
-        public abstract void RemoveAllListeners();
     }
 
     [Serializable]
@@ -22,7 +21,6 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction call) { if (call != null) m_Listeners.Add(call); }
         public void RemoveListener(UnityAction call) { m_Listeners.Remove(call); }
-        public override void RemoveAllListeners() { m_Listeners.Clear(); }
         public void Invoke() { foreach (UnityAction call in m_Listeners.ToArray()) call(); }
     }
 
@@ -35,7 +33,6 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction<T0> call) { if (call != null) m_Listeners.Add(call); }
         public void RemoveListener(UnityAction<T0> call) { m_Listeners.Remove(call); }
-        public override void RemoveAllListeners() { m_Listeners.Clear(); }
         public void Invoke(T0 arg0) { foreach (UnityAction<T0> call in m_Listeners.ToArray()) call(arg0); }
     }
 }

@@ -21,7 +21,6 @@ namespace UnityEngine
         public static bool GetKey(KeyCode key) { return s_Held.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return s_Down.Contains(key); }
         public static Vector3 acceleration { get { return s_Acceleration; } }
-        public static int touchCount { get { return 0; } }
 
         internal static void EndFrame() { s_Down.Clear(); s_Held.Clear(); }
         internal static void Reset() { EndFrame(); s_Acceleration = new Vector3(0f, 0f, -1f); }

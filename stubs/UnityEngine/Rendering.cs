@@ -70,8 +70,6 @@ namespace UnityEngine
         public void SetFloat(int nameID, float value) { m_Floats[nameID] = value; }
         public float GetFloat(string name) { return GetFloat(Shader.PropertyToID(name)); }
         public float GetFloat(int nameID) { return m_Floats.TryGetValue(nameID, out float f) ? f : 0f; }
-        public void SetColor(string name, Color value) { SetColor(Shader.PropertyToID(name), value); }
-        public void SetColor(int nameID, Color value) { m_Colors[nameID] = value; }
     }
 
     public class Renderer : Component

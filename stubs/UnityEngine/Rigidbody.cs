@@ -22,7 +22,6 @@ namespace UnityEngine
         public Vector3 position { get { return transform.position; } set { transform.position = value; } }
         public Quaternion rotation { get { return transform.rotation; } set { transform.rotation = value; } }
 
-        public void MovePosition(Vector3 position) { transform.position = position; }
         public void MoveRotation(Quaternion rotation) { transform.rotation = rotation; }
 
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
@@ -35,7 +34,6 @@ namespace UnityEngine
                 default: m_LinearNow += force; break;
             }
         }
-        public void AddRelativeForce(Vector3 force, ForceMode mode = ForceMode.Force) { AddForce(transform.TransformDirection(force), mode); }
 
         // The inertia is taken as the mass about every axis (there is no shape to derive a tensor from).
         public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force)

@@ -9,10 +9,7 @@ namespace UnityEngine.SceneManagement
         internal Scene(int index, string name) { m_Index = index; m_Name = name; }
         public int buildIndex { get { return m_Index; } }
         public string name { get { return m_Name; } }
-        public bool IsValid() { return m_Index >= 0; }
     }
-
-    public enum LoadSceneMode { Single = 0, Additive = 1 }
 
     public static class SceneManager
     {

@@ -20,8 +20,6 @@ namespace UnityEngine.UI
 
         public string text { get { return m_Text; } set { m_Text = value ?? ""; } }
         public FontStyle fontStyle { get; set; } = FontStyle.Normal;
-        public int fontSize { get; set; } = 14;
-        public Font font { get; set; }
     }
 
     public class Image : MaskableGraphic
