@@ -139,16 +139,6 @@ static class Program
         if (type == typeof(GameObject)) return Find(text, false, null);
         if (typeof(Component).IsAssignableFrom(type)) return Find(text, false, type);
         if (type.IsEnum) return Enum.Parse(type, text, true);
-        if (type == typeof(int)) return int.Parse(text);
-        if (type == typeof(float)) return float.Parse(text);
-        if (type == typeof(bool)) return bool.Parse(text);
-        if (type == typeof(object))
-        {
-            if (int.TryParse(text, out int i)) return i;
-            if (float.TryParse(text, out float f)) return f;
-            if (bool.TryParse(text, out bool b)) return b;
-            return text;
-        }
         return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
     }
 
@@ -158,8 +148,7 @@ static class Program
     /// </summary>
     static Object Find(string name, bool activeOnly, Type component)
     {
-        var all = new List<Transform>();
-        foreach (GameObject root in Engine.Roots) Collect(root.transform, all);
+        IEnumerable<Transform> all = Engine.Roots.SelectMany(root => root.GetComponentsInChildren<Transform>(true));
         foreach (Transform t in all.OrderBy(t => t.gameObject.activeInHierarchy ? 0 : 1))
         {
             if (activeOnly && !t.gameObject.activeInHierarchy) continue;
@@ -169,12 +158,6 @@ static class Program
             if (c != null) return c;
         }
         throw new Exception("no " + (activeOnly ? "active " : "") + "object " + name + (component != null ? " with a " + component.Name : "") + " in the scene");
-    }
-
-    static void Collect(Transform t, List<Transform> list)
-    {
-        list.Add(t);
-        for (int i = 0; i < t.childCount; i++) Collect(t.GetChild(i), list);
     }
 
     static string PathOf(Transform t) { return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name; }

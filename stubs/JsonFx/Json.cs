@@ -1,7 +1,6 @@
 // Stand-in for JsonFx (Pathfinding.Serialization.JsonFx) JsonWriter / JsonReader, handing on to
 // System.Text.Json: writes public fields and properties, reads public properties and fields,
 // the public static settable properties of the root type included.
-using System;
 using System.Reflection;
 using System.Text.Encodings.Web;
 using System.Text.Json;
@@ -13,7 +12,6 @@ namespace Pathfinding.Serialization.JsonFx
         internal static readonly JsonSerializerOptions Value = new JsonSerializerOptions
         {
             IncludeFields = true,
-            PropertyNameCaseInsensitive = false,
             Encoder = JavaScriptEncoder.UnsafeRelaxedJsonEscaping,
         };
     }
@@ -39,14 +37,8 @@ namespace Pathfinding.Serialization.JsonFx
                 foreach (JsonProperty p in doc.RootElement.EnumerateObject())
                 {
                     PropertyInfo prop = typeof(T).GetProperty(p.Name, BindingFlags.Public | BindingFlags.Static);
-                    if (prop != null && prop.CanWrite && prop.GetIndexParameters().Length == 0)
-                    {
+                    if (prop != null && prop.CanWrite)
                         prop.SetValue(null, p.Value.Deserialize(prop.PropertyType, JsonFxOptions.Value));
-                        continue;
-                    }
-                    FieldInfo field = typeof(T).GetField(p.Name, BindingFlags.Public | BindingFlags.Static);
-                    if (field != null && !field.IsInitOnly && !field.IsLiteral)
-                        field.SetValue(null, p.Value.Deserialize(field.FieldType, JsonFxOptions.Value));
                 }
             }
             return result;
