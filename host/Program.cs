@@ -48,6 +48,13 @@ static class Program
     {
         switch (command)
         {
+            case "click":
+                Need(a, 1, "click Name");
+                Button button = Find(string.Join(" ", a), true, typeof(Button)) as Button;
+                if (!button.interactable) Console.WriteLine(button.name + " is not interactable");
+                else button.OnPointerClick(new UnityEngine.EventSystems.PointerEventData(null));
+                Engine.Step(Frame);
+                break;
             case "press": Need(a, 1, "press Type.Method [args]"); Press(a[0], a.Skip(1).ToList()); break;
             case "toggle":
                 Need(a, 2, "toggle Name on|off");
@@ -69,7 +76,7 @@ static class Program
                 foreach (var p in PlayerPrefs.All)
                     Console.WriteLine(p.Key + " = " + (p.Value is float f ? f.ToString("R") : p.Value));
                 break;
-            default: throw new Exception("unknown command: " + command + " (press, toggle, axis, key, tilt, wait, show, prefs, quit)");
+            default: throw new Exception("unknown command: " + command + " (click, press, toggle, axis, key, tilt, wait, show, prefs, quit)");
         }
     }
 
