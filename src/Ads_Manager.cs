@@ -111,6 +111,7 @@ public class Ads_Manager : MonoBehaviour {
 			{
 			case ShowResult.Finished:
 				Debug.Log("The ad was successfully finished , give reward!");
+				PlayerPrefManager.setAdWatchCount(PlayerPrefManager.getAdWatchCount() + 1);
 				OnAdComplete.Invoke();
 				break;
 			case ShowResult.Skipped:
@@ -381,7 +382,7 @@ public class Ads_Manager : MonoBehaviour {
 
 	public void ShowUnityRewardedAd(){
 		if (Advertisement.IsReady("rewardedVideo"))
-			Advertisement.Show("rewardedVideo", new ShowOptions { resultCallback = result => { if (result == ShowResult.Finished) _unityRewardEvent(); } });
+			Advertisement.Show("rewardedVideo", new ShowOptions { resultCallback = result => { if (result == ShowResult.Finished) { PlayerPrefManager.setAdWatchCount(PlayerPrefManager.getAdWatchCount() + 1); _unityRewardEvent(); } } });
 		else
 			Debug.Log("Advertisement not ready");
 	}
@@ -433,6 +434,7 @@ public class Ads_Manager : MonoBehaviour {
 			rewardedAdClosed = false;
 			Debug.Log ("Giving Reward for : " + allRewardedAds [lastRewardedAdIndex].adName);
 			debugText.text = "Giving Reward for : " + allRewardedAds [lastRewardedAdIndex].adName;
+			PlayerPrefManager.setAdWatchCount(PlayerPrefManager.getAdWatchCount() + 1);
 			allRewardedAds [lastRewardedAdIndex].OnReward.Invoke ();
 			RequestFirstRewarded ();
 		}

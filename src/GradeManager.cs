@@ -5,8 +5,8 @@ using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 
 /// <summary>
-/// Grade selection panel. It shows the currency, stores the chosen grade and then advances the main
-/// menu.
+/// Grade selection panel. It shows the currency, stores the chosen grade and then opens that grade's
+/// mission page.
 /// </summary>
 public class GradeManager : MonoBehaviour
 {
@@ -112,7 +112,7 @@ public class GradeManager : MonoBehaviour
     {
         // The half-second delay lets the selection effects play before the scene changes.
         yield return new WaitForSeconds(0.5f);
-        mainMenuManager.NextScene();
+        mainMenuManager.SpecificGrade(PlayerPrefsHelper.getActiveGrade());
       
     }
     IEnumerator ExitAnimationPlay()

@@ -260,6 +260,7 @@ public class MissionManager : MonoBehaviour {
 			Debug.Log ("In CURRENT MISSSION KKKKKKKKKKKKKKKKKKKKKKKKKKKKKKKKKKKKKKKKKKKKK");
 			PlayerPrefsHelper.setCurrentMission (1);
 			PlayerPrefsHelper.setAeroplane(4);
+			PlayerPrefsHelper.setMenuTutorialVisit(true);
 			GameManager._instance.LoadScene(2);
 			return;
 		}

@@ -527,6 +527,9 @@ public class PlaneManager : MonoBehaviour {
 
         }
         #endregion
+        // A bought fighter, or the big cargo plane, completes its daily task.
+        if (!m_ApContainer.Aeroplanes[planeActiveIndex].isLocked && m_ApContainer.Aeroplanes[planeActiveIndex].isFighter) PlayerPrefManager.setFighterUnlock();
+        if (!m_ApContainer.Aeroplanes[planeActiveIndex].isLocked && m_ApContainer.Aeroplanes[planeActiveIndex].Name == "Plane_Beluga") PlayerPrefManager.setBelugaUnlock();
     }
     public void ClosePrompt()
     {

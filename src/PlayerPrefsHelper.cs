@@ -150,6 +150,7 @@ public static class PlayerPrefsHelper
     public static void setIsLevelSelectBool(bool value) { SetBool(LEVEL_SELECT, value); }
 
     public static bool getIsMenuTurorialVisit() { return GetBool(MENU_TUTORIAL_VISIT); }
+    public static void setMenuTutorialVisit(bool value) { SetBool(MENU_TUTORIAL_VISIT, value); }
 
     public static bool getIsSwipeTurorialVisit() { return GetBool(SWIPE_TUTORIAL_VISIT); }
     public static void setSwipeTutorialVisit(bool value) { SetBool(SWIPE_TUTORIAL_VISIT, value); }

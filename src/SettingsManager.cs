@@ -74,6 +74,8 @@ public class SettingsManager : MonoBehaviour
 			m_ControlScheme[0].GetComponent<CanvasGroup>().alpha = 0;
 			m_ControlScheme[1].GetComponent<CanvasGroup>().alpha = 1;
 		}
+		m_Vibration[0].GetComponent<CanvasGroup>().alpha = PlayerPrefManager.getVibrationState() == 0 ? 1 : 0;
+		m_Vibration[1].GetComponent<CanvasGroup>().alpha = PlayerPrefManager.getVibrationState() == 0 ? 0 : 1;
 
 		Debug.Log("sound on" + PlayerPrefsHelper.getSound());
 		soundToggleOn.isOn = PlayerPrefsHelper.getSound();

@@ -608,8 +608,8 @@ public class ShortTaskManager : MonoBehaviour
         temp.SetActive(false);
     }
     /// <summary>
-    /// Selects a row: widens and recolors it, resets all others, and enables claiming only if the
-    /// row is complete and not yet claimed.
+    /// Selects a row: widens and recolors it, resets all others, shows each row's claimed mark, and
+    /// enables claiming only if the row is complete and not yet claimed.
     /// </summary>
     void ButtonClick(int index)
     {
@@ -619,6 +619,7 @@ public class ShortTaskManager : MonoBehaviour
             // Keeps the current height so only the width switches between selectSize and
             // unSelectSize.
             Vector2 lastSize = _shortTasks[i]._bgPanel.rectTransform.sizeDelta;
+            _shortTasks[i].checkedImage.gameObject.SetActive(PlayerPrefManager.getClaimedTask(i));
 
             if (i == index)
             {

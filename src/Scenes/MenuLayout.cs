@@ -80,6 +80,7 @@ public static partial class MenuLayout
 
     // Each aeroplane's categories by index. The indexes the game names keep their roles
     // (PlaneTypes, MissionFailedManager): 4 passenger, 9 amphibian, 11 stunt, 15 cargo, 16 fighter.
+    // 13 is the big cargo plane of the daily tasks (PlaneManager knows it by name).
     // Every category has three planes, so each mission type lets at least three through the garage.
     static readonly string[] Roles =
     {
@@ -87,7 +88,8 @@ public static partial class MenuLayout
         "SWL", "Stunt", "Stunt", "Cargo", "Cargo", "Fighter", "Cargo", "Fighter"
     };
 
-    // Named after their store products; the others as AircraftContainer's defaults name them.
+    // Named after their store products (and the big cargo plane after its task); the others as
+    // AircraftContainer's defaults name them.
     static string PlaneName(int index)
     {
         switch (index)
@@ -95,6 +97,7 @@ public static partial class MenuLayout
             case 4: return "Plane_Corona";
             case 9: return "Plane_Amphibian";
             case 11: return "Plane_Airrage";
+            case 13: return "Plane_Beluga";
             case 15: return "Plane_Grand_Falcon";
             case 16: return "Plane_Flying_Fury";
             default: return "Aircraft " + (index + 1);

@@ -1,9 +1,12 @@
 using UnityEngine;
+using UnityEngine.Events;
 using UnityEngine.UI;
 
 /// <summary>
 /// The main menu's canvas: the panels MainMenuManager steps through (their order is the forward
-/// path of NextScene and Back) and the settings panel over them.
+/// path of NextScene and Back), the settings, info and privacy policy panels over them, the first
+/// start's tutorial plane and the top bar's balance. Each button holds the click listeners the
+/// scene gives it (handler and argument, in order).
 /// </summary>
 public static partial class MenuLayout
 {
@@ -32,20 +35,53 @@ public static partial class MenuLayout
         menu.m_ModeManager = panels[1];
         home.mainMenu = panels[0];
 
-        GameObject play = MakeButton("Play", panels[0]);
-        play.AddComponent<Image>();
-        play.GetComponent<Button>().onClick.AddListener(menu.NextScene);
-        Effects.Come(play);
+        // The top bar: one coin and one gold balance, which every panel's manager shows.
+        GameObject bar = Make("CurrencyBar", canvas);
+        menu.TopBar = bar;
+        Text coins = Add<Text>("CoinBalance", bar), gold = Add<Text>("GoldBalance", bar);
+        menu.m_Coins = menu.topBarCoinText = home.m_Coins = coins;
+        menu.m_Gold = menu.topBarDiamondText = home.m_Gold = gold;
+        menu.coinText = Add<Text>("CoinChange", bar);
+        menu._animatorCoins = menu.coinText.gameObject.AddComponent<Animator>();
+        menu.diamondText = Add<Text>("GoldChange", bar);
+        menu._animatorDiamond = menu.diamondText.gameObject.AddComponent<Animator>();
 
-        ModeSelect(panels[1], canvas);
-        GradeManager grades = GradeSelect(panels[2], canvas);
-        var missions = new MissionConfig[5 * MissionsPerGrade];
-        for (int grade = 0; grade < 5; grade++)
-            MissionPage(panels[3 + grade], grade, menu, grades, missions);
-        menu.allMissionRef = missions;
+        MainMenu(panels[0], canvas, menu, home);
+
+        ModeManager modes = ModeSelect(panels[1], canvas, menu);
+        modes.m_Coins = coins;
+        modes.m_Gold = gold;
+        modes.shortTask.GetComponent<ShortTaskManager>().coins = coins;
+        GradeManager grades = GradeSelect(panels[2], canvas, menu);
+        grades.m_Coins = coins;
+        grades.m_Gold = gold;
 
         menu.lowMoneyPrompt = Make("LowMoneyPrompt", panels[8], false);
         menu.allPlaneRef = PlaneSelect(panels[8], menu, planes, cameraAnimator, cameraRig);
+        PlaneManager garageList = panels[8].GetComponent<PlaneManager>();
+        garageList.m_Coins = coins;
+        garageList.m_Gold = gold;
+
+        var missions = new MissionConfig[5 * MissionsPerGrade];
+        for (int grade = 0; grade < 5; grade++)
+        {
+            MissionManager page = MissionPage(panels[3 + grade], grade, menu, grades, garageList, missions);
+            page.m_Coins = coins;
+            page.m_Gold = gold;
+        }
+        menu.allMissionRef = missions;
+
+        // The first start's screen in place of the main menu: its start plays the tutorial
+        // mission as choosing Mission 1 and Next on grade 1's page does.
+        MissionManager firstPage = panels[3].GetComponent<MissionManager>();
+        menu.m_TutorialStartPlane = Make("TutorialStartPlane", canvas, false);
+        menu.StartButtonTutorial = MakeButton("StartTutorial", menu.m_TutorialStartPlane,
+            () => firstPage.SetMissionIndex(0), () => firstPage.SetMission(1), firstPage.Next);
+        menu.StartingTutorialObject = Make("TutorialPointer", menu.m_TutorialStartPlane, false);
+
+        // Shown when a level is reached; its claim closes it.
+        menu.m_XpLevelUp = Add<CanvasGroup>("XpLevelUp", canvas, false).gameObject;
+        MakeButton("LevelUpClaim", menu.m_XpLevelUp, menu.XpLevelUpClose);
 
         GarageAnimationScript garage = panels[9].AddComponent<GarageAnimationScript>();
         garage.m_ApContainer = planes;
@@ -58,7 +94,10 @@ public static partial class MenuLayout
             garage.CyclePoints[i].position = new Vector3(-8 + 8 * i, 0, 30);
         }
 
-        panels[10].AddComponent<ExitManager>().ExitAdURL = "https://example.com/exit-offer";
+        ExitManager exit = panels[10].AddComponent<ExitManager>();
+        exit.ExitAdURL = "https://example.com/exit-offer";
+        MakeButton("Yes", panels[10], exit.Yes);
+        MakeButton("No", panels[10], exit.No);
         Shop(panels[11]);
 
         GameObject settingsPanel = Make("Settings", canvas, false);
@@ -66,9 +105,38 @@ public static partial class MenuLayout
         menu._settingManager = Settings(settingsPanel, mainCamera);
     }
 
+    // ---- main menu ----
+
+    /// <summary>
+    /// The main menu's buttons, and the info and privacy policy panels two of them open. The
+    /// privacy policy button also counts the taps of MenuManager's hidden unlock.
+    /// </summary>
+    static void MainMenu(GameObject panel, GameObject canvas, MainMenuManager menu, MenuManager home)
+    {
+        GameObject play = MakeButton("Play", panel, menu.NextScene);
+        play.AddComponent<Image>();
+        Effects.Come(play);
+        MakeButton("SettingsButton", panel, menu.Settings);
+        MakeButton("InfoButton", panel, menu.Information);
+        MakeButton("ShopButton", panel, () => menu.specificPanel(11));
+        MakeButton("MoreGames", panel, home.MoreGames);
+        home.m_PrivacyPolicy = Make("PrivacyPolicyPanel", canvas, false);
+        MakeButton("PrivacyPolicy", panel, home.PrivacyPollicyOpen, () => home.m_PrivacyPolicy.SetActive(true));
+        MakeButton("Read", home.m_PrivacyPolicy, home.privacyPollicy);
+        MakeButton("Close", home.m_PrivacyPolicy, home.PrivacyPolicyClose);
+        MakeButton("Exit", panel, () => menu.specificPanel(10));
+
+        menu.m_info = Make("Info", canvas, false);
+        MakeButton("Close", menu.m_info, () => menu.m_info.SetActive(false));
+    }
+
     // ---- mode and grade select ----
 
-    static void ModeSelect(GameObject panel, GameObject canvas)
+    /// <summary>
+    /// The modes: Flying Mission and Free Flight go on through ModeManager, which goes by the
+    /// button's name; Daily Mission opens the daily tasks inside this panel.
+    /// </summary>
+    static ModeManager ModeSelect(GameObject panel, GameObject canvas, MainMenuManager menu)
     {
         panel.AddComponent<Animator>();
         panel.AddComponent<CanvasGroup>();
@@ -83,12 +151,18 @@ public static partial class MenuLayout
             modes.Elements[i].AddComponent<CanvasGroup>();
             modes.m_ModeEffects[i] = Effects.Flash(modes.Elements[i]);
         }
-        MakeButton("Back", panel);
+        foreach (GameObject mode in new[] { modes.Elements[0], modes.Elements[1] })
+            Clicks(mode, () => modes.Pressed(mode));
+        GameObject back = MakeButton("Back", panel);
+        Clicks(back, () => modes.Pressed(back), menu.Back, modes.SettingHomeScreen);
         Effects.TopBar(Make("TopBar", panel));
         modes.shortTask = DailyTasks(Make("DailyTasks", panel, false));
+        Clicks(modes.Elements[2], () => modes.ShortTaskOpen(true));
+        MakeButton("Close", modes.shortTask, () => modes.ShortTaskOpen(false));
+        return modes;
     }
 
-    static GradeManager GradeSelect(GameObject panel, GameObject canvas)
+    static GradeManager GradeSelect(GameObject panel, GameObject canvas, MainMenuManager menu)
     {
         panel.AddComponent<Animator>();
         GradeManager grades = panel.AddComponent<GradeManager>();
@@ -97,9 +171,11 @@ public static partial class MenuLayout
         grades.m_GradeEffects = new GradeEffects[5];
         for (int i = 0; i < 5; i++)
         {
-            grades.m_GradeOptions[i] = MakeButton("Grade" + (i + 1), panel);
+            GameObject option = grades.m_GradeOptions[i] = MakeButton("Grade" + (i + 1), panel);
+            Clicks(option, () => grades.GradeSelection(option));
             grades.m_GradeEffects[i] = Effects.Flash(grades.m_GradeOptions[i]);
         }
+        MakeButton("Back", panel, grades.Back, menu.Back);
         return grades;
     }
 
@@ -108,9 +184,10 @@ public static partial class MenuLayout
     /// <summary>
     /// One grade's page: six mission buttons in a row that MissionManager centres (the screen
     /// centre is x 960), and the description of the chosen mission, shared by the six. A click on
-    /// a mission chooses it; Next plays the tutorial mission or opens the plane select.
+    /// a mission chooses it; Next plays the tutorial mission or opens the plane select; Back
+    /// returns to the grade select.
     /// </summary>
-    static void MissionPage(GameObject page, int grade, MainMenuManager menu, GradeManager grades, MissionConfig[] missions)
+    static MissionManager MissionPage(GameObject page, int grade, MainMenuManager menu, GradeManager grades, PlaneManager garageList, MissionConfig[] missions)
     {
         MissionManager manager = page.AddComponent<MissionManager>();
         manager.m_GradeManager = grades.gameObject;
@@ -120,11 +197,9 @@ public static partial class MenuLayout
         manager.m_PilotImage = Add<CanvasGroup>("Pilot", page).gameObject;
         manager.m_MissionSummary = Add<CanvasGroup>("MissionSummary", page).gameObject;
         GameObject summary = manager.m_MissionSummary;
-        manager.nextButton = MakeButton("Next", summary);
+        manager.nextButton = MakeButton("Next", summary, manager.Next, garageList.SaveCameraConfiguration, () => menu.specificPanel(8));
         manager.nextButton.SetActive(false);
-        Button next = manager.nextButton.GetComponent<Button>();
-        next.onClick.AddListener(manager.Next);
-        next.onClick.AddListener(() => menu.specificPanel(8));
+        MakeButton("Back", page, manager.Back, () => menu.specificPanel(2));
         manager.missionName = Add<Text>("MissionName", summary, false).gameObject;
         manager.missionObjectives = Make("Objectives", summary, false);
         manager.stars = Make("Stars", summary, false);
@@ -162,6 +237,7 @@ public static partial class MenuLayout
             });
             missions[index] = mission;
         }
+        return manager;
     }
 
     // ---- plane select ----
@@ -169,7 +245,7 @@ public static partial class MenuLayout
     /// <summary>
     /// The plane list (one item per aeroplane, named after it, with its frame and its "not for
     /// this mission" cover as children 0 and 1), the specs, the buy panel with its Coins and Gold
-    /// buttons and the camera orbit. Returns the list items.
+    /// buttons and their prices, Start, Back and the camera orbit. Returns the list items.
     /// </summary>
     static GameObject[] PlaneSelect(GameObject panel, MainMenuManager menu, AeroplanesContainer planes, Animator cameraAnimator, GameObject cameraRig)
     {
@@ -186,14 +262,22 @@ public static partial class MenuLayout
         manager.m_Content = new GameObject[PlaneCount];
         for (int i = 0; i < manager.m_Content.Length; i++)
         {
-            manager.m_Content[i] = MakeButton(planes.Aeroplanes[i].Name, manager.BottomPanels.gameObject);
+            GameObject item = manager.m_Content[i] = MakeButton(planes.Aeroplanes[i].Name, manager.BottomPanels.gameObject);
+            Clicks(item, () => manager.PlaneClick(item));
             Make("Frame", manager.m_Content[i], false);
             Make("NotAllowed", manager.m_Content[i], false);
         }
         manager.recommendedTags = new GameObject[manager.m_Content.Length];
         manager.m_LockMode = Make("LockMode", panel, false);
-        MakeButton("Coins", manager.m_LockMode);
-        MakeButton("Gold", manager.m_LockMode);
+        GameObject coins = MakeButton("Coins", manager.m_LockMode), gold = MakeButton("Gold", manager.m_LockMode);
+        Clicks(coins, () => manager.Buy(coins));
+        Clicks(gold, () => manager.Buy(gold));
+        manager.m_CoinText = Add<Text>("Price", coins);
+        manager.m_GoldText = Add<Text>("Price", gold);
+        manager.m_StartButton = MakeButton("Start", panel, manager.Next);
+        manager.m_Shine = Make("Shine", panel, false);
+        MakeButton("Back", panel, manager.Back);
+        MakeButton("OK", menu.lowMoneyPrompt, manager.ClosePrompt);
 
         rotator.m_AeroplanesContainer = planes;
         rotator.isGarageScreen = true;
@@ -204,11 +288,24 @@ public static partial class MenuLayout
 
     // ---- shop ----
 
+    /// <summary>The packs, the one-time offers, restore and close.</summary>
     static void Shop(GameObject panel)
     {
         ShopManager shop = panel.AddComponent<ShopManager>();
         SetSerialized(shop, "coin_pack_amount", new[] { 1000, 2500, 6000, 15000 });
         SetSerialized(shop, "diamonds_pack_amount", new[] { 10, 25, 60, 150 });
+        for (int i = 0; i < 4; i++)
+        {
+            int pack = i;
+            MakeButton("CoinPack" + (pack + 1), panel, () => shop.IAP_COIN_PACK(pack));
+            MakeButton("DiamondPack" + (pack + 1), panel, () => shop.IAP_DIAMONDS_PACK(pack));
+        }
+        shop.platinumBuyButton = MakeButton("PlatinumOffer", panel, shop.IAP_PLATINUM_PACK).GetComponent<Button>();
+        shop.goldBuyButton = MakeButton("GoldOffer", panel, shop.IAP_GOLD_PACK).GetComponent<Button>();
+        shop.removeAllAdsButton = MakeButton("RemoveAds", panel, shop.Removed_ADS).GetComponent<Button>();
+        shop.unlockFullGameButton = MakeButton("UnlockFullGame", panel, shop.IAP_UNLOCK_FULL_GAME).GetComponent<Button>();
+        MakeButton("Restore", panel, shop.RESTORE_PURCHASES);
+        MakeButton("Close", panel, shop.Back);
         // The shop dims these prices once their offer is bought.
         shop.platinumDiscountedPrice = Add<Text>("platinumDiscountedPrice", panel);
         shop.goldDiscountedPrice = Add<Text>("goldDiscountedPrice", panel);
@@ -222,7 +319,8 @@ public static partial class MenuLayout
 
     /// <summary>
     /// Toggles in groups (sound on / off, music on / off, low / high / ultra graphics), each wired
-    /// to its SettingsManager handler, and the two-state vibration and control scheme displays.
+    /// to its SettingsManager handler, the two-state vibration and control scheme switches (a
+    /// button for each state, shown lit by its alpha) and close.
     /// </summary>
     static SettingsManager Settings(GameObject panel, Camera mainCamera)
     {
@@ -254,10 +352,18 @@ public static partial class MenuLayout
         settings.musicToggleOn.onValueChanged.AddListener(on => settings.MusicOnOff(settings.musicToggleOn));
 
         // Element 0 shows the state stored as 0, element 1 the state stored as 1.
-        settings.m_Vibration = new[] { Add<CanvasGroup>("VibrationOff", panel).gameObject, Add<CanvasGroup>("VibrationOn", panel).gameObject };
+        settings.m_Vibration = new[] { Switch("VibrationOff", panel, settings, false, 4), Switch("VibrationOn", panel, settings, true, 4) };
         settings.m_Vibration[1].GetComponent<CanvasGroup>().alpha = 0;
-        settings.m_ControlScheme = new[] { Add<CanvasGroup>("Tilt", panel).gameObject, Add<CanvasGroup>("Joystick", panel).gameObject };
+        settings.m_ControlScheme = new[] { Switch("Tilt", panel, settings, false, 5), Switch("Joystick", panel, settings, true, 5) };
+        MakeButton("Close", panel, settings.Back);
         return settings;
+    }
+
+    static GameObject Switch(string name, GameObject panel, SettingsManager settings, bool state, int type)
+    {
+        GameObject button = MakeButton(name, panel, () => settings.CheckState(state), () => settings.CheckType(type));
+        button.AddComponent<CanvasGroup>();
+        return button;
     }
 
     static Toggle MakeToggle(string name, ToggleGroup group)
@@ -298,13 +404,22 @@ public static partial class MenuLayout
         Add<Text>("Progress", rowPanel);
         Add<Image>("Claimed", rowPanel);
         tasks.temp = row;
-        tasks._claimButton = MakeButton("Claim", panel).GetComponent<Button>();
+        tasks._claimButton = MakeButton("Claim", panel, tasks.ClaimButton).GetComponent<Button>();
         return panel;
     }
 
-    static GameObject MakeButton(string name, GameObject parent)
+    static GameObject MakeButton(string name, GameObject parent, params UnityAction[] clicks)
     {
-        return Add<Button>(name, parent).gameObject;
+        GameObject button = Add<Button>(name, parent).gameObject;
+        Clicks(button, clicks);
+        return button;
+    }
+
+    /// <summary>Adds click listeners to a button, run in order.</summary>
+    static void Clicks(GameObject button, params UnityAction[] clicks)
+    {
+        foreach (UnityAction click in clicks)
+            button.GetComponent<Button>().onClick.AddListener(click);
     }
 
     // ---- UI effects ----

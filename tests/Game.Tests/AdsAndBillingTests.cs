@@ -190,11 +190,13 @@ public class AdsAndBillingTests : EngineTest
         Assert.Equal(0, rewards); // handed out in the manager's Update
         Engine.Step(Frame);
         Assert.Equal(1, rewards);
+        Assert.Equal(1, PlayerPrefManager.getAdWatchCount()); // for the ads daily tasks
         Engine.Step(Frame); // and loaded again
         Assert.True(video.IsLoaded());
 
         printed = Printed(() => ads.ShowUnityRewardedAd(0));
         Assert.Contains("ad shown: unity rewardedVideo", printed);
         Assert.Equal(1, unityRewards);
+        Assert.Equal(2, PlayerPrefManager.getAdWatchCount());
     }
 }

@@ -3,11 +3,12 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using Xunit;
 
-/// <summary>The main menu's jobs, through the scene layout the host loads.</summary>
+/// <summary>The main menu's jobs, through the scene layout the host loads, clicked as a player does.</summary>
 public class MenuTests : EngineTest
 {
     // A panel switch (0.5 s for Back and specificPanel, 0.55 s for NextScene), with frames to spare.
@@ -23,11 +24,12 @@ public class MenuTests : EngineTest
     }
 
     /// <summary>
-    /// The menu past its first second (the mission locks), on the given panel; a mission page has
-    /// made its auto-selection.
+    /// The menu after the first start's tutorial, past its first second (the mission locks), on
+    /// the given panel; a mission page has made its auto-selection.
     /// </summary>
     static void Open(int panel = 0)
     {
+        PlayerPrefsHelper.setMenuTutorialVisit(true);
         Load();
         Engine.Run(1.1f);
         Menu.specificPanel(panel);
@@ -36,11 +38,11 @@ public class MenuTests : EngineTest
 
     static int[] ActivePanels() { return Enumerable.Range(0, 12).Where(i => Menu.m_Panels[i].activeSelf).ToArray(); }
 
-    /// <summary>The object at the end of a path of names ("Mission2/Star1").</summary>
+    /// <summary>The object at the end of a path of names ("Mission2/Star1"), active ones first.</summary>
     static GameObject Find(string path)
     {
         string[] names = path.Split('/');
-        foreach (Transform t in Engine.Roots.SelectMany(r => r.GetComponentsInChildren<Transform>(true)))
+        foreach (Transform t in Engine.Roots.SelectMany(r => r.GetComponentsInChildren<Transform>(true)).OrderBy(t => t.gameObject.activeInHierarchy ? 0 : 1))
         {
             Transform p = t;
             int i = names.Length - 1;
@@ -51,7 +53,8 @@ public class MenuTests : EngineTest
     }
 
     static T Get<T>(string path) { return Find(path).GetComponent<T>(); }
-    static void Click(string path) { Get<Button>(path).onClick.Invoke(); }
+    /// <summary>A player's tap: nothing happens on a hidden or non-interactable button.</summary>
+    static void Click(string path) { Get<Button>(path).OnPointerClick(new PointerEventData(null)); }
 
     [Fact]
     public void FirstStartWritesTheDefaultsOnceAndEachMenuWakeCounts()
@@ -68,40 +71,67 @@ public class MenuTests : EngineTest
     }
 
     [Fact]
-    public void MainMenuStepsForwardBackAndToAPanelAfterTheTutorialPlane()
+    public void FirstStartPlaysTheTutorialFromItsPlaneAndTheNextStartShowsTheMainMenu()
     {
         Load();
         Assert.Empty(ActivePanels());
         Assert.True(Menu.m_TutorialStartPlane.activeSelf && Menu.StartingTutorialObject.activeSelf);
-        Menu.specificPanel(0);
-        Engine.Run(Switch);
-        Menu.NextScene();
-        Engine.Run(Switch);
-        Assert.Equal(new[] { 1 }, ActivePanels());
-        Menu.Back();
-        Engine.Run(Switch);
+        Engine.RegisterScene(2, "GamePlay", () => { });
+        Click("StartTutorial");
+        Engine.Run(0.1f);
+        Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal((1, 4), (PlayerPrefsHelper.getCurrentMission(), PlayerPrefsHelper.getAeroplane()));
+        Engine.LoadScene(1);
         Assert.Equal(new[] { 0 }, ActivePanels());
-        Menu.Settings();
-        Menu.Information();
-        Assert.True(Menu.m_Settings.activeSelf && Menu.m_info.activeSelf);
+        Assert.False(Menu.m_TutorialStartPlane.activeSelf);
     }
 
     [Fact]
-    public void ModeAndGradeSelectStoreTheGradeAndOpenTheMissionPage()
+    public void MainMenuButtonsOpenTheirPanelsAndEachBackReturns()
     {
-        Open(1);
-        Get<ModeManager>("ModeSelect").Pressed(Find("Flying Mission"));
+        Open();
+        Click("SettingsButton");
+        Click("InfoButton");
+        Assert.True(Menu.m_Settings.activeSelf && Menu.m_info.activeSelf);
+        Click("Settings/Close");
+        Click("Info/Close");
+        Assert.False(Menu.m_Settings.activeSelf || Menu.m_info.activeSelf);
+        Click("Play");
+        Engine.Run(Switch);
+        Click("Flying Mission");
         Engine.Run(0.5f + Switch);
         Assert.Equal(new[] { 2 }, ActivePanels());
-        Get<GradeManager>("GradeSelect").GradeSelection(Find("Grade3"));
-        Engine.Run(0.5f + Switch);
-        Assert.Equal(2, PlayerPrefsHelper.getActiveGrade());
-        // NextScene always opens the panel after grade select; SpecificGrade opens the grade's own.
-        Assert.Equal(new[] { 3 }, ActivePanels());
-        Menu.SpecificGrade(2);
+        Click("GradeSelect/Back");
         Engine.Run(Switch);
-        Assert.Equal(new[] { 5 }, ActivePanels());
-        Assert.Equal("GRADE 3", Get<Text>("Grade3Missions/GradeText").text);
+        Assert.Equal(new[] { 1 }, ActivePanels());
+        Click("ModeSelect/Back");
+        Engine.Run(Switch);
+        Assert.Equal(new[] { 0 }, ActivePanels());
+    }
+
+    [Fact]
+    public void ChosenGradeOpensItsOwnPageWhoseMissionLeadsToThePlaneSelectAndBack()
+    {
+        PlayerPrefsHelper.setIndex(7);
+        Open(1);
+        Click("Flying Mission");
+        Engine.Run(0.5f + Switch);
+        Click("Grade2");
+        Engine.Run(0.5f + Switch);
+        Assert.Equal(new[] { 4 }, ActivePanels());
+        Assert.Equal("GRADE 2", Get<Text>("Grade2Missions/GradeText").text);
+        Click("Mission8");
+        Engine.Run(0.2f);
+        Assert.Equal((7, 8), (PlayerPrefsHelper.getMissionIndex(), PlayerPrefsHelper.getCurrentMission()));
+        Assert.Equal("Mission 8 objective 1", Get<Text>("Grade2Missions/MissionSummary/Objectives/Objective1").text);
+        Click("Grade2Missions/MissionSummary/Next");
+        Engine.Run(Switch);
+        Assert.Equal(new[] { 8 }, ActivePanels());
+        Click("PlaneSelect/Back");
+        Assert.Equal(new[] { 4 }, ActivePanels());
+        Click("Grade2Missions/Back");
+        Engine.Run(Switch);
+        Assert.Equal(new[] { 2 }, ActivePanels());
     }
 
     [Fact]
@@ -121,30 +151,6 @@ public class MenuTests : EngineTest
         PlayerPrefsHelper.setGrade5LastMission(5);
         Engine.LoadScene(1);
         Assert.Equal(new[] { 7 }, ActivePanels());
-    }
-
-    [Fact]
-    public void ChoosingAMissionThenNextOpensThePlaneSelectOrPlaysTheTutorial()
-    {
-        PlayerPrefsHelper.setIndex(2);
-        Open(3);
-        Click("Mission3");
-        Engine.Run(0.2f);
-        Assert.Equal(2, PlayerPrefsHelper.getMissionIndex());
-        Assert.Equal(3, PlayerPrefsHelper.getCurrentMission());
-        Assert.Equal("Mission 3 objective 1", Get<Text>("Grade1Missions/MissionSummary/Objectives/Objective1").text);
-        Click("Grade1Missions/MissionSummary/Next");
-        Engine.Run(Switch);
-        Assert.Equal(new[] { 8 }, ActivePanels());
-
-        Engine.RegisterScene(2, "GamePlay", () => { });
-        Menu.specificPanel(3);
-        Engine.Run(Switch + 0.7f);
-        Click("Mission1");
-        Click("Grade1Missions/MissionSummary/Next");
-        Engine.Run(0.1f);
-        Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
-        Assert.Equal(4, PlayerPrefsHelper.getAeroplane());
     }
 
     [Fact]
@@ -182,39 +188,44 @@ public class MenuTests : EngineTest
         Assert.Equal(new[] { "Aircraft 1", "Aircraft 2", "Aircraft 3", "Aircraft 11", "Plane_Airrage" }, listed);
         Assert.True(Find("Plane_Corona/NotAllowed").activeSelf);
 
-        PlaneManager garage = Get<PlaneManager>("PlaneSelect");
-        garage.PlaneClick(Find("Plane_Corona"));
+        Click("Plane_Corona");
         Assert.Equal("Passenger 40000 Kg", Get<Text>("m_PlaneType").text + " " + Get<Text>("m_Weight").text);
-        garage.PlaneClick(Find("Aircraft 2"));
+        Click("Aircraft 2");
         Assert.True(Find("LockMode").activeSelf);
-        garage.Buy(Find("Coins"));
+        Click("Coins");
         Assert.Equal(200, PlayerPrefsHelper.GetCoins());
+        Assert.Equal("200", Get<Text>("CoinBalance").text);
         Assert.False(AircraftContainer.instance.getairplaneObjectDatafromJSON()[1].isLocked);
         Assert.Equal(1, PlayerPrefsHelper.getAeroplane());
 
         Engine.RegisterScene(2, "GamePlay", () => { });
-        garage.Next();
+        Click("Start");
         Engine.Run(0.1f);
         Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
     }
 
     [Fact]
-    public void BuyingWithTooLittleMoneyChangesNothingAndAnEqualBalanceIsEnough()
+    public void BuyingNeedsThePriceAndTheBigCargoPlaneOrAFighterCompletesItsTask()
     {
         Open();
-        PlayerPrefsHelper.setMissionIndex(4);
-        PlayerPrefsHelper.setCurrentMission(5);
-        PlayerPrefsHelper.SetGold(10);
+        PlayerPrefsHelper.setMissionIndex(30); // free flight lets cargo planes and fighters through
+        PlayerPrefsHelper.SetGold(20);
         Menu.specificPanel(8);
         Engine.Run(Switch);
-        PlaneManager garage = Get<PlaneManager>("PlaneSelect");
-        garage.Buy(Find("Coins"));
+        Click("Plane_Beluga");
+        Click("Coins");
         Assert.True(Menu.lowMoneyPrompt.activeSelf);
         Assert.Equal(500, PlayerPrefsHelper.GetCoins());
-        Assert.True(AircraftContainer.instance.getairplaneObjectDatafromJSON()[7].isLocked);
-        garage.Buy(Find("Gold"));
+        Assert.True(AircraftContainer.instance.getairplaneObjectDatafromJSON()[13].isLocked);
+        Click("OK");
+        Click("Gold");
+        Assert.Equal("10", Get<Text>("GoldBalance").text);
+        Assert.False(AircraftContainer.instance.getairplaneObjectDatafromJSON()[13].isLocked);
+        Assert.True(PlayerPrefManager.getBelugaUnlock() && !PlayerPrefManager.getFighterUnlock());
+        Click("Plane_Flying_Fury");
+        Click("Gold");
         Assert.Equal(0, PlayerPrefsHelper.GetGold());
-        Assert.False(AircraftContainer.instance.getairplaneObjectDatafromJSON()[7].isLocked);
+        Assert.True(PlayerPrefManager.getFighterUnlock());
     }
 
     [Fact]
@@ -244,74 +255,81 @@ public class MenuTests : EngineTest
         Open(1);
         Menu.specificPanel(11);
         Engine.Run(Switch);
-        ShopManager shop = Get<ShopManager>("Shop");
-        Assert.Contains("purchase not made: gold_pack1", Printed(() => shop.IAP_COIN_PACK(0)));
+        string printed = Printed(() => { Click("CoinPack1"); Click("Restore"); });
+        Assert.Contains("purchase not made: gold_pack1", printed);
+        Assert.Contains("purchases restored: none", printed);
         Assert.Equal(500, PlayerPrefsHelper.GetCoins());
-        shop.Back();
+        Click("Shop/Close");
         Engine.Run(Switch);
         Assert.Equal(new[] { 1 }, ActivePanels());
     }
 
     [Fact]
-    public void SettingsAreStoredAndShownAgainAfterARestart()
+    public void SettingsAreStoredShownAgainAfterARestartAndSwitchBack()
     {
         Open();
-        Menu.Settings();
-        SettingsManager settings = Get<SettingsManager>("Settings");
+        Click("SettingsButton");
         Get<Toggle>("SoundOff").isOn = true;
         Get<Toggle>("MusicOff").isOn = true;
         Get<Toggle>("GraphicsUltraHigh").isOn = true;
-        settings.CheckState(true);
-        settings.CheckType(5);
-        settings.CheckType(4);
+        Click("Joystick");
+        Click("VibrationOn");
         Assert.Equal(new object[] { false, false, 2, 1, 1, 2500f }, new object[] { PlayerPrefsHelper.getSound(), PlayerPrefsHelper.getMusic(),
             PlayerPrefsHelper.getGraphicQuality(), PlayerPrefManager.getJoystickState(), PlayerPrefManager.getVibrationState(), Camera.main.farClipPlane });
 
         Engine.Reset();
         Open();
-        Menu.Settings();
+        Click("SettingsButton");
         Assert.True(Get<Toggle>("SoundOff").isOn && Get<Toggle>("MusicOff").isOn && Get<Toggle>("GraphicsUltraHigh").isOn);
-        Assert.Equal(1, Get<CanvasGroup>("Joystick").alpha);
+        Assert.Equal((1f, 0f, 1f), (Get<CanvasGroup>("Joystick").alpha, Get<CanvasGroup>("VibrationOff").alpha, Get<CanvasGroup>("VibrationOn").alpha));
+        Click("VibrationOff");
+        Click("Tilt");
+        Assert.Equal((0, 0), (PlayerPrefManager.getVibrationState(), PlayerPrefManager.getJoystickState()));
     }
 
     [Fact]
-    public void DailyTasksShowStoredProgressAndPayACompletedTaskOnce()
+    public void DailyTasksShowStoredProgressAndPayAFinishedTaskOnce()
     {
         PlayerPrefManager.setMaxFlyDistance(20000);
         PlayerPrefManager.setMaxCrash(12);
         Open(1);
-        Get<ModeManager>("ModeSelect").ShortTaskOpen(true);
+        Click("Daily Mission");
         Engine.Step(1f / 30f);
-        Assert.Equal("(20000/15000 KM)", Get<Text>("Objective1/Panel/Progress").text);
         Assert.Equal("(12/20 CRASH)", Get<Text>("Objective8/Panel/Progress").text);
-        Button claim = Get<Button>("Claim");
-        Assert.True(claim.interactable);
-        Get<ShortTaskManager>("DailyTasks").ClaimButton();
-        Get<ModeManager>("ModeSelect").ShortTaskOpen(false);
-        Engine.Run(0.7f);
-        Assert.Equal(1000, PlayerPrefsHelper.GetCoins());
-        Get<ModeManager>("ModeSelect").ShortTaskOpen(true);
-        Engine.Step(1f / 30f);
-        Assert.False(claim.interactable);
-        Click("Objective7/Panel");
-        Assert.True(claim.interactable);
         Click("Objective8/Panel");
-        Assert.False(claim.interactable);
+        Click("Claim");
+        Assert.Equal(500, PlayerPrefsHelper.GetCoins());
+
+        Click("Objective1/Panel");
+        Assert.Equal("(20000/15000 KM)", Get<Text>("Objective1/Panel/Progress").text);
+        Click("Claim");
+        Click("Claim");
+        Assert.Equal(1000, PlayerPrefsHelper.GetCoins());
+        Assert.True(Find("Objective1/Panel/Claimed").activeSelf);
+        Engine.Run(4f); // the balance counts up to the new one
+        Assert.Equal("1000", Get<Text>("CoinBalance").text);
+        // The claim is paid even when the panel closes before the count-up has run.
+        Click("Objective7/Panel");
+        Click("Claim");
+        Click("DailyTasks/Close");
+        Engine.Run(0.7f);
+        Assert.Equal(1500, PlayerPrefsHelper.GetCoins());
     }
 
     [Fact]
     public void ExitPromptQuitsOrReturnsAndTheLinksOpen()
     {
-        Open(10);
-        Get<ExitManager>("ExitPrompt").No();
+        Open();
+        Click("Exit");
+        Engine.Run(Switch);
+        Click("No");
         Assert.Equal(new[] { 0 }, ActivePanels());
-        MenuManager home = Get<MenuManager>("Canvas");
-        string printed = Printed(() => { home.MoreGames(); home.privacyPollicy(); });
+        string printed = Printed(() => { Click("MoreGames"); Click("PrivacyPolicy"); Click("Read"); });
         Assert.Contains("open url: https://example.com/more-games", printed);
         Assert.Contains("open url: https://example.com/privacy-policy", printed);
-        Menu.specificPanel(10);
+        Click("Exit");
         Engine.Run(Switch);
-        Get<ExitManager>("ExitPrompt").Yes();
+        Click("Yes");
         Assert.True(Engine.QuitRequested);
     }
 
@@ -320,11 +338,11 @@ public class MenuTests : EngineTest
     {
         Open();
         MenuManager home = Get<MenuManager>("Canvas");
-        for (int i = 0; i < 9; i++) home.PrivacyPollicyOpen();
+        for (int i = 0; i < 9; i++) Click("PrivacyPolicy");
         Engine.Run(3.1f);
-        home.PrivacyPollicyOpen();
+        Click("PrivacyPolicy");
         Assert.False(PlayerPrefsHelper.getFullGameOffer());
-        for (int i = 0; i < 9; i++) home.PrivacyPollicyOpen();
+        for (int i = 0; i < 9; i++) Click("PrivacyPolicy");
         Assert.True(PlayerPrefsHelper.getFullGameOffer() && PlayerPrefsHelper.getRemoveAdsOffer() && PlayerPrefsHelper.getSpecialOffer());
         Assert.All(AircraftContainer.instance.getairplaneObjectDatafromJSON(), plane => Assert.False(plane.isLocked));
         Assert.Equal(30, PlayerPrefsHelper.getIndex());
