@@ -39,7 +39,7 @@ static class Program
             List<string> words = Split(line);
             if (words[0] == "quit") break;
             try { Run(words[0], words.Skip(1).ToList()); }
-            catch (Exception ex) { Console.WriteLine("error: " + ex.Message); }
+            catch (Exception ex) { Console.WriteLine("error: " + ex); }
         }
         return 0;
     }
@@ -186,6 +186,8 @@ static class Program
         if (t.GetComponent<Button>() != null) marks += " [button]";
         Toggle toggle = t.GetComponent<Toggle>();
         if (toggle != null) marks += toggle.isOn ? " [toggle on]" : " [toggle off]";
+        Image bar = t.GetComponent<Image>();
+        if (bar != null && bar.fillAmount < 1f) marks += " [fill " + bar.fillAmount.ToString("0.00") + "]";
         Console.WriteLine(new string(' ', depth * 2) + t.name + marks);
         Text text = t.GetComponent<Text>();
         if (text != null && text.enabled && !string.IsNullOrEmpty(text.text))

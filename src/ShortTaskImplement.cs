@@ -55,6 +55,9 @@ public class ShortTaskImplement : MonoBehaviour {
   {
 		if(GamePlayManager._Instance._aeroplane != null)
 		{
+			// A new plane starts its distance where it stands, not at the world origin.
+			if (m_aeroplane != GamePlayManager._Instance._aeroplane)
+				prePostion = GamePlayManager._Instance._aeroplane.transform.position;
 			m_aeroplane = GamePlayManager._Instance._aeroplane;
 		}
 		else

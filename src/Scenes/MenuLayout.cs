@@ -1,5 +1,5 @@
-using System.Reflection;
 using UnityEngine;
+using static Layout;
 
 /// <summary>
 /// The main menu scene (build index 1), laid out in code. Roots wake in the order they are made,
@@ -104,8 +104,11 @@ public static partial class MenuLayout
         }
     }
 
-    /// <summary>The scene's aeroplane list, with a model for each in the hangar.</summary>
-    static AeroplanesContainer Aeroplanes(GameObject hangar)
+    /// <summary>
+    /// The scene's aeroplane list, with a model for each in the hangar; the gameplay scene keeps the
+    /// same list without the hangar.
+    /// </summary>
+    internal static AeroplanesContainer Aeroplanes(GameObject hangar)
     {
         AeroplanesContainer container = Make("AeroplanesContainer", null).AddComponent<AeroplanesContainer>();
         container.Aeroplanes = new Aeroplane[PlaneCount];
@@ -133,9 +136,12 @@ public static partial class MenuLayout
             else Specs(plane, "Stunt", 70, 70, 95, 80, 1, 600, 30);
             plane.EnginePower += i % 3;
             plane.Speed += i % 4;
-            plane.UIObject = Make(plane.Name + " Model", hangar);
-            plane.UIObject.transform.position = new Vector3(10 * i, 0, 0);
-            plane.m_CameraPosition = plane.UIObject.transform.position + new Vector3(0, 1.5f, -6);
+            if (hangar != null)
+            {
+                plane.UIObject = Make(plane.Name + " Model", hangar);
+                plane.UIObject.transform.position = new Vector3(10 * i, 0, 0);
+                plane.m_CameraPosition = plane.UIObject.transform.position + new Vector3(0, 1.5f, -6);
+            }
             container.Aeroplanes[i] = plane;
         }
         return container;
@@ -151,28 +157,5 @@ public static partial class MenuLayout
         plane.Seats = seats;
         plane.Weight = weight;
         plane.Fuel = fuel;
-    }
-
-    // ---- helpers ----
-
-    static GameObject Make(string name, GameObject parent, bool active = true)
-    {
-        var go = new GameObject(name);
-        if (parent != null)
-            go.transform.SetParent(parent.transform, false);
-        if (!active)
-            go.SetActive(false);
-        return go;
-    }
-
-    static T Add<T>(string name, GameObject parent, bool active = true) where T : Component
-    {
-        return Make(name, parent, active).AddComponent<T>();
-    }
-
-    /// <summary>Sets a private [SerializeField] field, as the scene file does.</summary>
-    static void SetSerialized(object target, string field, object value)
-    {
-        target.GetType().GetField(field, BindingFlags.Instance | BindingFlags.NonPublic).SetValue(target, value);
     }
 }

@@ -1,6 +1,7 @@
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.UI;
+using static Layout;
 
 /// <summary>
 /// The main menu's canvas: the panels MainMenuManager steps through (their order is the forward
@@ -406,20 +407,6 @@ public static partial class MenuLayout
         tasks.temp = row;
         tasks._claimButton = MakeButton("Claim", panel, tasks.ClaimButton).GetComponent<Button>();
         return panel;
-    }
-
-    static GameObject MakeButton(string name, GameObject parent, params UnityAction[] clicks)
-    {
-        GameObject button = Add<Button>(name, parent).gameObject;
-        Clicks(button, clicks);
-        return button;
-    }
-
-    /// <summary>Adds click listeners to a button, run in order.</summary>
-    static void Clicks(GameObject button, params UnityAction[] clicks)
-    {
-        foreach (UnityAction click in clicks)
-            button.GetComponent<Button>().onClick.AddListener(click);
     }
 
     // ---- UI effects ----

@@ -9,5 +9,6 @@ public static class SceneLayouts
     public static void RegisterAll()
     {
         Engine.RegisterScene(1, "MainMenu", MenuLayout.Build);
+        Engine.RegisterScene(2, "Gameplay", GameplayLayout.Build);
     }
 }

@@ -13,6 +13,8 @@ namespace UnityEngine
 
         List<Parameter> m_Parameters = new List<Parameter>();
         string m_State = "";
+        // What the controller's clips would do to the scene: objects a bool parameter or a state shows.
+        internal readonly List<(string name, GameObject target, bool isState)> m_Shows = new List<(string, GameObject, bool)>();
 
         public float speed { get; set; } = 1f;
 
@@ -23,7 +25,11 @@ namespace UnityEngine
         public float GetFloat(string name) { return Get(name); }
 
         /// <summary>Records the state as the current one of every layer.</summary>
-        public void Play(string stateName) { m_State = stateName ?? ""; }
+        public void Play(string stateName)
+        {
+            m_State = stateName ?? "";
+            foreach (var show in m_Shows) if (show.isState) show.target.SetActive(show.name == m_State);
+        }
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex) { return new AnimatorStateInfo(m_State); }
 
         void Set(string name, float value)
@@ -31,6 +37,7 @@ namespace UnityEngine
             int i = m_Parameters.FindIndex(p => p.name == name);
             var parameter = new Parameter { name = name, value = value };
             if (i < 0) m_Parameters.Add(parameter); else m_Parameters[i] = parameter;
+            foreach (var show in m_Shows) if (!show.isState && show.name == name) show.target.SetActive(value != 0f);
         }
         float Get(string name)
         {

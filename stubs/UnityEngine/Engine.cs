@@ -431,7 +431,7 @@ namespace UnityEngine
                 scene.layout();
                 SceneFill.Fill(s_Roots.Where(r => r.m_Order > first && !r.m_Destroyed).ToList());
             }
-            finally { s_Building = false; }
+            finally { s_Building = false; SceneFill.s_Empty.Clear(); }
             foreach (GameObject r in s_Roots.ToArray())
                 if (r.m_Order > first && r.activeInHierarchy) Activate(r);
         }
@@ -495,6 +495,21 @@ namespace UnityEngine
         {
             foreach (MonoBehaviour mb in s_Behaviours.ToArray())
                 if (!mb.m_Destroyed && mb.m_Started && mb.m_OnEnableSent && Methods(mb.GetType(), message).Length > 0) Message(mb, message);
+        }
+
+        /// <summary>Leaves these fields of a layout's component empty (None in the scene): the game sets them at run time.</summary>
+        public static void LeaveEmpty(Component component, params string[] fields)
+        {
+            foreach (string field in fields) SceneFill.s_Empty.Add((component, field));
+        }
+
+        /// <summary>
+        /// Stands in for an animation clip that shows an object: while the animator's bool parameter
+        /// is set (or, with isState, while that state is the one played) the target is active.
+        /// </summary>
+        public static void ShowWhile(Animator animator, string name, GameObject target, bool isState = false)
+        {
+            animator.m_Shows.Add((name, target, isState));
         }
 
         /// <summary>Holds a key down for the next frame (the host's key command).</summary>

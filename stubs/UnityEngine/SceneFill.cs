@@ -10,6 +10,9 @@ namespace UnityEngine
 {
     internal static class SceneFill
     {
+        // Fields the scene leaves empty for the game to set at run time (Engine.LeaveEmpty).
+        internal static readonly HashSet<(object, string)> s_Empty = new HashSet<(object, string)>();
+
         internal static void Fill(List<GameObject> roots)
         {
             var objects = new List<GameObject>();
@@ -31,7 +34,7 @@ namespace UnityEngine
             foreach (FieldInfo f in Engine.SerializedFields(target.GetType()))
             {
                 object value = f.GetValue(target);
-                if (value == null) f.SetValue(target, Blank(f.FieldType, f.Name, owner, scene, queue, depth));
+                if (value == null) { if (!s_Empty.Contains((target, f.Name))) f.SetValue(target, Blank(f.FieldType, f.Name, owner, scene, queue, depth)); }
                 else if (value is IList list && !(value is Array a && a.Rank > 1))
                 {
                     Type element = f.FieldType.IsArray ? f.FieldType.GetElementType() : f.FieldType.IsGenericType ? f.FieldType.GetGenericArguments()[0] : typeof(object);
