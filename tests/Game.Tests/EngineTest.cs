@@ -1,6 +1,9 @@
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -27,6 +30,24 @@ public abstract class EngineTest : IDisposable
         finally { Console.SetOut(old); }
         return writer.ToString();
     }
+
+    /// <summary>The object at the end of a path of names ("Mission2/Star1"), active ones first.</summary>
+    protected static GameObject Find(string path)
+    {
+        string[] names = path.Split('/');
+        foreach (Transform t in Engine.Roots.SelectMany(r => r.GetComponentsInChildren<Transform>(true)).OrderBy(t => t.gameObject.activeInHierarchy ? 0 : 1))
+        {
+            Transform p = t;
+            int i = names.Length - 1;
+            for (; i >= 0 && p != null && p.name == names[i]; i--) p = p.parent;
+            if (i < 0) return t.gameObject;
+        }
+        throw new ArgumentException("no object " + path);
+    }
+
+    protected static T Get<T>(string path) { return Find(path).GetComponent<T>(); }
+    /// <summary>A player's tap: nothing happens on a hidden or non-interactable button.</summary>
+    protected static void Click(string path) { Get<Button>(path).OnPointerClick(new PointerEventData(null)); }
 
     public void Dispose()
     {

@@ -38,24 +38,6 @@ public class MenuTests : EngineTest
 
     static int[] ActivePanels() { return Enumerable.Range(0, 12).Where(i => Menu.m_Panels[i].activeSelf).ToArray(); }
 
-    /// <summary>The object at the end of a path of names ("Mission2/Star1"), active ones first.</summary>
-    static GameObject Find(string path)
-    {
-        string[] names = path.Split('/');
-        foreach (Transform t in Engine.Roots.SelectMany(r => r.GetComponentsInChildren<Transform>(true)).OrderBy(t => t.gameObject.activeInHierarchy ? 0 : 1))
-        {
-            Transform p = t;
-            int i = names.Length - 1;
-            for (; i >= 0 && p != null && p.name == names[i]; i--) p = p.parent;
-            if (i < 0) return t.gameObject;
-        }
-        throw new ArgumentException("no object " + path);
-    }
-
-    static T Get<T>(string path) { return Find(path).GetComponent<T>(); }
-    /// <summary>A player's tap: nothing happens on a hidden or non-interactable button.</summary>
-    static void Click(string path) { Get<Button>(path).OnPointerClick(new PointerEventData(null)); }
-
     [Fact]
     public void FirstStartWritesTheDefaultsOnceAndEachMenuWakeCounts()
     {
