@@ -9,7 +9,7 @@ using UnityEngine.UI;
 /// </summary>
 public class Mission11 : MissionSpecs
 {
-    public RacePoints[] _racePoints;
+    public Checkpoint[] _racePoints;
     public int noOfInGameStar;
     bool rollTutorial = true;
     public float MissionCompletTime;
@@ -70,13 +70,12 @@ public class Mission11 : MissionSpecs
             StartCoroutine(MissionComplete(2f));
             isMissionFailed = true;
         }
-        // At 8 checkpoints left, both branches clear rollTutorial, so the tutorial runs whether or
-        // not it was seen before.
+        // At 8 checkpoints left the roll lessons start, unless they were seen on an earlier play.
         if (num_checkpoints == 8)
         {
 			if(PlayerPrefsHelper.getIsSwipeTurorialVisit())
 			{
-				rollTutorial = false;
+				rollTutorial = true;
 			}				
 			else
 			    rollTutorial = false;

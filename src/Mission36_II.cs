@@ -166,8 +166,8 @@ public class Mission36_II : MissionSpecs
         MissionCompleteManager._instance.MISSION_COMPLETE(firstObjective, secondObjective, thirdObjective, 24);
     }
     /// <summary>
-    /// Called from outside rather than from a trigger on this object; it slows time and offers the
-    /// drop button.
+    /// Called when the plane enters a drop zone (a trigger on this object); it slows time and offers
+    /// the drop button.
     /// </summary>
     public void TankDropeTrigger()
     {
@@ -178,11 +178,11 @@ public class Mission36_II : MissionSpecs
         Events._Instance._actionButtonOn(dropButton);
 
     }
-    public void OnTriggerStay(Collider other)
+    public void OnTriggerEnter(Collider other)
     {
         if (other.tag == "Player")
         {
-
+            TankDropeTrigger();
         }
     }
 

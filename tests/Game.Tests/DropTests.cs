@@ -1,0 +1,108 @@
+using System;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+/// <summary>
+/// The courses of slots 16-29 that fly without enemy planes, each flown to its completion and to
+/// its own failure as a player flies them.
+/// </summary>
+public class DropTests : GameplayTest
+{
+    static bool Completed { get { return Game.MissionCompletePrompt.activeSelf; } }
+    static bool Failed { get { return Game.MissionFailedPrompt.activeSelf; } }
+    static string Reason { get { return Get<Text>("MissionFailed/Reason").text; } }
+    static MissionsObjectConfig Saved(int mission) { return MissionContainer.instance.allMissionsConfig[mission - 1]; }
+
+    static void Toggle(string path, bool on) { Get<Toggle>(path).isOn = on; }
+
+    /// <summary>Runs frames until the condition holds or the time is up; true when it held.</summary>
+    static bool Until(Func<bool> done, float seconds, Action everyFrame = null)
+    {
+        for (float t = 0; t < seconds; t += Frame)
+        {
+            if (done()) return true;
+            everyFrame?.Invoke();
+            Engine.Step(Frame);
+        }
+        return done();
+    }
+
+    /// <summary>
+    /// Gear down, a low approach to the runway's threshold, touch down on it, roll out with the
+    /// engine idle, brake below the braking speed and stop.
+    /// </summary>
+    static void Land(Vector3 threshold, bool gear = true)
+    {
+        Toggle("GearButton", gear);
+        FlyTo(threshold + new Vector3(0, 12, -150), 15);
+        Axis("Throttle", 0.2f);
+        Until(() => !Plane || !Plane.isInAir, 60, () => FlyTo(threshold + new Vector3(0, 0, 150), 1, Frame));
+        Axis("Throttle", 0);
+        Axis("Vertical", 0);
+        Until(() => !Plane || Plane.ForwardSpeed < 5, 30);
+        Toggle("BrakeButton", true);
+        Until(() => Completed || Failed, 5);
+    }
+
+    /// <summary>Holds the plane in a bank (left positive) at level pitch.</summary>
+    static void Bank(float wanted)
+    {
+        Transform plane = Plane.transform;
+        Axis("Horizontal", Mathf.Clamp((Mathf.DeltaAngle(0, plane.eulerAngles.z) - wanted) / 20, -1, 1));
+        Axis("Vertical", Mathf.Clamp(-Mathf.DeltaAngle(0, plane.eulerAngles.x) / 10, -1, 1));
+    }
+
+    [Fact]
+    public void LightningStrikeGlideToTheNearAirportOrRunOutOfTime()
+    {
+        Play(16, 12);
+        Land(new Vector3(0, 0, 1900));
+        Assert.True(Completed);
+        Assert.True(Saved(16).isObjective2);
+
+        // Holding the throttle against the dying engine keeps the plane up until the time is out.
+        Play(16, 12);
+        Until(() => Failed, 60, () => { Axis("Throttle", 1); FlyTo(new Vector3(0, 60, 5000), 1, Frame); });
+        Assert.Equal("Pilot keep a check health bar! ", Reason);
+    }
+
+    [Fact]
+    public void StormNightLandingOrThePassengersFaint()
+    {
+        Play(17, 4);
+        Land(new Vector3(0, 0, 2000));
+        Assert.True(Completed);
+        Assert.True(Saved(17).isObjective3);
+
+        // A long steep turn: the comfort drains on every frame past the grace period.
+        Play(17, 4);
+        Until(() => Failed, 150, () => Bank(45));
+        Assert.Equal("Pilot! The Passengers fainted due to Discomfort", Reason);
+    }
+
+    [Fact]
+    public void BombsOnTheFourBaseCampsOrAllBombsWasted()
+    {
+        Play(18, 3);
+        for (int camp = 0; camp < 4; camp++)
+        {
+            FlyTo(new Vector3(0, 60, 800 + 300 * camp), 25);
+            Assert.True(Until(() => Game.ActionButton.activeSelf, 10));
+            Click("ActionButton");
+        }
+        Assert.True(Until(() => Completed, 15));
+        Assert.Equal(4, Find("Mission18").GetComponent<Mission34_copy>().shootBaseCampCounter);
+
+        // Five bombs dropped circling short of the drop zone.
+        Play(18, 3);
+        Until(() => false, 5, () => Bank(45));
+        for (int bomb = 0; bomb < 5; bomb++)
+        {
+            Assert.True(Until(() => Game.ActionButton.activeSelf, 10, () => Bank(45)));
+            Click("ActionButton");
+        }
+        Assert.True(Until(() => Failed, 1));
+        Assert.Equal("Pilot, you are out of bombs!", Reason);
+    }
+}
