@@ -39,7 +39,7 @@ static class Program
             List<string> words = Split(line);
             if (words[0] == "quit") break;
             try { Run(words[0], words.Skip(1).ToList()); }
-            catch (Exception ex) { Console.WriteLine("error: " + ex); }
+            catch (Exception ex) { Console.WriteLine("error: " + ex.Message); }
         }
         return 0;
     }
