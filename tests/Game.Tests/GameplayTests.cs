@@ -133,14 +133,13 @@ public class GameplayTests : GameplayTest
         Assert.True(Until(() => Plane.m_Rigidbody.velocity.magnitude < 0.1f, 3));
         Assert.False(Shown("MissionFailed"));
 
-        // Brakes at speed: a crash, failed with its reason (a seaplane's reads Braking Error).
-        Play(5, 9);
+        // Brakes at speed.
         Axis("Throttle", 1);
         Assert.True(Until(() => Plane.ForwardSpeed > 8, 10));
+        Get<Toggle>("BrakeButton").isOn = false;
         Get<Toggle>("BrakeButton").isOn = true;
         Engine.Run(0.5f);
         Assert.True(Shown("MissionFailed"));
-        Assert.Equal("Braking Error", Text("MissionFailed/Heading"));
 
         // The gear raised on the ground.
         Play(2, 4);
@@ -224,5 +223,98 @@ public class GameplayTests : GameplayTest
         Click("PauseButtons/Home");
         Engine.Run(0.1f);
         Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
+    }
+
+    // Mission 2 reports itself complete, as its stop point's message makes it.
+    static void CompleteMission2() { Find("Missions/Mission2").SendMessage("TakeOffPointTriger"); }
+
+    [Fact]
+    public void TheResultScreenPaysOnceUnlocksTheNextMissionClaimsTheLevelUpAndGoesOnToTheMenu()
+    {
+        PlayerPrefsHelper.setXPLevel(300);
+        Play(2, 0);
+        CompleteMission2();
+        Engine.Step(Frame);
+        Assert.True(Shown("MissionComplete") && Time.timeScale == 0);
+        Engine.Run(10);
+        // Base reward 750 (the second level of the table) and one objective of grade 1 (500).
+        Assert.Equal(500 + 750 + 500, PlayerPrefsHelper.GetCoins());
+        Assert.Equal(300 + 250, PlayerPrefsHelper.getXPLevel());
+        Assert.True(MissionContainer.instance.allMissionsConfig[2].isUnlocked);
+        Assert.True(Shown("MissionComplete/LevelUp"));
+        Click("LevelUp/Claim");
+        Click("LevelUp/Claim");
+        Assert.Equal(new[] { 1750 + 5000, 2 }, new[] { PlayerPrefsHelper.GetCoins(), PlayerPrefsHelper.GetGold() });
+        Click("LevelUp/Continue");
+        Assert.False(Shown("MissionComplete/LevelUp"));
+
+        string printed = Printed(() => { Click("MissionComplete/Next"); Engine.Run(1); });
+        Assert.Contains("ad shown: interstitial", printed);
+        Assert.True(Shown("Grade1Missions"));
+
+        // A replay pays a quarter of the base reward and no XP; the fourth completion offers a
+        // combo pack instead of the menu, which the store refuses.
+        PlayerPrefsHelper.setMissionCompleteCounter(3);
+        Play(2, 0);
+        CompleteMission2();
+        Engine.Run(10);
+        Assert.Equal(6750 + 750 / 4, PlayerPrefsHelper.GetCoins());
+        Assert.Equal(550, PlayerPrefsHelper.getXPLevel());
+        Click("MissionComplete/Next");
+        Assert.True(Shown("PlatinumPack") || Shown("GoldPack"));
+        Assert.Contains("purchase not made", Printed(() => Click(Shown("PlatinumPack") ? "PlatinumPack/Buy" : "GoldPack/Buy")));
+        Click(Shown("PlatinumPack") ? "PlatinumPack/Close" : "GoldPack/Close");
+        Engine.Run(1);
+        Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
+    }
+
+    [Fact]
+    public void ACrashShowsTheFailedScreenWithItsReasonAndAPlaneOfferThenRetriesTheSameMission()
+    {
+        // An amphibian braking at speed on the lake.
+        Play(5, 7);
+        Axis("Throttle", 1);
+        Assert.True(Until(() => Plane.ForwardSpeed > 8, 10));
+        Get<Toggle>("BrakeButton").isOn = true;
+        Engine.Run(0.5f);
+        Assert.True(Shown("MissionFailed"));
+        Assert.Equal("Braking Error", Text("MissionFailed/Heading"));
+        Assert.Contains("purchase not made: plane_amphibian", Printed(() => Click("MissionFailed/BuyPlane")));
+        Engine.Run(10);
+        Assert.Equal(0, Time.timeScale);
+        Assert.Equal(500, PlayerPrefsHelper.GetCoins());
+
+        Click("MissionFailed/Retry");
+        Engine.Run(0.1f);
+        Assert.Equal(5, PlayerPrefsHelper.getCurrentMission());
+        Assert.False(Shown("MissionFailed"));
+        Assert.True(Shown("Description"));
+        Click("Description/Accept");
+        Axis("Throttle", 1);
+        Assert.True(Until(() => Plane.ForwardSpeed > 8, 10));
+        Get<Toggle>("BrakeButton").isOn = true;
+        Engine.Run(0.5f);
+        Click("MissionFailed/Home");
+        Engine.Run(0.5f);
+        Assert.True(Shown("MainMenu"));
+    }
+
+    [Fact]
+    public void TheDailyTasksCountTheDistanceFlownTheHeightAndTheCrashes()
+    {
+        // On the lake, a thousand units from the origin: standing still adds nothing.
+        Play(5, 9);
+        Engine.Run(3);
+        Assert.InRange(PlayerPrefManager.getMaxFlyDistance(), 0, 5);
+        Play(2, 4);
+        TakeOff(20);
+        Assert.True(FlyTo(new Vector3(0, 40, 600), 20, 60));
+        float flown = Plane.transform.position.magnitude;
+        Assert.InRange(PlayerPrefManager.getMaxFlyDistance(), flown - 60, flown + 5);
+        Assert.InRange(PlayerPrefManager.getMaxFlyHeight(), 30, 50);
+        Play(2, 4);
+        Get<Toggle>("GearButton").isOn = false;
+        Engine.Step(Frame);
+        Assert.Equal(1, PlayerPrefManager.getMaxCrash());
     }
 }
