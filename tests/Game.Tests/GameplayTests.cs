@@ -317,4 +317,16 @@ public class GameplayTests : GameplayTest
         Engine.Step(Frame);
         Assert.Equal(1, PlayerPrefManager.getMaxCrash());
     }
+
+    [Fact]
+    public void EveryKindOfPlaneTakesOff()
+    {
+        // Single piston, stunt, passenger, cargo and fighter from the runway; the amphibian from the lake.
+        foreach (int plane in new[] { 0, 10, 4, 12, 3, 7 })
+        {
+            Play(plane == 7 ? 5 : 2, plane);
+            TakeOff(20);
+            Assert.True(Plane && Plane.isInAir && Plane.transform.position.y >= 20, "plane " + plane);
+        }
+    }
 }
