@@ -87,8 +87,8 @@ public class Mission11 : MissionSpecs
         if (MissionCompletTime <= 0)
         {
             m_GamePlayManager.timeUIText.text = "0";
-            MissionFailed();
 			MissionFailedManager._instance.isTimerOver = true;
+            MissionFailed();
         }
         else
         {

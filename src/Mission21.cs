@@ -57,8 +57,8 @@ public class Mission21 : MissionSpecs
         // manager timer runs.
         if (timeToCompleteMission <= 0)
         {
-            MissionFailed();
             MissionFailedManager._instance.isTimerOver = true;
+            MissionFailed();
         }
         else
         {

@@ -66,8 +66,8 @@ public class Mission36_II : MissionSpecs
         if (_controller.HEALTH <= 2f)
         {
             m_GamePlayManager.isExploded = true;
-            MissionFailed();
             MissionFailedManager._instance.isHealthEmpty = true;
+            MissionFailed();
            
         }
         // The burst runs as a countdown: the first package falls after dropeTimeDifrance seconds,

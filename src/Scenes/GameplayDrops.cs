@@ -23,12 +23,12 @@ public static partial class GameplayLayout
         GameObject missile = EnemyMissilePrefab();
         LightningCourse(slots[16].GetComponent<Mission18>());
         StormCourse(slots[17].GetComponent<Mission16>());
-        BombingCourse(slots[18].GetComponent<Mission34_copy>(), game, missile);
-        CargoCourse(slots[21].GetComponent<Mission8>(), game);
+        BombingCourse(slots[18].GetComponent<Mission34_copy>(), missile);
+        CargoCourse(slots[21].GetComponent<Mission8>());
         ReversedControlsCourse(slots[23].GetComponent<Mission39>());
         CarePackageCourse(slots[25].GetComponent<Mission36_II>(), game, missile);
-        RollCourse(slots[26].GetComponent<Mission11>(), game);
-        SpeedTrapCourse(slots[27].GetComponent<Mission21>(), game);
+        RollCourse(slots[26].GetComponent<Mission11>());
+        SpeedTrapCourse(slots[27].GetComponent<Mission21>());
         EjectionCourse(slots[28].GetComponent<Mission38>(), game, missile);
         AirShowCourse(slots[29].GetComponent<Mission32_copy>(), game);
     }
@@ -36,23 +36,31 @@ public static partial class GameplayLayout
     /// <summary>Slot 16: lightning strikes after ten seconds and the engine fails; glide to either airport and stop.</summary>
     static void LightningCourse(Mission18 mission)
     {
-        StartInAir(mission, new Vector3(0, 60, 1400));
+        InAir(mission, new Vector3(0, 60, 1400));
         mission.missionDescription = "Lightning! Reach the closest airport";
         mission.fullDescription = "A storm is ahead. If lightning hits the engine, glide to the airport ahead, or to the one east of it, and stop on its runway before the damage spreads.";
         mission.explosionTime = 10;
         mission.timeTOReachGround = 40;
-        mission.airport1 = RunwayStop(Airport(mission.gameObject, "NearAirport", new Vector3(0, 0, 2400), 1000));
-        mission.airport2 = RunwayStop(Airport(mission.gameObject, "EastAirport", new Vector3(700, 0, 2400), 1000));
+        Airport near = Airport(mission.gameObject, "NearAirport", new Vector3(0, 0, 2400), 1000);
+        Airport east = Airport(mission.gameObject, "EastAirport", new Vector3(700, 0, 2400), 1000);
+        NightLook(near, east);
+        mission.airport1 = StopZone(near.gameObject, "StopPoint", near.transform.position, new Vector3(60, 0, 1000));
+        mission.airport2 = StopZone(east.gameObject, "StopPoint", east.transform.position, new Vector3(60, 0, 1000));
     }
 
     /// <summary>Slot 17: a storm night approach to the airport ahead, wings level for the passengers.</summary>
     static void StormCourse(Mission16 mission)
     {
-        StartInAir(mission, new Vector3(0, 60, 1400));
+        InAir(mission, new Vector3(0, 60, 1400));
         mission.missionDescription = "Keep the wings level and land";
         mission.fullDescription = "Fly the passengers through the storm to the airport ahead. Steep banks make them sick; land and stop on the runway.";
         mission.maxTurnAngle = 25;
-        RunwayStop(Airport(mission.gameObject, "StormAirport", new Vector3(0, 0, 2600), 1200));
+        Star(mission.gameObject, "Star1", new Vector3(0, 50, 1600));
+        Star(mission.gameObject, "Star2", new Vector3(0, 30, 1800));
+        mission.noOfStars = 2;
+        Airport airport = Airport(mission.gameObject, "StormAirport", new Vector3(0, 0, 2600), 1200);
+        NightLook(airport);
+        StopZone(airport.gameObject, "StopPoint", airport.transform.position, new Vector3(60, 0, 1200));
     }
 
     /// <summary>
@@ -60,9 +68,9 @@ public static partial class GameplayLayout
     /// released in the zone takes out the camp it falls nearest to. Each camp fires a missile at a
     /// plane that flies low over it.
     /// </summary>
-    static void BombingCourse(Mission34_copy mission, GamePlayManager game, GameObject missile)
+    static void BombingCourse(Mission34_copy mission, GameObject missile)
     {
-        StartInAir(mission, new Vector3(0, 60, 200));
+        InAir(mission, new Vector3(0, 60, 200));
         mission.missionDescription = "Bomb the four base camps in the drop zone";
         mission.fullDescription = "Fly into the marked drop zone and drop a bomb over each of the four enemy base camps. You carry five bombs.";
         mission.MissionFailTextDisplay = "Pilot, you are out of bombs!";
@@ -74,7 +82,10 @@ public static partial class GameplayLayout
         zone.isTrigger = true;
         zone.center = new Vector3(0, 100, 1250);
         zone.size = new Vector3(400, 200, 1400);
-        mission.m_BombDropTutorial = Prompt(game.m_GameUI, "BombDropTutorial", "Press the action button to drop a bomb");
+        mission.m_BombDropTutorial = Prompt(MissionPrompts(mission), "BombDropTutorial", "Press the action button to drop a bomb");
+        Star(mission.gameObject, "Star1", new Vector3(0, 60, 950));
+        Star(mission.gameObject, "Star2", new Vector3(0, 60, 1550));
+        mission.noOfGameStar = 2;
         GameObject camps = Make("BaseCamps", mission.gameObject);
         mission._colliders = new Collider[4];
         for (int i = 0; i < 4; i++)
@@ -82,9 +93,9 @@ public static partial class GameplayLayout
     }
 
     /// <summary>Slot 21: three gates in order, the second off to the east, then the airport ahead.</summary>
-    static void CargoCourse(Mission8 mission, GamePlayManager game)
+    static void CargoCourse(Mission8 mission)
     {
-        StartInAir(mission, new Vector3(0, 60, 1400));
+        InAir(mission, new Vector3(0, 60, 1400));
         mission.missionDescription = "Fly the gates in order, wings level";
         mission.fullDescription = "Deliver the goods: pass the three gates in order, keep the wings level so the cargo stays whole, and land at the airport ahead.";
         mission.goodsHealth = 100;
@@ -93,30 +104,33 @@ public static partial class GameplayLayout
         mission.dangerScreenBlinkFactor = 4;
         mission.starColor = Color.yellow;
         mission.normalColor = Color.white;
-        mission.dangerScreen = Add<CanvasGroup>("DangerScreen", game.m_GameUI).gameObject;
+        mission.dangerScreen = Add<CanvasGroup>("DangerScreen", MissionPrompts(mission)).gameObject;
         mission.dangerScreen.GetComponent<CanvasGroup>().alpha = 0;
         mission.dangerScreen.AddComponent<Image>().color = new Color(1, 0, 0, 0.3f);
-        GameObject gates = Make("Gates", mission.gameObject);
         mission.checkpointScript = new[]
         {
-            Gate(gates, "Gate1", new Vector3(0, 60, 1700), game),
-            Gate(gates, "Gate2", new Vector3(80, 60, 1950), game),
-            Gate(gates, "Gate3", new Vector3(0, 60, 2200), game)
+            Gate(mission, "Gate1", new Vector3(0, 60, 1700)),
+            Gate(mission, "Gate2", new Vector3(80, 60, 1950)),
+            Gate(mission, "Gate3", new Vector3(0, 60, 2200))
         };
-        GameObject airport = Airport(mission.gameObject, "CargoAirport", new Vector3(0, 0, 3100), 1000).gameObject;
-        mission.airport = airport;
-        RunwayStop(airport.GetComponent<Airport>());
+        Airport airport = Airport(mission.gameObject, "CargoAirport", new Vector3(0, 0, 3100), 1000);
+        mission.airport = airport.gameObject;
+        StopZone(airport.gameObject, "StopPoint", airport.transform.position, new Vector3(60, 0, 1000));
     }
 
     /// <summary>Slot 23: the runway ahead, its far half the green zone.</summary>
     static void ReversedControlsCourse(Mission39 mission)
     {
-        StartInAir(mission, new Vector3(0, 60, 1400));
+        InAir(mission, new Vector3(0, 60, 1400));
         mission.missionDescription = "Land in the green zone";
         mission.fullDescription = "A storm night. Land on the runway ahead and stop in its green zone, the far half.";
-        GameObject airport = Airport(mission.gameObject, "GreenZoneAirport", new Vector3(0, 0, 2600), 1200).gameObject;
-        Stop(airport, "RedZone", new Vector3(0, 0, 2300), new Vector3(60, 0, 600));
-        mission.greenZone = Stop(airport, "GreenZone", new Vector3(0, 0, 2900), new Vector3(60, 0, 600));
+        Star(mission.gameObject, "Star1", new Vector3(0, 50, 1600));
+        Star(mission.gameObject, "Star2", new Vector3(0, 30, 1900));
+        mission.noOfStarInGame = 2;
+        Airport airport = Airport(mission.gameObject, "GreenZoneAirport", new Vector3(0, 0, 2600), 1200);
+        NightLook(airport);
+        StopZone(airport.gameObject, "RedZone", new Vector3(0, 0, 2300), new Vector3(60, 0, 600));
+        mission.greenZone = StopZone(airport.gameObject, "GreenZone", new Vector3(0, 0, 2900), new Vector3(60, 0, 600));
     }
 
     /// <summary>
@@ -125,12 +139,15 @@ public static partial class GameplayLayout
     /// </summary>
     static void CarePackageCourse(Mission36_II mission, GamePlayManager game, GameObject missile)
     {
-        StartInAir(mission, new Vector3(0, 100, 200));
+        InAir(mission, new Vector3(0, 100, 200));
         mission.missionDescription = "Drop the care packages in the marked zones";
         mission.fullDescription = "Fly over the missile sites and drop the care packages in the two marked zones ahead. Stay high: the sites fire at low planes.";
         mission.noOFDrops = 2;
         mission.dropeTimeDifrance = 1;
         mission.FoodPackage = FoodPackagePrefab();
+        Star(mission.gameObject, "Star1", new Vector3(0, 100, 1000));
+        Star(mission.gameObject, "Star2", new Vector3(0, 100, 1450));
+        mission.noOfInGameStar = 2;
         for (int i = 0; i < 2; i++)
         {
             BoxCollider zone = mission.gameObject.AddComponent<BoxCollider>();
@@ -153,23 +170,25 @@ public static partial class GameplayLayout
     }
 
     /// <summary>Slot 26: nine gates weaving north against the clock, with the swipe-roll lessons.</summary>
-    static void RollCourse(Mission11 mission, GamePlayManager game)
+    static void RollCourse(Mission11 mission)
     {
-        StartInAir(mission, new Vector3(0, 60, 200));
+        InAir(mission, new Vector3(0, 60, 200));
         mission.isSwipeable = true;
         mission.missionDescription = "Fly through every gate before the time runs out";
         mission.fullDescription = "Fly through the nine gates ahead before the clock runs out. Swipe left or right to roll.";
         mission.MissionCompletTime = 90;
-        mission.leftSwipeTutorial = Prompt(game.m_GameUI, "LeftSwipeTutorial", "Swipe left to roll left");
-        mission.rightSwipeTutorial = Prompt(game.m_GameUI, "RightSwipeTutorial", "Swipe right to roll right");
-        GameObject gates = Make("Gates", mission.gameObject);
+        mission.leftSwipeTutorial = Prompt(MissionPrompts(mission), "LeftSwipeTutorial", "Swipe left to roll left");
+        mission.rightSwipeTutorial = Prompt(MissionPrompts(mission), "RightSwipeTutorial", "Swipe right to roll right");
         mission._racePoints = new Checkpoint[9];
         for (int i = 0; i < 9; i++)
-            mission._racePoints[i] = Gate(gates, "Gate" + (i + 1), new Vector3(i % 2 == 0 ? -30 : 30, 60, 450 + 200 * i), game);
+            mission._racePoints[i] = Gate(mission, "Gate" + (i + 1), new Vector3(i % 2 == 0 ? -30 : 30, 60, 450 + 200 * i));
+        Star(mission.gameObject, "Star1", new Vector3(0, 60, 950));
+        Star(mission.gameObject, "Star2", new Vector3(0, 60, 1750));
+        mission.noOfInGameStar = 2;
     }
 
     /// <summary>Slot 27: take off and fly three speed traps north of the home runway against the clock.</summary>
-    static void SpeedTrapCourse(Mission21 mission, GamePlayManager game)
+    static void SpeedTrapCourse(Mission21 mission)
     {
         mission.missionDescription = "Pass every speed trap fast enough";
         mission.fullDescription = "Take off and fly through the three speed traps ahead at 300 km/h or more before the time runs out.";
@@ -187,7 +206,7 @@ public static partial class GameplayLayout
             trap.minimumSpeed = 300;
             trap._text3D = Add<TextMesh>("Sign", box.gameObject);
             trap.m_ChangeMarkerSprite = new Sprite { name = "PassedMarker" };
-            Marker(box.gameObject, game);
+            Marker(mission, box.gameObject);
             mission.checkpointScript[i] = trap;
         }
     }
@@ -199,7 +218,7 @@ public static partial class GameplayLayout
     /// </summary>
     static void EjectionCourse(Mission38 mission, GamePlayManager game, GameObject missile)
     {
-        StartInAir(mission, new Vector3(0, 100, 200));
+        InAir(mission, new Vector3(0, 100, 200));
         mission.missionDescription = "Reach the ejection point and eject";
         mission.fullDescription = "Night patrol. A missile is coming: when it hits, glide to the marked safe zone and eject while the beacon is in the middle.";
         mission.MissionFailTextDisplay = "Pilot, eject when the beacon is in the middle!";
@@ -214,10 +233,11 @@ public static partial class GameplayLayout
         GameObject point = Make("EjectionPoint", mission.gameObject);
         point.transform.position = new Vector3(0, 85, 600);
         mission.endPoint = new[] { point };
+        // The safe zone starts where the beacon starts, 100 short of the point, and runs on past it.
         BoxCollider zone = mission.gameObject.AddComponent<BoxCollider>();
         zone.isTrigger = true;
-        zone.center = point.transform.position;
-        zone.size = new Vector3(100, 100, 100);
+        zone.center = new Vector3(0, 85, 575);
+        zone.size = new Vector3(80, 80, 150);
 
         GameObject parachute = Make("PilotWithParachute", null);
         parachute.AddComponent<Rigidbody>().drag = 2;
@@ -230,7 +250,6 @@ public static partial class GameplayLayout
         Add<Text>("Text", game.perfectEject).text = "Eject while the beacon is in the middle!";
         mission.stopZone = Add<Image>("StopZone", game.specialMissions, false).gameObject;
         mission.stopBeacon = Add<Image>("Beacon", game.specialMissions).gameObject;
-        mission.m_ThrottlePointer = Make("ThrottlePointer", game.MainHUD_UI, false);
     }
 
     /// <summary>
@@ -239,20 +258,19 @@ public static partial class GameplayLayout
     /// </summary>
     static void AirShowCourse(Mission32_copy mission, GamePlayManager game)
     {
-        StartInAir(mission, new Vector3(0, 60, 200));
+        InAir(mission, new Vector3(0, 60, 200));
         mission.missionDescription = "Fly the gates in order with the right smoke";
         mission.fullDescription = "Air show: fly through the gates in order with green smoke through the green gates and red smoke through the red one.";
         mission.MissionFailTextDisplay = "Pilot, use the smoke colour of the gate!";
         mission.MissionFailHeaderDisplay = "Wrong Smoke";
-        mission.AirShowTutorialBlue = Prompt(game.m_GameUI, "GreenSmokeTutorial", "Press the green button for green smoke");
-        mission.AirShowTutorialRed = Prompt(game.m_GameUI, "RedSmokeTutorial", "Press the red button for red smoke");
+        mission.AirShowTutorialBlue = Prompt(MissionPrompts(mission), "GreenSmokeTutorial", "Press the green button for green smoke");
+        mission.AirShowTutorialRed = Prompt(MissionPrompts(mission), "RedSmokeTutorial", "Press the red button for red smoke");
         mission.trailGreen = SmokePrefab("GreenSmoke");
         mission.trailRed = SmokePrefab("RedSmoke");
         mission._fade = game._cameraFollowScript._fadeEffect;
-        GameObject gates = Make("Gates", mission.gameObject);
         mission.checkpointScript = new Checkpoint[6];
         for (int i = 0; i < 6; i++)
-            mission.checkpointScript[i] = Gate(gates, (i < 5 ? "GreenGate" : "RedGate") + (i + 1), new Vector3(i % 2 == 0 ? -30 : 30, 60, 600 + 150 * i), game);
+            mission.checkpointScript[i] = Gate(mission, (i < 5 ? "GreenGate" : "RedGate") + (i + 1), new Vector3(i % 2 == 0 ? -30 : 30, 60, 600 + 150 * i));
         mission.greenCheckpoints = new Checkpoint[5];
         System.Array.Copy(mission.checkpointScript, mission.greenCheckpoints, 5);
         mission.redCheckpoints = new[] { mission.checkpointScript[5] };
@@ -263,49 +281,28 @@ public static partial class GameplayLayout
 
     // ---- course pieces ----
 
-    static void StartInAir(MissionSpecs mission, Vector3 position)
+    /// <summary>A gate to fly through, like the other courses' checkpoints but active from the start.</summary>
+    static Checkpoint Gate(MissionSpecs mission, string name, Vector3 position)
     {
-        mission.isInAir = true;
-        mission.startPosition.position = position;
-    }
-
-    /// <summary>A stop zone (StopPoint) on the ground: the plane stopping in it tells the mission.</summary>
-    static StopPoint Stop(GameObject parent, string name, Vector3 center, Vector3 size)
-    {
-        return Zone(parent, name, "Untagged", center - parent.transform.position, size).AddComponent<StopPoint>();
-    }
-
-    // The whole runway of an airport as its stop zone.
-    static StopPoint RunwayStop(Airport airport)
-    {
-        Vector3 size = airport.transform.Find("Runway").GetComponent<BoxCollider>().size;
-        return Stop(airport.gameObject, "StopPoint", airport.transform.position, size);
-    }
-
-    /// <summary>A gate to fly through (Checkpoint), two levels below its mission, with its radar icon.</summary>
-    static Checkpoint Gate(GameObject parent, string name, Vector3 position, GamePlayManager game)
-    {
-        BoxCollider ring = Add<BoxCollider>(name, parent);
-        ring.isTrigger = true;
-        ring.size = new Vector3(40, 40, 6);
-        ring.transform.position = position;
-        Checkpoint gate = ring.gameObject.AddComponent<Checkpoint>();
-        SetSerialized(gate, "currentPartical", Make("Glow", ring.gameObject));
-        SetSerialized(gate, "checkedPartical", Make("PassedGlow", ring.gameObject, false));
+        Checkpoint gate = CoursePoint(mission, name, position);
+        gate.gameObject.SetActive(true);
         SetSerialized(gate, "m_ChangeMarkerSprite", new Sprite { name = "PassedMarker" });
-        Marker(ring.gameObject, game);
         return gate;
     }
 
-    // The object's icon on the radar.
-    static void Marker(GameObject target, GamePlayManager game)
+    // The object's icon on the radar, shown while its marker is enabled.
+    static void Marker(MissionSpecs mission, GameObject target)
     {
-        target.AddComponent<MapMarker>().markerImage = Add<Image>(target.name + "Icon", game._mapCanvasController.gameObject);
+        MapCanvasController map = mission.GetComponentInParent<Missions>().m_GamePlayManager._mapCanvasController;
+        Image icon = Add<Image>(mission.name + target.name, map.gameObject);
+        icon.enabled = false;
+        target.AddComponent<MapMarker>().markerImage = icon;
     }
 
     /// <summary>
-    /// A base camp or missile site: its trigger reaches 80 up over the camp, and a plane inside it
-    /// draws a homing missile every five seconds.
+    /// A base camp or missile site: its trigger reaches 80 up and 80 out around the camp, and a
+    /// plane inside it draws a homing missile every five seconds, launched south toward the
+    /// oncoming plane.
     /// </summary>
     static Collider BaseCamp(GameObject parent, string name, Vector3 position, GameObject missile)
     {
@@ -313,13 +310,13 @@ public static partial class GameplayLayout
         area.isTrigger = true;
         area.transform.position = position;
         area.center = new Vector3(0, 40, 0);
-        area.size = new Vector3(80, 80, 80);
+        area.size = new Vector3(160, 80, 160);
         EnemyBaseCamp camp = area.gameObject.AddComponent<EnemyBaseCamp>();
         camp.MissileObject = missile;
         camp.timeDiffrance = 5;
         camp.missileSpawn = Make("Launcher", area.gameObject).transform;
         camp.missileSpawn.localPosition = new Vector3(0, 5, 0);
-        camp.missileSpawn.rotation = Quaternion.Euler(-60, 0, 0);
+        camp.missileSpawn.rotation = Quaternion.Euler(-30, 180, 0);
         return area;
     }
 
@@ -345,7 +342,7 @@ public static partial class GameplayLayout
         EnemyMissile homing = missile.AddComponent<EnemyMissile>();
         homing.m_rigibody = body;
         homing.speed = 60;
-        homing.rotateSpeed = 3;
+        homing.rotateSpeed = 5;
         GameObject blast = Make("MissileBlast", null);
         blast.AddComponent<Destroy>().time = 3;
         homing.m_BurntMissile = Engine.MakePrefab(blast);

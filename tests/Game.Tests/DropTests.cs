@@ -105,4 +105,126 @@ public class DropTests : GameplayTest
         Assert.True(Until(() => Failed, 1));
         Assert.Equal("Pilot, you are out of bombs!", Reason);
     }
+
+    [Fact]
+    public void CargoGatesInOrderThenLandOrSkipTheSecondGate()
+    {
+        Play(21, 12);
+        foreach (float[] gate in new[] { new[] { 0f, 1700 }, new[] { 80f, 1950 }, new[] { 0f, 2200 } })
+            Assert.True(FlyTo(new Vector3(gate[0], 60, gate[1]), 10, 30));
+        Land(new Vector3(0, 0, 2600));
+        Assert.True(Completed);
+
+        Play(21, 12);
+        FlyTo(new Vector3(0, 60, 1700), 10);
+        Assert.True(Until(() => Failed, 15, () => FlyTo(new Vector3(0, 60, 2300), 1, Frame)));
+        Assert.True(Find("Gate1").GetComponent<Checkpoint>().isChecked && !Find("Gate2").GetComponent<Checkpoint>().isChecked);
+    }
+
+    [Fact]
+    public void ReversedControlsLandingInTheGreenZoneOrGearUp()
+    {
+        Play(23, 4);
+        Land(new Vector3(0, 0, 2600));
+        Assert.True(Completed);
+        Assert.Equal(-1, Plane.GetComponent<InputController>().rollMultipier);
+        Assert.True(Saved(23).isObjective3);
+
+        Play(23, 4);
+        Land(new Vector3(0, 0, 2600), false);
+        Assert.True(Failed);
+        Assert.Equal("Pilot you forgot to turn on the Gears!", Reason);
+    }
+
+    [Fact]
+    public void CarePackagesDroppedInBothZonesOrShotDownOverTheMissileSites()
+    {
+        Play(25, 12);
+        for (int zone = 0; zone < 2; zone++)
+        {
+            Assert.True(Until(() => Game.ActionButton.activeSelf, 30, () => FlyTo(new Vector3(0, 100, 1200 + 500 * zone), 1, Frame)));
+            Click("ActionButton");
+            Assert.True(Until(() => Find("DropPoint").transform.childCount > 0, 5));
+        }
+        Assert.True(Until(() => Completed, 10));
+        Assert.True(Saved(25).isObjective3);
+
+        // Low over the missile sites: each sends a missile.
+        Play(25, 12);
+        FlyTo(new Vector3(0, 40, 500), 20);
+        Assert.True(Until(() => Failed, 30, () => FlyTo(new Vector3(0, 40, 1500), 1, Frame)));
+        Assert.Equal("Pilot keep a check health bar! ", Reason);
+    }
+
+    [Fact]
+    public void RollCourseWithoutTheLessonsOnceSeenOrOutOfTime()
+    {
+        PlayerPrefsHelper.setSwipeTutorialVisit(true);
+        Play(26, 3);
+        for (int gate = 0; gate < 9; gate++)
+            Assert.True(FlyTo(new Vector3(gate % 2 == 0 ? -30 : 30, 60, 450 + 200 * gate), 20, 20));
+        Assert.True(Until(() => Completed, 5));
+        Assert.False(Find("LeftSwipeTutorial").activeSelf);
+
+        Play(26, 3);
+        Assert.True(Until(() => Failed, 95, () => Bank(45)));
+        Assert.Equal("Pilot keep a check Timer to complete the mission! ", Reason);
+    }
+
+    [Fact]
+    public void SpeedTrapsFromTheRunwayOrTheClockRunsOut()
+    {
+        Play(27, 3);
+        TakeOff(30);
+        for (int trap = 0; trap < 3; trap++)
+            Assert.True(FlyTo(new Vector3(0, 40, 1300 + 400 * trap), 10, 40));
+        Assert.True(Until(() => Completed, 2));
+
+        Play(27, 3);
+        Assert.True(Until(() => Failed, 100));
+        Assert.Equal("Pilot keep a check Timer to complete the mission! ", Reason);
+    }
+
+    [Fact]
+    public void EjectionWithTheBeaconInTheMiddleOrAtTheEnd()
+    {
+        Transform beacon = null;
+        Play(28, 3);
+        beacon = Find("EjectionMeter/Beacon").transform;
+        Assert.True(Until(() => Find("EjectionMeter/StopZone").activeSelf && Mathf.Abs(beacon.localPosition.x) < 10, 40, () => FlyTo(new Vector3(0, 85, 600), 1, Frame)));
+        Click("ActionButton");
+        Assert.True(Until(() => Completed, 12));
+
+        Play(28, 3);
+        beacon = Find("EjectionMeter/Beacon").transform;
+        Assert.True(Until(() => Find("EjectionMeter/StopZone").activeSelf && beacon.localPosition.x > 120, 40, () => FlyTo(new Vector3(0, 85, 600), 1, Frame)));
+        Click("ActionButton");
+        Assert.True(Until(() => Failed, 1));
+        Assert.Equal("Pilot, eject when the beacon is in the middle!", Reason);
+    }
+
+    [Fact]
+    public void AirShowGreenThenRedSmokeOrRedThroughAGreenGate()
+    {
+        Play(29, 10);
+        Assert.True(Until(() => Find("GreenSmokeTutorial").activeSelf, 12, () => FlyTo(new Vector3(-30, 60, 600), 1, Frame)));
+        Click("AirShow/Green");
+        for (int gate = 0; gate < 6; gate++)
+        {
+            if (gate == 5)
+            {
+                Assert.True(Until(() => Find("RedSmokeTutorial").activeSelf, 5, () => FlyTo(new Vector3(30, 60, 1350), 1, Frame)));
+                Click("AirShow/Red");
+            }
+            Assert.True(FlyTo(new Vector3(gate % 2 == 0 ? -30 : 30, 60, 600 + 150 * gate), 10, 20));
+        }
+        Assert.True(Until(() => Completed, 8));
+
+        Play(29, 10);
+        Assert.True(Until(() => Find("GreenSmokeTutorial").activeSelf, 12, () => FlyTo(new Vector3(-30, 60, 600), 1, Frame)));
+        Click("AirShow/Green");
+        Click("AirShow/Red");
+        Assert.True(Until(() => Failed, 10, () => FlyTo(new Vector3(-30, 60, 700), 1, Frame)));
+        Assert.Equal("Pilot, use the smoke colour of the gate!", Reason);
+    }
 }
