@@ -177,6 +177,10 @@ static class Program
         var texts = new List<string>();
         foreach (GameObject root in Engine.Roots) ShowTree(root.transform, 1, texts);
         foreach (string t in texts) Console.WriteLine(t);
+        // What the camera shows of the player's plane: where it is and which way it flies (0 north, 90 east).
+        foreach (GameObject root in Engine.Roots)
+            if (root.activeInHierarchy && root.tag == "Player")
+                Console.WriteLine("view: " + root.name + " at " + root.transform.position + " heading " + (int)Math.Round(root.transform.eulerAngles.y) % 360);
     }
 
     static void ShowTree(Transform t, int depth, List<string> texts)

@@ -3,11 +3,12 @@ using UnityEngine;
 /// <summary>
 /// Flies the plane it sits on, arcade style, from the InputController beside it. The throttle
 /// eases the engine toward its setting and the engine pulls along the nose against air drag; the
-/// stick turns the plane about its own axes at fixed rates and a banked plane turns; from
-/// TakeOffSpeed on the wings carry the plane's whole weight and keep its velocity along the nose,
-/// below it the plane sinks. On the ground the wings stay level, the nose comes up only at take-off
-/// speed and the brakes stop the plane, but braking above minimumSpeedForBreak crashes it. isInAir
-/// is kept by the ground and water triggers (GroundAeroplane, WaterAeroplane) and by the missions.
+/// stick turns the plane about its own axes at fixed rates, a banked plane turns and in the air the
+/// plane eases back to level flight; from TakeOffSpeed on the wings carry the plane's whole weight
+/// and keep its velocity along the nose, below it the plane sinks. On the ground the wings stay
+/// level, the nose comes up only at take-off speed and the brakes stop the plane, but braking above
+/// minimumSpeedForBreak crashes it. isInAir is kept by the ground and water triggers
+/// (GroundAeroplane, WaterAeroplane) and by the missions.
 /// </summary>
 public class AeroplaneCustomeController : MonoBehaviour
 {
@@ -30,6 +31,8 @@ public class AeroplaneCustomeController : MonoBehaviour
     public float YawRate = 30f;
     // Turn rate in a 90 degree bank, in degrees per second.
     public float BankTurnRate = 45f;
+    // How fast the nose and wings ease back to level, per second of angle off level.
+    public float AutoLevel = 1f;
 
     [Header("Ground")]
     public WheelCollider[] m_WheelColliders = new WheelCollider[0];
@@ -102,10 +105,17 @@ public class AeroplaneCustomeController : MonoBehaviour
 
         // Positive pitch lowers the nose and positive roll banks right, as the stick pushed forward
         // or right.
-        Vector3 turn = new Vector3(pitch * PitchRate, yaw * YawRate, -roll * RollRate) * Mathf.Deg2Rad;
+        Vector3 turn = new Vector3(pitch * PitchRate, yaw * YawRate, -roll * RollRate);
         // In the air a banked plane turns that way, faster the steeper the bank.
         float bank = isInAir ? Mathf.DeltaAngle(0, transform.eulerAngles.z) : 0;
-        m_Rigidbody.angularVelocity = transform.TransformDirection(turn) - Vector3.up * (Mathf.Sin(bank * Mathf.Deg2Rad) * BankTurnRate * Mathf.Deg2Rad);
+        // In the air the plane eases back toward level flight, so a stick held part way holds a
+        // bank or climb; a full roll or loop is flown without it.
+        if (isInAir && !m_Input.isRollingg && !m_Input.isFlipbool)
+        {
+            turn.x -= Mathf.DeltaAngle(0, transform.eulerAngles.x) * AutoLevel;
+            turn.z -= bank * AutoLevel;
+        }
+        m_Rigidbody.angularVelocity = transform.TransformDirection(turn * Mathf.Deg2Rad) - Vector3.up * (Mathf.Sin(bank * Mathf.Deg2Rad) * BankTurnRate * Mathf.Deg2Rad);
 
         m_Rigidbody.AddForce(transform.forward * (throttle * MaxEnginePower) - m_Rigidbody.velocity * DragCoefficient, ForceMode.Acceleration);
 

@@ -50,8 +50,9 @@ public class GameplayTests : GameplayTest
 
         Get<Toggle>("Speed2x").isOn = false;
         Get<Toggle>("GearButton").isOn = true;
-        Assert.True(FlyTo(new Vector3(0, 8, 4500), 30, 120));
+        Assert.True(FlyTo(new Vector3(0, 8, 4550), 30, 120));
         Axis("Throttle", 0);
+        FlyTo(new Vector3(0, 0, 4800), 30, 15);
         Assert.True(Until(() => !Plane.isInAir && Plane.ForwardSpeed < Plane.minimumSpeedForBreak, 30));
         Get<Toggle>("BrakeButton").isOn = true;
         Assert.True(Until(() => Shown("MissionComplete"), 5));
@@ -90,9 +91,9 @@ public class GameplayTests : GameplayTest
         // The joystick banks the plane right and it turns right.
         float heading = Plane.transform.eulerAngles.y;
         Axis("Horizontal", 1);
-        Engine.Run(0.2f);
+        Engine.Run(1);
         Axis("Horizontal", 0);
-        Engine.Run(2);
+        Engine.Run(1);
         Assert.InRange(Mathf.DeltaAngle(heading, Plane.transform.eulerAngles.y), 20, 120);
 
         // The pause settings switch to tilt; tipping the device left banks left and turns left.
@@ -103,11 +104,11 @@ public class GameplayTests : GameplayTest
         Click("Resume");
         Assert.True(Shown("Controls/Tilt") && !Shown("Controls/Joystick"));
         Assert.Equal(0, PlayerPrefManager.getJoystickState());
-        Engine.SetAcceleration(new Vector3(-0.5f, 0, -0.87f));
-        Engine.Run(0.5f);
-        Engine.SetAcceleration(new Vector3(0, 0, -1));
         heading = Plane.transform.eulerAngles.y;
-        Engine.Run(2);
+        Engine.SetAcceleration(new Vector3(-0.5f, 0, -0.87f));
+        Engine.Run(1);
+        Engine.SetAcceleration(new Vector3(0, 0, -1));
+        Engine.Run(1);
         Assert.True(Mathf.DeltaAngle(heading, Plane.transform.eulerAngles.y) < -20);
 
         // The calibration panel shows the tilt and hides a second after Done.
