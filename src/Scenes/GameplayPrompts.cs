@@ -127,6 +127,7 @@ public static partial class GameplayLayout
         GameObject screen = Make("MissionFailed", prompts, false);
         game.MissionFailedPrompt = screen;
         failed.HeadingText = Add<Text>("Heading", screen);
+        failed.HeadingText.text = "Mission Failed";
         failed.FailText = Add<Text>("Reason", screen);
         failed.stars = Make("Stars", screen);
         game.MissionFailedPlaneRecommendationImage = Add<Image>("RecommendedPlane", screen);

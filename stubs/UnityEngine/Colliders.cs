@@ -63,8 +63,8 @@ namespace UnityEngine
     {
     }
 
-    /// <summary>Holds the values set on it; supports its body like a box of its radius and is grounded when that box
-    /// touches a solid collider of another body or of the scene. It sends no collision or trigger messages.</summary>
+    /// <summary>Holds the values set on it; while upright it supports its body like a box of its radius and is grounded
+    /// when that box touches a solid collider of another body or of the scene. It sends no collision or trigger messages.</summary>
     public class WheelCollider : Collider
     {
         public Vector3 center { get; set; }

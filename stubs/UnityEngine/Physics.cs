@@ -134,6 +134,7 @@ namespace UnityEngine
                     bool trigger = a.isTrigger || b.isTrigger, wheel = a is WheelCollider || b is WheelCollider;
                     bool aMoves = !rbs[i].isKinematic, bMoves = rbs[j] != null && !rbs[j].isKinematic;
                     if ((trigger && wheel) || (!trigger && !aMoves && !bMoves)) continue;
+                    if (wheel && !Upright(a is WheelCollider ? a : b)) continue;
                     if (!Overlap(centers[i], halves[i], centers[j], halves[j], trigger ? 0f : kContact)) continue;
                     if (!wheel)
                     {
@@ -218,9 +219,13 @@ namespace UnityEngine
             if (rb != null && rb.gameObject != go) Engine.SendToEnabled(rb.gameObject, message, arg);
         }
 
+        // A wheel's suspension reaches down its own down axis: tipped more than 30 degrees it touches nothing.
+        static bool Upright(Collider wheel) { return Vector3.Dot(wheel.transform.up, Vector3.up) > 0.85f; }
+
         static void Ground(WheelCollider w, int i, List<Collider> cols, Rigidbody[] rbs, Vector3[] centers, Vector3[] halves)
         {
             bool grounded = false;
+            if (!Upright(w)) { w.isGrounded = false; return; }
             for (int j = 0; j < cols.Count && !grounded; j++)
                 grounded = j != i && !cols[j].isTrigger && !(cols[j] is WheelCollider) && (rbs[i] == null || !ReferenceEquals(rbs[i], rbs[j]))
                     && Overlap(centers[i], halves[i], centers[j], halves[j], 0.05f);
