@@ -114,14 +114,15 @@ public static partial class GameplayLayout
         GameObject course = mission.gameObject;
         mission.missionDescription = "Fly on north";
         mission.fullDescription = "Fly the airliner north through the storm. If the lightning hits, land at the nearest airport and stop before the health runs out.";
-        InAir(mission, new Vector3(0, 60, 0));
+        // North of the home airport, so the two airports ahead are the only ones near.
+        InAir(mission, new Vector3(0, 60, 1500));
         mission.explosionTime = 8;
-        mission.timeTOReachGround = 120;
-        Airport near = Airport(course, "Airport1", new Vector3(0, 0, 2000), 1000);
-        Airport far = Airport(course, "Airport2", new Vector3(0, 0, 3400), 1000);
+        mission.timeTOReachGround = 90;
+        Airport near = Airport(course, "Airport1", new Vector3(0, 0, 3300), 1000);
+        Airport far = Airport(course, "Airport2", new Vector3(0, 0, 4700), 1000);
         NightLook(near, far);
-        mission.endPoint1 = StopZone(near.gameObject, "EndPoint1", new Vector3(0, 0, 1800), new Vector3(60, 0, 300)).gameObject;
-        mission.endPoint2 = StopZone(far.gameObject, "EndPoint2", new Vector3(0, 0, 3200), new Vector3(60, 0, 300)).gameObject;
+        mission.endPoint1 = StopZone(near.gameObject, "EndPoint1", new Vector3(0, 0, 3100), new Vector3(60, 0, 300)).gameObject;
+        mission.endPoint2 = StopZone(far.gameObject, "EndPoint2", new Vector3(0, 0, 4500), new Vector3(60, 0, 300)).gameObject;
     }
 
     /// <summary>Slot 9: in the air with the wing walker, three checkpoints and a star straight ahead, then a stop on the airport.</summary>
@@ -139,7 +140,7 @@ public static partial class GameplayLayout
             CoursePoint(mission, "Checkpoint2", new Vector3(0, 40, 800)),
             CoursePoint(mission, "Checkpoint3", new Vector3(0, 35, 1200))
         };
-        Star(course, "Star1", new Vector3(0, 40, 600));
+        Star(course, "Star1", new Vector3(0, 40, 500));
         Airport airport = Airport(course, "Airport", new Vector3(0, 0, 2300), 1000);
         NightLook(airport);
         mission.stopPoint = StopZone(airport.gameObject, "StopPoint", new Vector3(0, 0, 2000), new Vector3(60, 0, 400)).gameObject;
@@ -166,6 +167,7 @@ public static partial class GameplayLayout
         mission._boat.transform.position = new Vector3(-1000, 0, 500);
         mission._boat.DrownPostion = mission._boat.transform.localPosition + new Vector3(0, -8, 0);
         mission._boat.drownTime = 60;
+        Star(course, "Star1", new Vector3(-1000, 8, 250));
         StopZone(course, "RescueZone", new Vector3(-1000, 0, 500), new Vector3(120, 0, 200));
 
         // The inset view of the yacht with how much of it is still afloat.
