@@ -237,8 +237,8 @@ public static partial class GameplayLayout
     }
 
     /// <summary>
-    /// A checkpoint gate (40 x 40, 10 deep) in the mission's "Checkpoints", with its radar icon on
-    /// the map; only the first of a course starts active, the mission shows the next.
+    /// A checkpoint gate (40 x 40, 10 deep) in the mission's "Checkpoints", with its radar icon;
+    /// only the first of a course starts active, the mission shows the next.
     /// </summary>
     static Checkpoint CoursePoint(MissionSpecs mission, string name, Vector3 position)
     {
@@ -251,10 +251,7 @@ public static partial class GameplayLayout
         Checkpoint checkpoint = gate.AddComponent<Checkpoint>();
         SetSerialized(checkpoint, "currentPartical", Make("Ring", gate));
         SetSerialized(checkpoint, "checkedPartical", Make("RingPassed", gate, false));
-        MapCanvasController map = mission.GetComponentInParent<Missions>().m_GamePlayManager._mapCanvasController;
-        Image icon = Add<Image>(mission.name + name, map.gameObject);
-        icon.enabled = false;
-        gate.AddComponent<MapMarker>().markerImage = icon;
+        gate.AddComponent<MapMarker>().markerImage = Add<Image>("MapIcon", gate);
         return checkpoint;
     }
 
