@@ -92,7 +92,7 @@ public static partial class GameplayLayout
             mission._colliders[i] = BaseCamp(camps, "BaseCamp" + (i + 1), new Vector3(0, 0, 800 + 300 * i), missile);
     }
 
-    /// <summary>Slot 21: three gates in order, the second off to the east, then the airport ahead.</summary>
+    /// <summary>Slot 21: three gates in order, the second 40 higher, then the airport ahead.</summary>
     static void CargoCourse(Mission8 mission)
     {
         InAir(mission, new Vector3(0, 60, 1400));
@@ -110,7 +110,7 @@ public static partial class GameplayLayout
         mission.checkpointScript = new[]
         {
             Gate(mission, "Gate1", new Vector3(0, 60, 1700)),
-            Gate(mission, "Gate2", new Vector3(80, 60, 1950)),
+            Gate(mission, "Gate2", new Vector3(0, 100, 1950)),
             Gate(mission, "Gate3", new Vector3(0, 60, 2200))
         };
         Airport airport = Airport(mission.gameObject, "CargoAirport", new Vector3(0, 0, 3100), 1000);
@@ -169,7 +169,7 @@ public static partial class GameplayLayout
         }
     }
 
-    /// <summary>Slot 26: nine gates weaving north against the clock, with the swipe-roll lessons.</summary>
+    /// <summary>Slot 26: nine gates in a row against the clock, with the swipe-roll lessons.</summary>
     static void RollCourse(Mission11 mission)
     {
         InAir(mission, new Vector3(0, 60, 200));
@@ -179,9 +179,11 @@ public static partial class GameplayLayout
         mission.MissionCompletTime = 90;
         mission.leftSwipeTutorial = Prompt(MissionPrompts(mission), "LeftSwipeTutorial", "Swipe left to roll left");
         mission.rightSwipeTutorial = Prompt(MissionPrompts(mission), "RightSwipeTutorial", "Swipe right to roll right");
+        // Swipes across the screen roll the plane (InputController reads this field).
+        Add<FixedTouchField>("SwipeArea", MissionPrompts(mission));
         mission._racePoints = new Checkpoint[9];
         for (int i = 0; i < 9; i++)
-            mission._racePoints[i] = Gate(mission, "Gate" + (i + 1), new Vector3(i % 2 == 0 ? -30 : 30, 60, 450 + 200 * i));
+            mission._racePoints[i] = Gate(mission, "Gate" + (i + 1), new Vector3(0, 60, 450 + 200 * i));
         Star(mission.gameObject, "Star1", new Vector3(0, 60, 950));
         Star(mission.gameObject, "Star2", new Vector3(0, 60, 1750));
         mission.noOfInGameStar = 2;
@@ -270,7 +272,7 @@ public static partial class GameplayLayout
         mission._fade = game._cameraFollowScript._fadeEffect;
         mission.checkpointScript = new Checkpoint[6];
         for (int i = 0; i < 6; i++)
-            mission.checkpointScript[i] = Gate(mission, (i < 5 ? "GreenGate" : "RedGate") + (i + 1), new Vector3(i % 2 == 0 ? -30 : 30, 60, 600 + 150 * i));
+            mission.checkpointScript[i] = Gate(mission, (i < 5 ? "GreenGate" : "RedGate") + (i + 1), new Vector3(0, 60, 600 + 150 * i));
         mission.greenCheckpoints = new Checkpoint[5];
         System.Array.Copy(mission.checkpointScript, mission.greenCheckpoints, 5);
         mission.redCheckpoints = new[] { mission.checkpointScript[5] };

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using Xunit;
 
@@ -45,12 +46,13 @@ public class DropTests : GameplayTest
         Until(() => Completed || Failed, 5);
     }
 
-    /// <summary>Holds the plane in a bank (left positive) at level pitch.</summary>
+    /// <summary>Holds the plane in a bank (left positive) at the height of 60.</summary>
     static void Bank(float wanted)
     {
         Transform plane = Plane.transform;
         Axis("Horizontal", Mathf.Clamp((Mathf.DeltaAngle(0, plane.eulerAngles.z) - wanted) / 20, -1, 1));
-        Axis("Vertical", Mathf.Clamp(-Mathf.DeltaAngle(0, plane.eulerAngles.x) / 10, -1, 1));
+        float wantedPitch = Mathf.Clamp(60 - plane.position.y, -10, 10);
+        Axis("Vertical", Mathf.Clamp((-Mathf.DeltaAngle(0, plane.eulerAngles.x) - wantedPitch) / 10, -1, 1));
     }
 
     [Fact]
@@ -110,8 +112,8 @@ public class DropTests : GameplayTest
     public void CargoGatesInOrderThenLandOrSkipTheSecondGate()
     {
         Play(21, 12);
-        foreach (float[] gate in new[] { new[] { 0f, 1700 }, new[] { 80f, 1950 }, new[] { 0f, 2200 } })
-            Assert.True(FlyTo(new Vector3(gate[0], 60, gate[1]), 10, 30));
+        foreach (Vector3 gate in new[] { new Vector3(0, 60, 1700), new Vector3(0, 100, 1950), new Vector3(0, 60, 2200) })
+            Assert.True(FlyTo(gate, 10, 30));
         Land(new Vector3(0, 0, 2600));
         Assert.True(Completed);
 
@@ -156,18 +158,37 @@ public class DropTests : GameplayTest
         Assert.Equal("Pilot keep a check health bar! ", Reason);
     }
 
-    [Fact]
-    public void RollCourseWithoutTheLessonsOnceSeenOrOutOfTime()
+    /// <summary>A finger dragged across the screen, as far as dx.</summary>
+    static void Swipe(float dx)
     {
-        PlayerPrefsHelper.setSwipeTutorialVisit(true);
-        Play(26, 3);
-        for (int gate = 0; gate < 9; gate++)
-            Assert.True(FlyTo(new Vector3(gate % 2 == 0 ? -30 : 30, 60, 450 + 200 * gate), 20, 20));
-        Assert.True(Until(() => Completed, 5));
-        Assert.False(Find("LeftSwipeTutorial").activeSelf);
+        FixedTouchField field = Get<FixedTouchField>("SwipeArea");
+        field.OnPointerDown(new PointerEventData(null) { position = new Vector2(900, 500) });
+        Engine.Step(Frame);
+        field.OnDrag(new PointerEventData(null) { position = new Vector2(900 + dx, 500) });
+        Engine.Step(Frame);
+        field.OnPointerUp(new PointerEventData(null));
+    }
 
+    [Fact]
+    public void RollCourseWithItsSwipeLessonsOnceOrOutOfTime()
+    {
         Play(26, 3);
-        Assert.True(Until(() => Failed, 95, () => Bank(45)));
+        Func<bool> gateLine = () => FlyTo(new Vector3(0, 60, 2500), 1, Frame);
+        // The lessons slow the game after the first and the second gate until the roll is swiped.
+        Assert.True(Until(() => Find("LeftSwipeTutorial").activeSelf, 15, () => gateLine()));
+        Assert.Equal(0.2f, Time.timeScale);
+        Swipe(-300);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.True(Until(() => Find("RightSwipeTutorial").activeSelf, 15, () => gateLine()));
+        Swipe(300);
+        Assert.True(Until(() => Completed, 40, () => gateLine()));
+        Assert.True(PlayerPrefsHelper.getIsSwipeTurorialVisit());
+
+        // Seen once, the lessons stay away on the replay.
+        Play(26, 3);
+        Assert.True(FlyTo(new Vector3(0, 60, 1250), 10));
+        Assert.False(Find("LeftSwipeTutorial").activeSelf || Find("RightSwipeTutorial").activeSelf);
+        Assert.True(Until(() => Failed, 90, () => Bank(45)));
         Assert.Equal("Pilot keep a check Timer to complete the mission! ", Reason);
     }
 
@@ -207,24 +228,24 @@ public class DropTests : GameplayTest
     public void AirShowGreenThenRedSmokeOrRedThroughAGreenGate()
     {
         Play(29, 10);
-        Assert.True(Until(() => Find("GreenSmokeTutorial").activeSelf, 12, () => FlyTo(new Vector3(-30, 60, 600), 1, Frame)));
+        Assert.True(Until(() => Find("GreenSmokeTutorial").activeSelf, 12, () => FlyTo(new Vector3(0, 60, 600), 1, Frame)));
         Click("AirShow/Green");
         for (int gate = 0; gate < 6; gate++)
         {
             if (gate == 5)
             {
-                Assert.True(Until(() => Find("RedSmokeTutorial").activeSelf, 5, () => FlyTo(new Vector3(30, 60, 1350), 1, Frame)));
+                Assert.True(Until(() => Find("RedSmokeTutorial").activeSelf, 5, () => FlyTo(new Vector3(0, 60, 1350), 1, Frame)));
                 Click("AirShow/Red");
             }
-            Assert.True(FlyTo(new Vector3(gate % 2 == 0 ? -30 : 30, 60, 600 + 150 * gate), 10, 20));
+            Assert.True(FlyTo(new Vector3(0, 60, 600 + 150 * gate), 10, 20));
         }
         Assert.True(Until(() => Completed, 8));
 
         Play(29, 10);
-        Assert.True(Until(() => Find("GreenSmokeTutorial").activeSelf, 12, () => FlyTo(new Vector3(-30, 60, 600), 1, Frame)));
+        Assert.True(Until(() => Find("GreenSmokeTutorial").activeSelf, 12, () => FlyTo(new Vector3(0, 60, 600), 1, Frame)));
         Click("AirShow/Green");
         Click("AirShow/Red");
-        Assert.True(Until(() => Failed, 10, () => FlyTo(new Vector3(-30, 60, 700), 1, Frame)));
+        Assert.True(Until(() => Failed, 10, () => FlyTo(new Vector3(0, 60, 700), 1, Frame)));
         Assert.Equal("Pilot, use the smoke colour of the gate!", Reason);
     }
 }
