@@ -235,15 +235,20 @@ public static partial class GameplayLayout
         GameObject point = Make("EjectionPoint", mission.gameObject);
         point.transform.position = new Vector3(0, 85, 600);
         mission.endPoint = new[] { point };
+        Star(mission.gameObject, "Star1", new Vector3(0, 95, 350));
         // The safe zone starts where the beacon starts, 100 short of the point, and runs on past it.
         BoxCollider zone = mission.gameObject.AddComponent<BoxCollider>();
         zone.isTrigger = true;
         zone.center = new Vector3(0, 85, 575);
         zone.size = new Vector3(80, 80, 150);
 
+        // The pilot (the camera's target) thrown clear above the seat, drifting down under the canopy.
         GameObject parachute = Make("PilotWithParachute", null);
         parachute.AddComponent<Rigidbody>().drag = 2;
-        Make("Pilot", parachute);
+        BoxCollider pilot = Add<BoxCollider>("Pilot", parachute);
+        pilot.transform.localPosition = new Vector3(0, 3, 0);
+        pilot.size = new Vector3(1, 2, 1);
+        Make("Canopy", parachute).transform.localPosition = new Vector3(0, 6, 0);
         mission.playerWithParachuteObject = Engine.MakePrefab(parachute);
 
         // The ejection meter: the beacon sweeps its track; the middle fifth is a good ejection.
