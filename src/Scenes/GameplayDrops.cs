@@ -33,7 +33,7 @@ public static partial class GameplayLayout
         AirShowCourse(slots[29].GetComponent<Mission32_copy>(), game);
     }
 
-    /// <summary>Slot 16: lightning strikes after ten seconds and the engine fails; glide to either airport and stop.</summary>
+    /// <summary>Slot 16: lightning strikes after ten seconds, five later the engine fails; glide to either airport and stop.</summary>
     static void LightningCourse(Mission18 mission)
     {
         InAir(mission, new Vector3(0, 60, 1400));
@@ -82,7 +82,6 @@ public static partial class GameplayLayout
         zone.isTrigger = true;
         zone.center = new Vector3(0, 100, 1250);
         zone.size = new Vector3(400, 200, 1400);
-        mission.m_BombDropTutorial = Prompt(MissionPrompts(mission), "BombDropTutorial", "Press the action button to drop a bomb");
         Star(mission.gameObject, "Star1", new Vector3(0, 60, 950));
         Star(mission.gameObject, "Star2", new Vector3(0, 60, 1550));
         mission.noOfGameStar = 2;
@@ -207,7 +206,6 @@ public static partial class GameplayLayout
             FreeModeSpeedTrapPoint trap = box.gameObject.AddComponent<FreeModeSpeedTrapPoint>();
             trap.minimumSpeed = 300;
             trap._text3D = Add<TextMesh>("Sign", box.gameObject);
-            trap.m_ChangeMarkerSprite = new Sprite { name = "PassedMarker" };
             Marker(mission, box.gameObject);
             mission.checkpointScript[i] = trap;
         }
@@ -293,7 +291,6 @@ public static partial class GameplayLayout
     {
         Checkpoint gate = CoursePoint(mission, name, position);
         gate.gameObject.SetActive(true);
-        SetSerialized(gate, "m_ChangeMarkerSprite", new Sprite { name = "PassedMarker" });
         return gate;
     }
 
@@ -390,6 +387,7 @@ public static partial class GameplayLayout
         return Engine.MakePrefab(package);
     }
 
+    // A smoke trail, made behind the plane when its colour is chosen.
     static GameObject SmokePrefab(string name)
     {
         GameObject smoke = Make(name, null);
