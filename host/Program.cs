@@ -188,6 +188,8 @@ static class Program
         if (toggle != null) marks += toggle.isOn ? " [toggle on]" : " [toggle off]";
         Image bar = t.GetComponent<Image>();
         if (bar != null && bar.fillAmount < 1f) marks += " [fill " + bar.fillAmount.ToString("0.00") + "]";
+        // A dial's needle (the fuel meter) shows its turn.
+        if (t.GetComponentInParent<Canvas>() != null && t.localEulerAngles.z != 0) marks += " [turned " + Mathf.DeltaAngle(0, t.localEulerAngles.z).ToString("0") + "]";
         Console.WriteLine(new string(' ', depth * 2) + t.name + marks);
         Text text = t.GetComponent<Text>();
         if (text != null && text.enabled && !string.IsNullOrEmpty(text.text))

@@ -53,6 +53,7 @@ public class FreeModeArrivalMissionManager : MonoBehaviour
 
     public void TimeOver()
     {
+        if (destinationPOint >= 0) destinationObject[destinationPOint].SetActive(false);
         isArrivalPoint = false;
     }
 

@@ -90,9 +90,12 @@ public class FreeModeCheckPointMissionManager : MonoBehaviour
         // The countdown starts with only the first checkpoint's time, not the total for the
         // mission.
         TimeLeftToNextCheckpoint = _allCheckpoint[currentCheckpointMissionIndex].TimeToRechCheckpoint[currentCheckpointIndex];
-        _allCheckpoint[currentCheckpointMissionIndex]._checkpoint[0].gameObject.SetActive(true);
-        // Cleared so the trigger accepts the player again if this mission is replayed.
-        _allCheckpoint[currentCheckpointMissionIndex]._checkpoint[0].isChecked = false;
+        for (int a = 0; a < _allCheckpoint[currentCheckpointMissionIndex]._checkpoint.Length; a++)
+        {
+            _allCheckpoint[currentCheckpointMissionIndex]._checkpoint[a].gameObject.SetActive(a == 0);
+            // Cleared so the triggers accept the player again if this mission is replayed.
+            _allCheckpoint[currentCheckpointMissionIndex]._checkpoint[a].isChecked = false;
+        }
         FreeModeManager._instance.GamePlayInfoObject.SetActive(true);
         FreeModeManager._instance.infoTypeText.text = "Checkpoint Left";
         FreeModeManager._instance._infoImage.sprite = FreeModeManager._instance.checkpointSprite;

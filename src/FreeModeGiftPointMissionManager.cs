@@ -67,6 +67,7 @@ public class FreeModeGiftPointMissionManager : MonoBehaviour
     {
 
         FreeModeManager._instance.FreeModeCompleteHeadingText.text = _missionFreeMode.GiftCompleteMission;
+        _allCheckpoint[currentCheckpointMissionIndex].checkPointObject.SetActive(false);
         isCheckpointMission = false;
         this.gameObject.SetActive(false);
     }

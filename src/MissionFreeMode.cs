@@ -185,6 +185,11 @@ public class MissionFreeMode : MissionSpecs
                 }
 
             }
+            else
+            {
+                // Nothing burns while a mission runs, so its time is not charged when it ends.
+                fuelChangeTime = Time.time;
+            }
 
         }
         //airplane fade Animation

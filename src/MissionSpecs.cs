@@ -101,8 +101,8 @@ public class MissionSpecs : MonoBehaviour {
         Debug.Log("<color=cyan>PlayerPrefsGetINDEX :: " + PlayerPrefsHelper.getCurrentMission() + "</color>");
 
         // Mission numbers are 1-based, so config index is mission minus one; mission 1 uses fixed
-        // take-off tutorial text instead.
-        if (PlayerPrefsHelper.getCurrentMission() != 1)
+        // take-off tutorial text instead, and free flight (0) has no objectives.
+        if (PlayerPrefsHelper.getCurrentMission() > 1)
         {
             m_GamePlayManager.objective1.text = "1 - " + MissionContainer.instance.allMissionsConfig[PlayerPrefsHelper.getCurrentMission() - 1].objective1;
             m_GamePlayManager.objective2.text = "2 - " + MissionContainer.instance.allMissionsConfig[PlayerPrefsHelper.getCurrentMission() - 1].objective2;

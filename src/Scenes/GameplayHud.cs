@@ -44,7 +44,11 @@ public static partial class GameplayLayout
         game.RedBarImage = Add<Image>("RedBar", game.SpecialBarUIObject).gameObject;
         game.TimerUIObject = Make("MissionTimer", hud, false);
         game.timeUIText = Add<Text>("TimeLeft", game.TimerUIObject);
-        game.FuelUIObjectAnimator = Add<Animator>("FuelMeter", hud, false);
+        // The left bar (a label and its figure) that missions show, with the fuel meter in it.
+        game.LeftBar = Make("LeftBar", hud, false);
+        game.TopLeftBar = Add<Text>("Label", game.LeftBar);
+        game.TopLeftBarInfo = Add<Text>("Value", game.LeftBar);
+        game.FuelUIObjectAnimator = Add<Animator>("FuelMeter", game.LeftBar);
         game.FuelNeedle = Make("FuelNeedle", game.FuelUIObjectAnimator.gameObject);
         game.FuelNeedleBig = Make("FuelNeedleBig", game.FuelUIObjectAnimator.gameObject);
 

@@ -25,7 +25,7 @@ public static partial class GameplayLayout
         tutorial.breakUIImage = game.BreakUIObject.GetComponent<Image>();
         tutorial._fadeEffect = game._cameraFollowScript._fadeEffect;
 
-        GameObject prompts = Make("TutorialPrompts", game.m_GameUI);
+        GameObject prompts = Make("TutorialPrompts", game.m_GameUI, false);
         tutorial._instruction = prompts;
         tutorial.ThrottelUp = Prompt(prompts, "ThrottleUp", "Push the throttle up to speed down the runway", true);
         tutorial.takeOffTutorial = Prompt(prompts, "TakeOff", "Tilt the device towards you to lift the nose and take off");

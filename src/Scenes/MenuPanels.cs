@@ -134,8 +134,9 @@ public static partial class MenuLayout
     // ---- mode and grade select ----
 
     /// <summary>
-    /// The modes: Flying Mission and Free Flight go on through ModeManager, which goes by the
-    /// button's name; Daily Mission opens the daily tasks inside this panel.
+    /// The modes: Flying Mission goes on through ModeManager, which goes by the button's name; Free
+    /// Flight opens the plane select for free flight; Daily Mission opens the daily tasks inside
+    /// this panel.
     /// </summary>
     static ModeManager ModeSelect(GameObject panel, GameObject canvas, MainMenuManager menu)
     {
@@ -152,8 +153,11 @@ public static partial class MenuLayout
             modes.Elements[i].AddComponent<CanvasGroup>();
             modes.m_ModeEffects[i] = Effects.Flash(modes.Elements[i]);
         }
-        foreach (GameObject mode in new[] { modes.Elements[0], modes.Elements[1] })
-            Clicks(mode, () => modes.Pressed(mode));
+        GameObject flying = modes.Elements[0];
+        Clicks(flying, () => modes.Pressed(flying));
+        // Free flight is mission 0 (gameplay slot 0) with the "Free Missions" config (index 30) for
+        // the garage; it goes straight to the plane select, whose Back returns here in free mode.
+        Clicks(modes.Elements[1], () => menu.freeModeOpen(30), () => modes.SetMission(0), () => menu.specificPanel(8));
         GameObject back = MakeButton("Back", panel);
         Clicks(back, () => modes.Pressed(back), menu.Back, modes.SettingHomeScreen);
         Effects.TopBar(Make("TopBar", panel));
