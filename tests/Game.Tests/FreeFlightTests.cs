@@ -11,7 +11,6 @@ using Xunit;
 /// </summary>
 public class FreeFlightTests : GameplayTest
 {
-
     // A fast plane with fixed gear.
     const int Stunt = 10;
 
@@ -193,7 +192,7 @@ public class FreeFlightTests : GameplayTest
         OfferAtHome();
         Accept("Checkpoints", "CheckpointMission");
         Assert.Equal(("Checkpoint Left", "0/3"), (Text("FreeMissionInfo/Kind"), Text("FreeMissionInfo/Count")));
-        Assert.True(Shown("Checkpoint1") && !Find("HomeCheckpoints/Checkpoint2").activeSelf);
+        Assert.True(Shown("HomeCheckpoints/Checkpoint1") && !Find("HomeCheckpoints/Checkpoint2").activeSelf);
         TakeOff(15);
         FlyThrough("HomeCheckpoints/Checkpoint1", "HomeCheckpoints/Checkpoint2", "HomeCheckpoints/Checkpoint3");
         Collect("All checkpoints passed!", 200);
