@@ -46,8 +46,8 @@ public static partial class GameplayLayout
         game.timeUIText = Add<Text>("TimeLeft", game.TimerUIObject);
         // The left bar (a label and its figure) that missions show, with the fuel meter in it.
         game.LeftBar = Make("LeftBar", hud, false);
-        game.TopLeftBar = Add<Text>("Label", game.LeftBar);
-        game.TopLeftBarInfo = Add<Text>("Value", game.LeftBar);
+        game.TopLeftBar = Add<Text>("TopLeftBar", game.LeftBar);
+        game.TopLeftBarInfo = Add<Text>("TopLeftBarInfo", game.LeftBar);
         game.FuelUIObjectAnimator = Add<Animator>("FuelMeter", game.LeftBar);
         game.FuelNeedle = Make("FuelNeedle", game.FuelUIObjectAnimator.gameObject);
         game.FuelNeedleBig = Make("FuelNeedleBig", game.FuelUIObjectAnimator.gameObject);

@@ -118,17 +118,17 @@ public class FreeFlightTests : GameplayTest
         Engine.Run(0.5f);
         Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
         Assert.True(Shown("FreeFlight") && !Shown("Description"));
-        Assert.Equal("Distance", Text("LeftBar/Label"));
+        Assert.Equal("Distance", Text("LeftBar/TopLeftBar"));
 
         // The distance counts up and the fuel burns in the air until the zone over the runway
         // fills the tank.
         TakeOff(20);
-        int distance = int.Parse(Text("LeftBar/Value"));
+        int distance = int.Parse(Text("LeftBar/TopLeftBarInfo"));
         GameObject refuelled = Find("RefuelDone");
         for (float t = 0; !refuelled.activeSelf && t < 60; t += Frame)
             FlyTo(new Vector3(0, 41.5f, 650), 0, Frame);
         Assert.True(refuelled.activeSelf);
-        Assert.True(int.Parse(Text("LeftBar/Value")) > distance + 300 && Shown("MissionAirports"));
+        Assert.True(int.Parse(Text("LeftBar/TopLeftBarInfo")) > distance + 300 && Shown("MissionAirports"));
         Assert.True(Needle > -90);
         Engine.Run(1.5f);
         Assert.InRange(Needle, -100, -93);
@@ -147,7 +147,7 @@ public class FreeFlightTests : GameplayTest
         Assert.False(Shown("FuelOffer"));
 
         Click("FuelOut/Continue");
-        distance = int.Parse(Text("LeftBar/Value"));
+        distance = int.Parse(Text("LeftBar/TopLeftBarInfo"));
         int coins = PlayerPrefsHelper.GetCoins();
         Assert.Equal((distance + "KM", (distance * 50 / 1000).ToString()), (Text("Summary/Distance"), Text("Summary/Reward")));
         Click("Replay");
@@ -177,7 +177,7 @@ public class FreeFlightTests : GameplayTest
 
         Click("Pause");
         Click("FreeModePauseButtons/EndFlight");
-        int distance = int.Parse(Text("LeftBar/Value")), coins = PlayerPrefsHelper.GetCoins();
+        int distance = int.Parse(Text("LeftBar/TopLeftBarInfo")), coins = PlayerPrefsHelper.GetCoins();
         Assert.True(Shown("Summary") && !Shown("Prompts/Pause"));
         Assert.Equal((distance + "KM", (distance * 50 / 1000).ToString()), (Text("Summary/Distance"), Text("Summary/Reward")));
         Click("Exit");
