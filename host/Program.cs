@@ -9,6 +9,7 @@ using System.Linq;
 using System.Reflection;
 using System.Text;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 using UnityStandardAssets.CrossPlatformInput;
@@ -119,9 +120,9 @@ static class Program
         foreach (MethodInfo m in methods.OrderBy(m => m.GetParameters().Length))
         {
             ParameterInfo[] ps = m.GetParameters();
-            if (args.Count > ps.Length || ps.Skip(args.Count).Any(p => !p.IsOptional)) { why = why ?? methodName + " takes " + ps.Length + " argument(s)"; continue; }
+            if (args.Count > ps.Length || ps.Skip(args.Count).Any(p => !p.IsOptional && p.ParameterType != typeof(PointerEventData))) { why = why ?? methodName + " takes " + ps.Length + " argument(s)"; continue; }
             object[] values;
-            try { values = ps.Select((p, i) => i < args.Count ? Convert(args[i], p.ParameterType) : p.DefaultValue).ToArray(); }
+            try { values = ps.Select((p, i) => i < args.Count ? Convert(args[i], p.ParameterType) : p.ParameterType == typeof(PointerEventData) ? new PointerEventData(null) : p.DefaultValue).ToArray(); }
             catch (Exception ex) { why = ex.Message; continue; }
             try { m.Invoke(instance, values); }
             catch (TargetInvocationException ex) { Debug.LogException(ex.InnerException ?? ex, instance); }
@@ -144,6 +145,13 @@ static class Program
     {
         if (type == typeof(string)) return text;
         if (type == typeof(GameObject)) return Find(text, false, null);
+        // A finger on the screen for a pointer handler: x,y in pixels.
+        if (type == typeof(PointerEventData))
+        {
+            string[] xy = text.Split(',');
+            if (xy.Length != 2) throw new FormatException();
+            return new PointerEventData(null) { position = new Vector2(Number(xy[0]), Number(xy[1])) };
+        }
         if (typeof(Component).IsAssignableFrom(type)) return Find(text, false, type);
         if (type.IsEnum) return Enum.Parse(type, text, true);
         return System.Convert.ChangeType(text, type, CultureInfo.InvariantCulture);
