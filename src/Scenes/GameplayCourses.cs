@@ -68,7 +68,7 @@ public static partial class GameplayLayout
         mission.missionDescription = "Take the three stars over the lake, then land and stop on the marked water";
         mission.fullDescription = "Take off from the lake, fly through the three stars ahead in time, then land on the lake beyond them and stop in the marked water.";
         Star(course, "Star1", new Vector3(-1000, 25, 350));
-        Star(course, "Star2", new Vector3(-970, 30, 650));
+        Star(course, "Star2", new Vector3(-1000, 30, 650));
         Star(course, "Star3", new Vector3(-1000, 25, 950));
         mission.noOfStars = 3;
         mission.timeToCompleteMission = 120;
@@ -192,13 +192,13 @@ public static partial class GameplayLayout
         mission.safeColor = Color.green;
         mission.dangerColor = Color.red;
 
-        // The carrier's deck (a runway 60 wide and 600 long) with open water all round it.
+        // The carrier's deck (a runway 60 wide and 600 long) with open sea all round it, from 500 short of it.
         GameObject carrier = Make("Carrier", course);
         carrier.transform.position = new Vector3(0, 0, 2200);
         Zone(carrier, "Deck", "RunWay", Vector3.zero, new Vector3(60, 0, 600));
-        Water(carrier, "SeaWest", new Vector3(-230, 0, 2200), new Vector3(400, 0, 1000));
-        Water(carrier, "SeaEast", new Vector3(230, 0, 2200), new Vector3(400, 0, 1000));
-        Water(carrier, "SeaSouth", new Vector3(0, 0, 1800), new Vector3(60, 0, 200));
+        Water(carrier, "SeaWest", new Vector3(-230, 0, 2050), new Vector3(400, 0, 1300));
+        Water(carrier, "SeaEast", new Vector3(230, 0, 2050), new Vector3(400, 0, 1300));
+        Water(carrier, "SeaSouth", new Vector3(0, 0, 1650), new Vector3(60, 0, 500));
         Water(carrier, "SeaNorth", new Vector3(0, 0, 2600), new Vector3(60, 0, 200));
         Airport look = carrier.AddComponent<Airport>();
         look.NightLights = new[] { Make("DeckLights", carrier, false) };

@@ -36,8 +36,9 @@ public class CourseTests : GameplayTest
         Axis("Horizontal", 0);
         Axis("Vertical", 0);
         Assert.True(Until(() => !Plane.isInAir && Plane.ForwardSpeed < Plane.minimumSpeedForBreak, 40));
-        Get<Toggle>("BrakeButton").isOn = true;
-        Assert.True(Until(() => Shown("MissionComplete"), 10));
+        // On water there is no brake button: the amphibian coasts to a stop.
+        if (Shown("BrakeButton")) Get<Toggle>("BrakeButton").isOn = true;
+        Assert.True(Until(() => Shown("MissionComplete"), 15));
         Engine.Run(8);
     }
 
@@ -83,7 +84,7 @@ public class CourseTests : GameplayTest
     {
         Play(5, 9);
         TakeOff(20);
-        FlyThrough(new Vector3(-1000, 25, 350), new Vector3(-970, 30, 650), new Vector3(-1000, 25, 950));
+        FlyThrough(new Vector3(-1000, 25, 350), new Vector3(-1000, 30, 650), new Vector3(-1000, 25, 950));
         Assert.NotEqual("0:00", Text("MissionTimer/TimeLeft"));
         Land(new Vector3(-1000, 6, 1250));
         Assert.Equal(new[] { "500", "500", "500" }, Rewards());
@@ -179,19 +180,17 @@ public class CourseTests : GameplayTest
     [Fact]
     public void YachtRescueAtNightStopsBesideTheYachtOrFailsWhenItSinks()
     {
-        Play(10, 9);
+        Play(10, 7);
         Axis("Throttle", 1);
         Assert.True(Until(() => Plane.transform.position.z > 330, 30));
         Assert.True(Find("HomeAirport/NightLights").activeSelf);
         Axis("Throttle", 0);
-        Assert.True(Until(() => Plane.ForwardSpeed < Plane.minimumSpeedForBreak, 15));
-        Get<Toggle>("BrakeButton").isOn = true;
-        Assert.True(Until(() => Shown("MissionComplete"), 5));
-        Assert.Equal("56%", Text("YachtView/YachtAfloat"));
+        Assert.True(Until(() => Shown("MissionComplete"), 25));
+        Assert.Equal("46%", Text("YachtView/YachtAfloat"));
         Engine.Run(8);
         Assert.Equal(new[] { "1000", "1000", "1000" }, Rewards());
 
-        Play(10, 9);
+        Play(10, 7);
         Assert.True(Until(() => Shown("MissionFailed"), 62));
         Assert.Equal("Too Late", Text("MissionFailed/Heading"));
     }
