@@ -25,6 +25,7 @@ public static partial class GameplayLayout
         tutorial.breakUIImage = game.BreakUIObject.GetComponent<Image>();
         tutorial._fadeEffect = game._cameraFollowScript._fadeEffect;
 
+        // Shown by the tutorial when it starts.
         GameObject prompts = Make("TutorialPrompts", game.m_GameUI, false);
         tutorial._instruction = prompts;
         tutorial.ThrottelUp = Prompt(prompts, "ThrottleUp", "Push the throttle up to speed down the runway", true);
