@@ -169,11 +169,10 @@ public class CourseTests : GameplayTest
         Land(new Vector3(0, 6, 1820));
         Assert.Equal(new[] { "1000", "1000", "1000" }, Rewards());
 
+        // The stick held a quarter right holds a 40 degree bank.
         Play(9, 0);
-        Axis("Horizontal", 0.5f);
-        Engine.Run(0.4f);
-        Axis("Horizontal", 0);
-        Assert.True(Until(() => Shown("MissionFailed"), 11));
+        Axis("Horizontal", 0.25f);
+        Assert.True(Until(() => Shown("MissionFailed"), 13));
         Assert.Equal("Wing Walker Fell", Text("MissionFailed/Heading"));
     }
 

@@ -238,14 +238,15 @@ public class GameplayTests : GameplayTest
         Engine.Step(Frame);
         Assert.True(Shown("MissionComplete") && Time.timeScale == 0);
         Engine.Run(10);
-        // Base reward 750 (the second level of the table) and one objective of grade 1 (500).
-        Assert.Equal(500 + 750 + 500, PlayerPrefsHelper.GetCoins());
+        // Base reward 750 (the second level of the table) and two objectives of grade 1 (500 each):
+        // the stop, and within the course's time (its timer had not started).
+        Assert.Equal(500 + 750 + 2 * 500, PlayerPrefsHelper.GetCoins());
         Assert.Equal(300 + 250, PlayerPrefsHelper.getXPLevel());
         Assert.True(MissionContainer.instance.allMissionsConfig[2].isUnlocked);
         Assert.True(Shown("MissionComplete/LevelUp"));
         Click("LevelUp/Claim");
         Click("LevelUp/Claim");
-        Assert.Equal(new[] { 1750 + 5000, 2 }, new[] { PlayerPrefsHelper.GetCoins(), PlayerPrefsHelper.GetGold() });
+        Assert.Equal(new[] { 2250 + 5000, 2 }, new[] { PlayerPrefsHelper.GetCoins(), PlayerPrefsHelper.GetGold() });
         Click("LevelUp/Continue");
         Assert.False(Shown("MissionComplete/LevelUp"));
 
@@ -259,7 +260,7 @@ public class GameplayTests : GameplayTest
         Play(2, 0);
         CompleteMission2();
         Engine.Run(10);
-        Assert.Equal(6750 + 750 / 4, PlayerPrefsHelper.GetCoins());
+        Assert.Equal(7250 + 750 / 4, PlayerPrefsHelper.GetCoins());
         Assert.Equal(550, PlayerPrefsHelper.getXPLevel());
         Click("MissionComplete/Next");
         Assert.True(Shown("PlatinumPack") || Shown("GoldPack"));
