@@ -6,10 +6,12 @@ using static Layout;
 /// The career missions of slots 2-15 that fly without enemies, each course laid out north (+z) of
 /// its start point under its mission object: checkpoints (Checkpoint tells the mission two levels
 /// up, so they sit in the mission's "Checkpoints"), stars (StarPoint), stop zones (StopPoint, which
-/// tell the mission when the plane stops in them), the airports to land at (with their night look)
-/// and the mission's own prompts on its canvas ("Prompts"). Missions whose timer waits for the
-/// camera's start sweep (2, 3 and 11) start on the runway or the lake; the landing and emergency
-/// missions start in the air.
+/// tell the mission when the plane stops in them), the airports to land at, the carrier and the
+/// yacht, and the mission's own prompts on its canvas ("Prompts"). Mission2, Mission3 and
+/// Mission31, whose timers run only once the camera's start sweep sets GamePlayManager.startTimer
+/// (an air start skips it), start on the runway or the lake; the landing and emergency missions
+/// start in the air. The night missions (Mission5, Mission31) give the home airport and the
+/// carrier their night look.
 /// </summary>
 public static partial class GameplayLayout
 {
@@ -24,11 +26,14 @@ public static partial class GameplayLayout
         YachtRescue(slots[10].GetComponent<Mission5>());
         CarrierLanding(slots[11].GetComponent<Mission31>());
         GreenZone(slots[15].GetComponent<Mission7>());
-        // The home airport takes its night look too.
+        // The home airport (the only one awake while the missions are laid out).
         NightLook(Object.FindObjectOfType<Airport>());
     }
 
-    /// <summary>Slot 2: three checkpoints east of the runway's line, two stars, then a stop on the airport beyond.</summary>
+    /// <summary>
+    /// Slot 2: three checkpoints and two stars on a line east of the runway's (clear of a plane flown
+    /// straight on from it), then a stop on the airport beyond.
+    /// </summary>
     static void CheckpointRun(Mission2 mission)
     {
         GameObject course = mission.gameObject;
@@ -50,7 +55,6 @@ public static partial class GameplayLayout
         Airport airport = Airport(course, "Airport", new Vector3(60, 0, 1700), 800);
         mission.stopPoint = StopZone(airport.gameObject, "StopPoint", new Vector3(60, 0, 1550), new Vector3(60, 0, 400)).gameObject;
         mission.stopPoint.SetActive(false);
-        NightLook(airport);
 
         // After the first checkpoint the map is lifted onto the tutorial until Done.
         GameObject tutorial = Prompt(MissionPrompts(mission), "MinimapTutorial", "The map shows the next checkpoint: fly to it");
@@ -101,7 +105,6 @@ public static partial class GameplayLayout
         Star(course, "Star2", new Vector3(0, 40, 1000));
         mission.noOfStars = 2;
         Airport airport = Airport(course, "Airport", new Vector3(0, 0, 2400), 1200);
-        NightLook(airport);
         mission.endPoint = Make("EndPoint", airport.gameObject);
         mission.endPoint.transform.position = new Vector3(0, 0, 2100);
         StopZone(mission.endPoint, "LandingSpot", new Vector3(0, 0, 2100), new Vector3(60, 0, 300));
@@ -113,14 +116,13 @@ public static partial class GameplayLayout
     {
         GameObject course = mission.gameObject;
         mission.missionDescription = "Fly on north";
-        mission.fullDescription = "Fly the airliner north through the storm. If the lightning hits, land at the nearest airport and stop before the health runs out.";
+        mission.fullDescription = "Fly the airliner north. If lightning strikes, land at the nearest airport and stop before the health runs out.";
         // North of the home airport, so the two airports ahead are the only ones near.
         InAir(mission, new Vector3(0, 60, 1500));
         mission.explosionTime = 8;
         mission.timeTOReachGround = 90;
         Airport near = Airport(course, "Airport1", new Vector3(0, 0, 3300), 1000);
         Airport far = Airport(course, "Airport2", new Vector3(0, 0, 4700), 1000);
-        NightLook(near, far);
         mission.endPoint1 = StopZone(near.gameObject, "EndPoint1", new Vector3(0, 0, 3100), new Vector3(60, 0, 300)).gameObject;
         mission.endPoint2 = StopZone(far.gameObject, "EndPoint2", new Vector3(0, 0, 4500), new Vector3(60, 0, 300)).gameObject;
     }
@@ -142,7 +144,6 @@ public static partial class GameplayLayout
         };
         Star(course, "Star1", new Vector3(0, 40, 500));
         Airport airport = Airport(course, "Airport", new Vector3(0, 0, 2300), 1000);
-        NightLook(airport);
         mission.stopPoint = StopZone(airport.gameObject, "StopPoint", new Vector3(0, 0, 2000), new Vector3(60, 0, 400)).gameObject;
         mission.stopPoint.SetActive(false);
 
@@ -218,7 +219,6 @@ public static partial class GameplayLayout
         Star(course, "Star2", new Vector3(0, 50, 1000));
         mission.noOfStarInGame = 2;
         Airport airport = Airport(course, "Airport", new Vector3(0, 0, 2400), 1200);
-        NightLook(airport);
         mission.redZone = new[]
         {
             StopZone(airport.gameObject, "RedZone1", new Vector3(0, 0, 1900), new Vector3(60, 0, 200)),
