@@ -23,6 +23,11 @@ public class Enemys : MonoBehaviour
         Transform spawnPoint = spawnPoints[spawnIndex];
         GameObject enemy = Instantiate(enemyPrefabs[enemyType], spawnPoint.position, spawnPoint.rotation);
         enemy.GetComponent<AeroplaneCustomAIController>().SetTarget(spawnPoint);
+        // Its triggers send it back to the spawn point when the player leaves or comes too close.
+        foreach (EnemyTriggerForEnterPlayer trigger in enemy.GetComponentsInChildren<EnemyTriggerForEnterPlayer>())
+            trigger.wayPointTarget = spawnPoint.gameObject;
+        foreach (EnemyTriggerForTooClosePlayer trigger in enemy.GetComponentsInChildren<EnemyTriggerForTooClosePlayer>())
+            trigger.wayPointTarget = spawnPoint.gameObject;
         setPointer(enemy);
         return enemy;
     }

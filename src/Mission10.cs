@@ -118,9 +118,8 @@ public class Mission10 : MissionSpecs {
             m_GamePlayManager.RaceCountDown.gameObject.SetActive(false);
         }
 
-        // Distances refresh every fourth frame. Needs at least one unchecked checkpoint; once all
-        // are checked, index 0 would throw.
-        if (Time.frameCount % 4 == 0)
+        // Distances refresh every fourth frame while a checkpoint is left unchecked.
+        if (Time.frameCount % 4 == 0 && m_UncheckedCheckpoints.Count > 0)
         {
             for (int i = 0; i < m_Enemys.Length; i++)
             {

@@ -132,16 +132,14 @@ public class Mission13 : MissionSpecs
     }
 
     /// <summary>
-    /// The 0.5 second delay runs before reporting, and starts again each frame until the timer
-    /// check stops meeting its condition.
+    /// The 0.5 second delay runs before reporting, and starts again each frame until the report
+    /// sets the stop flag.
     /// </summary>
     public IEnumerator MissionComplete(float time)
     {
         isFirstObjCompleted = true;
         yield return new WaitForSeconds(time);
         GetStar();
-        // Clears the stop flag after completion, so Update resumes running.
-        isMissionFailed = false;
     }
 
     void MissionFailed()

@@ -152,7 +152,7 @@ public class Mission33 : MissionSpecs
 
     /// <summary>
     /// Ends the missile tutorial only if it was shown. Every missile fired counts toward the third
-    /// objective.
+    /// objective and hides the shoot lesson.
     /// </summary>
     public void shootMissile()
     {
@@ -164,6 +164,7 @@ public class Mission33 : MissionSpecs
             missileTraningTutorial.SetActive(false);
         }
         missileshootCounter++;
+        OnShoot();
     }
 
     public void shootBullet()

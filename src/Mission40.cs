@@ -65,7 +65,7 @@ public class Mission40 : MissionSpecs
         m_GamePlayManager.TimerUIObject.SetActive(true);
         m_GamePlayManager.ShootButton.GetComponent<Image>().raycastTarget = false;
         m_GamePlayManager.MissileSelect.GetComponent<Button>().interactable = false;
-        m_GamePlayManager.bulletSelect.AddComponent<Button>().interactable = false;
+        m_GamePlayManager.bulletSelect.GetComponent<Button>().interactable = false;
         m_GamePlayManager.bulletSelect.GetComponent<Image>().raycastTarget = false;
         m_GamePlayManager.LoaderBarUIObject.SetActive(true);
     }

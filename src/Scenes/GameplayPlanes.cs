@@ -9,7 +9,7 @@ using static Layout;
 /// controller and the pilot's input, the explosion, gear, lights and air brake, and the children the
 /// missions find by name (WingWalker, ExtraTransform). Land planes have GroundAeroplane, the
 /// amphibians WaterAeroplane; passenger, cargo and fighter planes have retractable gear; fighters
-/// have their guns (FighterAeroplane).
+/// have their guns and missiles (FighterAeroplane, FighterWeapons in GameplayCombat.cs).
 /// </summary>
 public static partial class GameplayLayout
 {
@@ -86,7 +86,7 @@ public static partial class GameplayLayout
         plane.AddComponent<Flaps_Script>().airplanerb = body;
         plane.AddComponent<AeroPlaneLights>().NightLights = new[] { Make("NavigationLights", plane, false) };
         if (entry.isFighter)
-            plane.AddComponent<FighterAeroplane>();
+            FighterWeapons(plane.AddComponent<FighterAeroplane>());
 
         Make("WingWalker", plane).transform.localPosition = new Vector3(0, 0.6f, 0);
         Make("ExtraTransform", plane).transform.localPosition = new Vector3(0, -1, 0);
