@@ -75,8 +75,8 @@ public class Mission35 : MissionSpecs
         m_GamePlayManager.LoaderBarFillAmount(_controller.HEALTH / 100f);
         if (_controller.HEALTH <= 0f)
         {
-            MissionFailed();
             MissionFailedManager._instance.isHealthEmpty = true;
+            MissionFailed();
         }
     }
 
@@ -106,8 +106,8 @@ public class Mission35 : MissionSpecs
             }
             else
             {
-                MissionFailed();
                 MissionFailedManager._instance.isHealthEmpty = true;
+                MissionFailed();
             }
         }
         Debug.Log("MissileShootTriger");

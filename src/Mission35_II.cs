@@ -77,8 +77,8 @@ public class Mission35_II : MissionSpecs
         }
         if (_controller.HEALTH <= 0)
         {
-            MissionFailed();
             MissionFailedManager._instance.isHealthEmpty = true;
+            MissionFailed();
         }
     }
 
@@ -107,8 +107,8 @@ public class Mission35_II : MissionSpecs
             }
             else
             {
-                MissionFailed();
                 MissionFailedManager._instance.isHealthEmpty = true;
+                MissionFailed();
             }
         }
         Debug.Log("MissileShootTriger");

@@ -88,8 +88,8 @@ public class Mission40 : MissionSpecs
             return;
         if (GamePlayManager._Instance._aeroplane.HEALTH <= 0)
         {
-            MissionFailed();
             MissionFailedManager._instance.isHealthEmpty = true;
+            MissionFailed();
         }
 
         bool isInside = false;

@@ -3,14 +3,15 @@ using UnityEngine.UI;
 using static Layout;
 
 /// <summary>
-/// The missions flown with other planes, and the weapons: the races (slots 3 and 19: gates north of
-/// the start with three AI racers beside the player), the follow flights (4 and 20: a lead plane
-/// flying north ahead of the player), the air-to-air refuelling (12: a tanker with its refuelling
-/// zone behind it), and the fighter missions (13 training, 14 chase, 22 eject, 24 and 30 hunts):
-/// enemies spawned ahead of the player by the slot's Enemys spawner. All of them start in the air
-/// over the home airport, heading north. The enemy fighter prefab carries its guns, its homing
-/// missile and its triggers: chase the player within 300, break off within 30, fire the guns at
-/// him within 200 ahead and a missile within 300 to 600 ahead. The player's lock-on views lie in
+/// The missions flown with other planes, and the weapons: the races (slots 3 and 19: three gates
+/// north of the start, three AI racers beside the player), the follow flights (4 and 20: a lead
+/// plane flying north ahead of the player), the air-to-air refuelling (12: a tanker with its
+/// refuelling zone behind it), and the fighter missions (13 training, 14 chase, 22 eject, 24 and 30
+/// hunts) with enemies spawned ahead of the player by the slot's Enemys spawner. All of them start
+/// in the air over the home airport, heading north, and most have a star on the course. The enemy
+/// fighter prefab carries its guns, its homing missile and its triggers (each 100 deep or less, so
+/// that they stay clear of the ground): chase the player within 300, break off within 30, fire the
+/// guns at him within 200 ahead and a missile 300 to 600 ahead. The player's lock-on views lie in
 /// front of the main camera (they are no part of the plane's body, so the runway and water zones
 /// never reach the plane through them). The fighters' guns and missile rail are made by
 /// FighterWeapons (called from GameplayPlanes).
@@ -39,7 +40,7 @@ public static partial class GameplayLayout
         Refuelling(slots[12].GetComponent<Mission14>(), game, wreck);
         Training(slots[13].GetComponent<Mission33>(), Spawner(slots[13], game, enemies, pointer, 2));
         Chase(slots[14].GetComponent<Mission37>(), Spawner(slots[14], game, enemies, pointer), wreck);
-        Eject(slots[22].GetComponent<Mission40>(), game, Spawner(slots[22], game, enemies, pointer, 1));
+        Eject(slots[22].GetComponent<Mission40>(), game, Spawner(slots[22], game, enemies, pointer, 1, 250));
         Hunt(slots[24].GetComponent<Mission35>(), Spawner(slots[24], game, enemies, pointer, 2));
         Hunt(slots[30].GetComponent<Mission35_II>(), Spawner(slots[30], game, enemies, pointer, 2));
     }
@@ -72,8 +73,8 @@ public static partial class GameplayLayout
     /// </summary>
     static void LockOnViews(GameObject camera)
     {
-        Trigger<CameraViewPortForBullet>("BulletView", camera, new Vector3(0, 0, 130), 200);
-        Trigger<CameraViewPortForMissile>("MissileView", camera, new Vector3(0, 0, 300), 500);
+        TriggerBox<CameraViewPortForBullet>("BulletView", camera, new Vector3(0, 0, 130), Vector3.one * 200);
+        TriggerBox<CameraViewPortForMissile>("MissileView", camera, new Vector3(0, 0, 300), Vector3.one * 500);
     }
 
     // ---- weapons ----
@@ -86,11 +87,12 @@ public static partial class GameplayLayout
     {
         GameObject plane = fighter.gameObject;
         fighter.bulletPrefab = BulletPrefab("Bullet", 5);
-        fighter.bulletSpwanPoints = new[] { Point("GunLeft", plane, new Vector3(-2.5f, 0, 4.5f)), Point("GunRight", plane, new Vector3(2.5f, 0, 4.5f)) };
+        fighter.bulletSpwanPoints = new[] { PointAt("GunLeft", plane, new Vector3(-2.5f, 0, 4.5f)), PointAt("GunRight", plane, new Vector3(2.5f, 0, 4.5f)) };
         fighter.bulletSpwanPartical = new[] { Make("MuzzleFlash", fighter.bulletSpwanPoints[0].gameObject, false), Make("MuzzleFlash", fighter.bulletSpwanPoints[1].gameObject, false) };
-        fighter.MissileSpwanPoint = Point("MissileRail", plane, new Vector3(0, -3, 0));
+        fighter.MissileSpwanPoint = PointAt("MissileRail", plane, new Vector3(0, -3, 0));
         GameObject missile = MissileBody("Missile");
         Missile homing = missile.AddComponent<Missile>();
+        Engine.LeaveEmpty(homing, "Target");
         homing.enabled = false;
         homing.m_rigibody = missile.GetComponent<Rigidbody>();
         homing.m_BurntMissile = Blast("MissileBlast", 2);
@@ -102,6 +104,7 @@ public static partial class GameplayLayout
     static GameObject BulletPrefab(string name, int damage)
     {
         Bullet bullet = Add<Bullet>(name, null);
+        Engine.LeaveEmpty(bullet, "Target");
         bullet.damage = damage;
         return Engine.MakePrefab(bullet.gameObject);
     }
@@ -159,10 +162,11 @@ public static partial class GameplayLayout
             return plane;
         }
         ai.bulletPrefab = BulletPrefab("EnemyBullet", 5);
-        ai.bulletSpwanPoints = new[] { Point("GunLeft", plane, new Vector3(-2.5f, 0, 5)), Point("GunRight", plane, new Vector3(2.5f, 0, 5)) };
+        ai.bulletSpwanPoints = new[] { PointAt("GunLeft", plane, new Vector3(-2.5f, 0, 5)), PointAt("GunRight", plane, new Vector3(2.5f, 0, 5)) };
         ai.timeDiffranceInBullet = 1;
         GameObject missile = MissileBody("EnemyMissile");
         EnemyMissile homing = missile.AddComponent<EnemyMissile>();
+        Engine.LeaveEmpty(homing, "Target");
         homing.enabled = false;
         homing.m_rigibody = missile.GetComponent<Rigidbody>();
         homing.m_BurntMissile = Blast("EnemyMissileBlast", 2);
@@ -172,12 +176,12 @@ public static partial class GameplayLayout
         marker.enabled = false;
         marker.markerImage = Add<Image>("Marker", missile);
         ai.MissileObject = Engine.MakePrefab(missile);
-        ai.missileSpawn = Point("MissileRail", plane, new Vector3(0, 0, 8));
+        ai.missileSpawn = PointAt("MissileRail", plane, new Vector3(0, 0, 8));
         ai.timeDiffranceInMissile = 8;
-        Trigger<EnemyTriggerForEnterPlayer>("ChaseZone", plane, Vector3.zero, 600)._AI = ai;
-        Trigger<EnemyTriggerForTooClosePlayer>("BreakOffZone", plane, Vector3.zero, 60)._AI = ai;
-        Trigger<EnemyViewPortForBullet>("GunSight", plane, new Vector3(0, 0, 100), 200)._AI = ai;
-        Trigger<EnemyViewPortForMissile>("MissileSight", plane, new Vector3(0, 0, 450), 300)._AI = ai;
+        TriggerBox<EnemyTriggerForEnterPlayer>("ChaseZone", plane, Vector3.zero, new Vector3(600, 100, 600))._AI = ai;
+        TriggerBox<EnemyTriggerForTooClosePlayer>("BreakOffZone", plane, Vector3.zero, Vector3.one * 60)._AI = ai;
+        TriggerBox<EnemyViewPortForBullet>("GunSight", plane, new Vector3(0, 0, 100), new Vector3(200, 60, 200))._AI = ai;
+        TriggerBox<EnemyViewPortForMissile>("MissileSight", plane, new Vector3(0, 0, 450), new Vector3(300, 100, 300))._AI = ai;
         return plane;
     }
 
@@ -204,10 +208,11 @@ public static partial class GameplayLayout
     }
 
     /// <summary>
-    /// The slot's enemy spawner: spawn points 350 ahead of the start, side by side 120 apart and
-    /// facing the player, and the pointer put on each enemy.
+    /// The slot's enemy spawner and the pointer it puts on each enemy. Its spawn points lie from
+    /// first ahead of the start on, each 250 further and 120 to the side of the one before (so that
+    /// they come into the sights one by one), facing north as the player does.
     /// </summary>
-    static Enemys Spawner(GameObject slot, GamePlayManager game, GameObject[] enemies, GameObject pointer, int points = 0)
+    static Enemys Spawner(GameObject slot, GamePlayManager game, GameObject[] enemies, GameObject pointer, int points = 0, float first = 350)
     {
         Enemys spawner = Add<Enemys>("Enemys", slot);
         spawner.enemyPrefabs = enemies;
@@ -216,8 +221,7 @@ public static partial class GameplayLayout
         spawner.spawnPoints = new Transform[points];
         for (int i = 0; i < points; i++)
         {
-            spawner.spawnPoints[i] = Point("SpawnPoint" + (i + 1), spawner.gameObject, new Vector3((i - (points - 1) / 2f) * 120, CourseHeight, 350));
-            spawner.spawnPoints[i].rotation = Quaternion.Euler(0, 180, 0);
+            spawner.spawnPoints[i] = PointAt("SpawnPoint" + (i + 1), spawner.gameObject, new Vector3((i - (points - 1) / 2f) * 120, CourseHeight, first + 250 * i));
         }
         return spawner;
     }
@@ -244,7 +248,7 @@ public static partial class GameplayLayout
     }
 
     /// <summary>
-    /// A race: three gates 150 apart north of the start (mission/Gates/GateN for Mission10,
+    /// A race: three gates 100 apart north of the start (mission/Gates/GateN for Mission10,
     /// mission/Course/Gates/GateN for Mission17_Copy), each passed after the one before, and three
     /// racers flying them at the given speed, each in its own lane through the gates beside the
     /// player's (the middle). The last gate counts the racers in.
@@ -265,13 +269,14 @@ public static partial class GameplayLayout
             BoxCollider gate = Add<BoxCollider>("Gate" + (i + 1), gates);
             gate.isTrigger = true;
             gate.size = new Vector3(80, 40, 4);
-            gate.transform.position = new Vector3(0, CourseHeight, 150 * (i + 1));
+            gate.transform.position = new Vector3(0, CourseHeight, 100 * (i + 1));
             for (int lane = 0; lane < 3; lane++)
-                lanePoints[lane, i] = Point("Lane" + (lane + 1), gate.gameObject, new Vector3(lanes[lane], 0, 0));
+                lanePoints[lane, i] = PointAt("Lane" + (lane + 1), gate.gameObject, new Vector3(lanes[lane], 0, 0));
             if (older)
             {
                 racePoints[i] = gate.gameObject.AddComponent<EnemyRacePoints>();
                 racePoints[i].preRacePoint = i > 0 ? racePoints[i - 1] : null;
+                Engine.LeaveEmpty(racePoints[i], "preRacePoint");
                 racePoints[i].NoOfEnemy = 3;
                 racePoints[i].currentPartical = Make("Glow", gate.gameObject);
                 racePoints[i].changePartical = Make("Passed", gate.gameObject, false);
@@ -279,6 +284,7 @@ public static partial class GameplayLayout
             }
             checkedPoints[i] = gate.gameObject.AddComponent<RaceCheckedPoint>();
             checkedPoints[i].preRacePoint = i > 0 ? checkedPoints[i - 1] : null;
+            Engine.LeaveEmpty(checkedPoints[i], "preRacePoint");
             checkedPoints[i].NoOfEnemy = 3;
             checkedPoints[i].greenColor = Color.green;
             checkedPoints[i].blueColor = Color.blue;
@@ -286,7 +292,7 @@ public static partial class GameplayLayout
             gate.gameObject.AddComponent<SpriteRenderer>();
             MapMarker marker = gate.gameObject.AddComponent<MapMarker>();
             marker.enabled = false;
-            marker.markerImage = Add<Image>("Gate" + (i + 1), Game(mission)._mapCanvasController.gameObject);
+            marker.markerImage = Add<Image>(mission.name + "Gate" + (i + 1), GameOf(mission)._mapCanvasController.gameObject);
             marker.markerImage.enabled = false;
         }
         var racers = new GameObject[3];
@@ -300,6 +306,7 @@ public static partial class GameplayLayout
         }
         if (mission is Mission10 race)
         {
+            CourseStar(mission, new Vector3(0, CourseHeight, 150));
             race.m_Checkpoints = checkedPoints;
             race.lastPoint = checkedPoints[2];
             race.AllRacePoint = 3;
@@ -314,7 +321,8 @@ public static partial class GameplayLayout
 
     /// <summary>
     /// A follow flight: the lead plane flies north at 14 (the speed the player starts at) 80 ahead
-    /// of him; he keeps between 30 and 150 behind it for 40 seconds.
+    /// of him; he keeps between 30 and 150 behind it for 40 seconds (out of that band for 30 seconds
+    /// in all, he has lost it).
     /// </summary>
     static void Follow(MissionSpecs mission, GamePlayManager game, GameObject pointer)
     {
@@ -324,6 +332,7 @@ public static partial class GameplayLayout
         mission.MissionFailTextDisplay = "Pilot! You lost the plane you were following";
         mission.MissionFailHeaderDisplay = "Too Far";
         GameObject lead = Leader("LeadPlane", mission.gameObject, new Vector3(0, CourseHeight, 80), 14, null).gameObject;
+        CourseStar(mission, new Vector3(0, CourseHeight, 300));
         Spawner(mission.gameObject, game, new GameObject[0], pointer);
         GameObject warning = Make("OutOfRange", mission.gameObject, false);
         Add<Text>("Text", warning).text = "Keep the plane in range!";
@@ -341,6 +350,8 @@ public static partial class GameplayLayout
             return;
         }
         var fog = (Mission13)mission;
+        // The scene's light haze (its lighting setting), which the mission thickens up to 0.009.
+        RenderSettings.fogDensity = 0.002f;
         fog.target = lead;
         fog.minDistance = 30;
         fog.maxDistance = 150;
@@ -363,7 +374,8 @@ public static partial class GameplayLayout
         mission.fullDescription = "Hold station in the refuelling zone behind the tanker until the tank is full.";
         AeroplaneCustomAIController tanker = Leader("Tanker", mission.gameObject, new Vector3(0, CourseHeight + 5, 45), 14, wreck);
         mission.refuellingPlane = tanker.gameObject;
-        mission._reFuelingArea = Trigger<ReFuelingArea>("RefuellingZone", tanker.gameObject, new Vector3(0, -5, -30), 20);
+        CourseStar(mission, new Vector3(0, CourseHeight, 100));
+        mission._reFuelingArea = TriggerBox<ReFuelingArea>("RefuellingZone", tanker.gameObject, new Vector3(0, -5, -30), Vector3.one * 20);
         mission.refuellingFactor = 0.5f;
         mission.timer = 60;
         mission.inTimeColor = Color.white;
@@ -395,24 +407,26 @@ public static partial class GameplayLayout
 
     /// <summary>
     /// The chase: one unarmed enemy 300 ahead flees north at 34 to 40 (slower the more it is hit)
-    /// towards a point 3 km away, which it then circles; 60 seconds to bring it down.
+    /// towards a point 3 km away, which it then circles; 30 seconds to bring it down.
     /// </summary>
     static void Chase(Mission37 mission, Enemys spawner, GameObject wreck)
     {
         AirStart(mission);
         mission.missionDescription = "Chase down the fleeing enemy";
         mission.fullDescription = "Catch the enemy plane and shoot it down before the time runs out.";
-        mission.missionEndTimer = 60;
+        mission.missionEndTimer = 30;
+        CourseStar(mission, new Vector3(0, CourseHeight, 150));
         mission.safeColor = Color.white;
         mission.dangerColor = Color.red;
         mission.enemy = EnemyPlane("FleeingEnemy", mission.gameObject, wreck, false);
         mission.enemy.transform.position = new Vector3(0, CourseHeight, 300);
-        mission.enemy.GetComponent<AeroplaneCustomAIController>().target = Point("EscapePoint", mission.gameObject, new Vector3(0, CourseHeight, 3000));
+        mission.enemy.GetComponent<AeroplaneCustomAIController>().target = PointAt("EscapePoint", mission.gameObject, new Vector3(0, CourseHeight, 3000));
     }
 
     /// <summary>
-    /// The eject: one enemy 350 ahead; within 100 of it, with it in the missile view, the eject
-    /// window opens (time slows and the beacon sweeps) and the action button ejects the pilot.
+    /// The eject: one enemy 250 ahead, close enough to come for the player at once; within 100 of
+    /// it, with it in the missile view, the eject window opens (time slows and the beacon sweeps)
+    /// and the action button ejects the pilot.
     /// </summary>
     static void Eject(Mission40 mission, GamePlayManager game, Enemys spawner)
     {
@@ -438,26 +452,32 @@ public static partial class GameplayLayout
             ((Mission35_II)mission).noOfEnemy = 2;
     }
 
-    static GamePlayManager Game(MissionSpecs mission)
+    static GamePlayManager GameOf(MissionSpecs mission)
     {
         return mission.GetComponentInParent<Missions>().m_GamePlayManager;
     }
 
     // ---- helpers ----
 
-    static Transform Point(string name, GameObject parent, Vector3 localPosition)
+    // A star on the course (a second objective), 24 across.
+    static void CourseStar(MissionSpecs mission, Vector3 position)
+    {
+        TriggerBox<StarPoint>("Star", mission.gameObject, position, Vector3.one * 24);
+    }
+
+    static Transform PointAt(string name, GameObject parent, Vector3 localPosition)
     {
         Transform point = Make(name, parent).transform;
         point.localPosition = localPosition;
         return point;
     }
 
-    // A trigger cube of the given size at a local position, with its component.
-    static T Trigger<T>(string name, GameObject parent, Vector3 localPosition, float size) where T : Component
+    // A trigger box of the given size at a local position, with its component.
+    static T TriggerBox<T>(string name, GameObject parent, Vector3 localPosition, Vector3 size) where T : Component
     {
         BoxCollider box = Add<BoxCollider>(name, parent);
         box.isTrigger = true;
-        box.size = Vector3.one * size;
+        box.size = size;
         box.transform.localPosition = localPosition;
         return box.gameObject.AddComponent<T>();
     }
