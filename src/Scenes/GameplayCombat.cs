@@ -40,7 +40,7 @@ public static partial class GameplayLayout
         Refuelling(slots[12].GetComponent<Mission14>(), game, wreck);
         Training(slots[13].GetComponent<Mission33>(), Spawner(slots[13], game, enemies, pointer, 2));
         Chase(slots[14].GetComponent<Mission37>(), Spawner(slots[14], game, enemies, pointer), wreck);
-        Eject(slots[22].GetComponent<Mission40>(), game, Spawner(slots[22], game, enemies, pointer, 1, 250));
+        Eject(slots[22].GetComponent<Mission40>(), game, Spawner(slots[22], game, enemies, pointer, 1, 180));
         Hunt(slots[24].GetComponent<Mission35>(), Spawner(slots[24], game, enemies, pointer, 2));
         Hunt(slots[30].GetComponent<Mission35_II>(), Spawner(slots[30], game, enemies, pointer, 2));
     }
@@ -138,9 +138,10 @@ public static partial class GameplayLayout
     // ---- planes ----
 
     /// <summary>
-    /// An AI plane: a body without gravity, its hull (a capsule along the nose: the player's missiles
-    /// home on it, and touching the player's hull is a crash for both) and the AI that flies it. An
-    /// armed one is tagged "Enemy" and has its guns, its missile and its triggers.
+    /// An enemy plane, tagged "Enemy" (the player's sights lock on to it): a body without gravity,
+    /// its hull (a capsule along the nose: the player's missiles home on it, and touching the
+    /// player's hull is a crash for both) and the AI that flies it. An armed one has its guns, its
+    /// missile and its triggers.
     /// </summary>
     static GameObject EnemyPlane(string name, GameObject parent, GameObject wreck, bool armed)
     {
@@ -208,11 +209,11 @@ public static partial class GameplayLayout
     }
 
     /// <summary>
-    /// The slot's enemy spawner and the pointer it puts on each enemy. Its spawn points lie from
-    /// first ahead of the start on, each 250 further and 120 to the side of the one before (so that
-    /// they come into the sights one by one), facing north as the player does.
+    /// The slot's enemy spawner and the pointer it puts on each enemy. Its spawn points lie from 350
+    /// ahead of the start on, each 250 further and 120 to the side of the one before (so that they
+    /// come into the sights one by one), facing the given way (north, as the player, by default).
     /// </summary>
-    static Enemys Spawner(GameObject slot, GamePlayManager game, GameObject[] enemies, GameObject pointer, int points = 0, float first = 350)
+    static Enemys Spawner(GameObject slot, GamePlayManager game, GameObject[] enemies, GameObject pointer, int points = 0, float heading = 0)
     {
         Enemys spawner = Add<Enemys>("Enemys", slot);
         spawner.enemyPrefabs = enemies;
@@ -221,7 +222,8 @@ public static partial class GameplayLayout
         spawner.spawnPoints = new Transform[points];
         for (int i = 0; i < points; i++)
         {
-            spawner.spawnPoints[i] = PointAt("SpawnPoint" + (i + 1), spawner.gameObject, new Vector3((i - (points - 1) / 2f) * 120, CourseHeight, first + 250 * i));
+            spawner.spawnPoints[i] = PointAt("SpawnPoint" + (i + 1), spawner.gameObject, new Vector3((i - (points - 1) / 2f) * 120, CourseHeight, 350 + 250 * i));
+            spawner.spawnPoints[i].rotation = Quaternion.Euler(0, heading, 0);
         }
         return spawner;
     }
@@ -424,9 +426,9 @@ public static partial class GameplayLayout
     }
 
     /// <summary>
-    /// The eject: one enemy 250 ahead, close enough to come for the player at once; within 100 of
-    /// it, with it in the missile view, the eject window opens (time slows and the beacon sweeps)
-    /// and the action button ejects the pilot.
+    /// The eject: one enemy 350 ahead, coming head-on; within 100 of it, with it in the missile
+    /// view, the eject window opens (time slows and the beacon sweeps) and the action button ejects
+    /// the pilot.
     /// </summary>
     static void Eject(Mission40 mission, GamePlayManager game, Enemys spawner)
     {

@@ -121,17 +121,23 @@ public class CombatTests : GameplayTest
         Assert.True(Until(() => Shown("MissionComplete"), 4));
         Assert.True(Saved(24).isObjective1 && Saved(24).isObjective3);
 
-        // Flying on without firing: each round takes 5 off HEALTH, a missile 50; at 0 it fails.
+        // Flying on without firing: the nearer enemy circles its spawn point, turns on the player
+        // when he comes within reach and off again when he is too close; each round takes 5 off
+        // HEALTH, a missile 50; at 0 it fails.
         Play(24, 3);
+        AeroplaneCustomAIController nearer = Enemies.OrderBy(e => e.transform.position.z).First();
+        var targets = new System.Collections.Generic.List<string>();
         float health = 100;
         bool bullet = false, missile = false;
         Assert.True(Until(() =>
         {
+            if (targets.LastOrDefault() != nearer.target.name) targets.Add(nearer.target.name);
             bullet |= health - Plane.HEALTH == 5;
             missile |= health - Plane.HEALTH == 50;
             health = Plane.HEALTH;
             return Shown("MissionFailed");
         }, 40));
+        Assert.Equal(new[] { "SpawnPoint1", Plane.name, "SpawnPoint1", Plane.name }, targets.Take(4));
         Assert.True(bullet && missile && Plane.HEALTH <= 0);
         Assert.Equal(0, Get<Image>("HealthFill").fillAmount);
         Assert.Equal("No Health", Text("MissionFailed/Heading"));
