@@ -33,16 +33,21 @@ public static partial class GameplayLayout
         var enemies = new[] { enemy, enemy, nightEnemy };
         GameObject pointer = PointerPrefab();
 
-        Race(slots[3].GetComponent<Mission10>(), 15);
-        Race(slots[19].GetComponent<Mission17_Copy>(), 17);
+        Race(slots[3].GetComponent<Mission10>(), game, 15);
+        Race(slots[19].GetComponent<Mission17_Copy>(), game, 17);
         Follow(slots[4].GetComponent<Mission12>(), game, pointer);
         Follow(slots[20].GetComponent<Mission13>(), game, pointer);
-        Refuelling(slots[12].GetComponent<Mission14>(), game, wreck);
-        Training(slots[13].GetComponent<Mission33>(), Spawner(slots[13], game, enemies, pointer, 2));
-        Chase(slots[14].GetComponent<Mission37>(), Spawner(slots[14], game, enemies, pointer), wreck);
-        Eject(slots[22].GetComponent<Mission40>(), game, Spawner(slots[22], game, enemies, pointer, 1, 180));
-        Hunt(slots[24].GetComponent<Mission35>(), Spawner(slots[24], game, enemies, pointer, 2));
-        Hunt(slots[30].GetComponent<Mission35_II>(), Spawner(slots[30], game, enemies, pointer, 2));
+        Refuelling(slots[12].GetComponent<Mission14>(), wreck);
+        Training(slots[13].GetComponent<Mission33>());
+        Spawner(slots[13], game, enemies, pointer, 2);
+        Chase(slots[14].GetComponent<Mission37>(), wreck);
+        Spawner(slots[14], game, enemies, pointer);
+        Eject(slots[22].GetComponent<Mission40>(), game);
+        Spawner(slots[22], game, enemies, pointer, 1, 180);
+        Hunt(slots[24].GetComponent<Mission35>());
+        Spawner(slots[24], game, enemies, pointer, 2);
+        Hunt(slots[30].GetComponent<Mission35_II>());
+        Spawner(slots[30], game, enemies, pointer, 2);
     }
 
     // ---- the HUD parts these missions use ----
@@ -213,7 +218,7 @@ public static partial class GameplayLayout
     /// ahead of the start on, each 250 further and 120 to the side of the one before (so that they
     /// come into the sights one by one), facing the given way (north, as the player, by default).
     /// </summary>
-    static Enemys Spawner(GameObject slot, GamePlayManager game, GameObject[] enemies, GameObject pointer, int points = 0, float heading = 0)
+    static void Spawner(GameObject slot, GamePlayManager game, GameObject[] enemies, GameObject pointer, int points = 0, float heading = 0)
     {
         Enemys spawner = Add<Enemys>("Enemys", slot);
         spawner.enemyPrefabs = enemies;
@@ -225,7 +230,6 @@ public static partial class GameplayLayout
             spawner.spawnPoints[i] = PointAt("SpawnPoint" + (i + 1), spawner.gameObject, new Vector3((i - (points - 1) / 2f) * 120, CourseHeight, 350 + 250 * i));
             spawner.spawnPoints[i].rotation = Quaternion.Euler(0, heading, 0);
         }
-        return spawner;
     }
 
     /// <summary>The screen pointer on a target: its marker, health bar and health text.</summary>
@@ -245,8 +249,7 @@ public static partial class GameplayLayout
     // The mission starts in the air over the home airport, heading north.
     static void AirStart(MissionSpecs mission)
     {
-        mission.isInAir = true;
-        mission.startPosition.position = new Vector3(0, CourseHeight, 0);
+        InAir(mission, new Vector3(0, CourseHeight, 0));
     }
 
     /// <summary>
@@ -255,7 +258,7 @@ public static partial class GameplayLayout
     /// racers flying them at the given speed, each in its own lane through the gates beside the
     /// player's (the middle). The last gate counts the racers in.
     /// </summary>
-    static void Race(MissionSpecs mission, float racerSpeed)
+    static void Race(MissionSpecs mission, GamePlayManager game, float racerSpeed)
     {
         AirStart(mission);
         mission.missionDescription = "Race the three planes through the gates";
@@ -277,6 +280,7 @@ public static partial class GameplayLayout
             if (older)
             {
                 racePoints[i] = gate.gameObject.AddComponent<EnemyRacePoints>();
+                // The first gate has none before it.
                 racePoints[i].preRacePoint = i > 0 ? racePoints[i - 1] : null;
                 Engine.LeaveEmpty(racePoints[i], "preRacePoint");
                 racePoints[i].NoOfEnemy = 3;
@@ -285,6 +289,7 @@ public static partial class GameplayLayout
                 continue;
             }
             checkedPoints[i] = gate.gameObject.AddComponent<RaceCheckedPoint>();
+            // The first gate has none before it.
             checkedPoints[i].preRacePoint = i > 0 ? checkedPoints[i - 1] : null;
             Engine.LeaveEmpty(checkedPoints[i], "preRacePoint");
             checkedPoints[i].NoOfEnemy = 3;
@@ -294,7 +299,7 @@ public static partial class GameplayLayout
             gate.gameObject.AddComponent<SpriteRenderer>();
             MapMarker marker = gate.gameObject.AddComponent<MapMarker>();
             marker.enabled = false;
-            marker.markerImage = Add<Image>(mission.name + "Gate" + (i + 1), GameOf(mission)._mapCanvasController.gameObject);
+            marker.markerImage = Add<Image>(mission.name + "Gate" + (i + 1), game._mapCanvasController.gameObject);
             marker.markerImage.enabled = false;
         }
         var racers = new GameObject[3];
@@ -308,7 +313,7 @@ public static partial class GameplayLayout
         }
         if (mission is Mission10 race)
         {
-            CourseStar(mission, new Vector3(0, CourseHeight, 150));
+            Star(mission.gameObject, "Star", new Vector3(0, CourseHeight, 150));
             race.m_Checkpoints = checkedPoints;
             race.lastPoint = checkedPoints[2];
             race.AllRacePoint = 3;
@@ -334,7 +339,7 @@ public static partial class GameplayLayout
         mission.MissionFailTextDisplay = "Pilot! You lost the plane you were following";
         mission.MissionFailHeaderDisplay = "Too Far";
         GameObject lead = Leader("LeadPlane", mission.gameObject, new Vector3(0, CourseHeight, 80), 14, null).gameObject;
-        CourseStar(mission, new Vector3(0, CourseHeight, 300));
+        Star(mission.gameObject, "Star", new Vector3(0, CourseHeight, 300));
         Spawner(mission.gameObject, game, new GameObject[0], pointer);
         GameObject warning = Make("OutOfRange", mission.gameObject, false);
         Add<Text>("Text", warning).text = "Keep the plane in range!";
@@ -369,14 +374,14 @@ public static partial class GameplayLayout
     /// its refuelling zone, a 20 cube, hangs 30 behind and 5 below it, just ahead of the player.
     /// Holding station in it fills the tank from 30 to 100 in about nine seconds.
     /// </summary>
-    static void Refuelling(Mission14 mission, GamePlayManager game, GameObject wreck)
+    static void Refuelling(Mission14 mission, GameObject wreck)
     {
         AirStart(mission);
         mission.missionDescription = "Refuel from the tanker ahead";
         mission.fullDescription = "Hold station in the refuelling zone behind the tanker until the tank is full.";
         AeroplaneCustomAIController tanker = Leader("Tanker", mission.gameObject, new Vector3(0, CourseHeight + 5, 45), 14, wreck);
         mission.refuellingPlane = tanker.gameObject;
-        CourseStar(mission, new Vector3(0, CourseHeight, 100));
+        Star(mission.gameObject, "Star", new Vector3(0, CourseHeight, 100));
         mission._reFuelingArea = TriggerBox<ReFuelingArea>("RefuellingZone", tanker.gameObject, new Vector3(0, -5, -30), Vector3.one * 20);
         mission.refuellingFactor = 0.5f;
         mission.timer = 60;
@@ -390,7 +395,7 @@ public static partial class GameplayLayout
     /// Dogfight training: two unarmed enemies ahead; the missile and gun lessons slow time when an
     /// enemy comes into the sights, and the shoot lesson shows until the first missile.
     /// </summary>
-    static void Training(Mission33 mission, Enemys spawner)
+    static void Training(Mission33 mission)
     {
         AirStart(mission);
         mission.missionDescription = "Shoot down the two training targets";
@@ -408,16 +413,16 @@ public static partial class GameplayLayout
     }
 
     /// <summary>
-    /// The chase: one unarmed enemy 300 ahead flees north at 34 to 40 (slower the more it is hit)
+    /// The chase: one unarmed enemy 300 ahead flees north (at 40, or 34 and 38 while it is damaged)
     /// towards a point 3 km away, which it then circles; 30 seconds to bring it down.
     /// </summary>
-    static void Chase(Mission37 mission, Enemys spawner, GameObject wreck)
+    static void Chase(Mission37 mission, GameObject wreck)
     {
         AirStart(mission);
         mission.missionDescription = "Chase down the fleeing enemy";
         mission.fullDescription = "Catch the enemy plane and shoot it down before the time runs out.";
         mission.missionEndTimer = 30;
-        CourseStar(mission, new Vector3(0, CourseHeight, 150));
+        Star(mission.gameObject, "Star", new Vector3(0, CourseHeight, 150));
         mission.safeColor = Color.white;
         mission.dangerColor = Color.red;
         mission.enemy = EnemyPlane("FleeingEnemy", mission.gameObject, wreck, false);
@@ -430,7 +435,7 @@ public static partial class GameplayLayout
     /// view, the eject window opens (time slows and the beacon sweeps) and the action button ejects
     /// the pilot.
     /// </summary>
-    static void Eject(Mission40 mission, GamePlayManager game, Enemys spawner)
+    static void Eject(Mission40 mission, GamePlayManager game)
     {
         AirStart(mission);
         mission.missionDescription = "Eject near the enemy and let your plane ram it";
@@ -443,7 +448,7 @@ public static partial class GameplayLayout
     }
 
     /// <summary>The hunt (by day or, for Mission35_II, by night): two armed enemies ahead.</summary>
-    static void Hunt(MissionSpecs mission, Enemys spawner)
+    static void Hunt(MissionSpecs mission)
     {
         AirStart(mission);
         mission.missionDescription = "Destroy the two enemy planes";
@@ -454,18 +459,7 @@ public static partial class GameplayLayout
             ((Mission35_II)mission).noOfEnemy = 2;
     }
 
-    static GamePlayManager GameOf(MissionSpecs mission)
-    {
-        return mission.GetComponentInParent<Missions>().m_GamePlayManager;
-    }
-
     // ---- helpers ----
-
-    // A star on the course (a second objective), 24 across.
-    static void CourseStar(MissionSpecs mission, Vector3 position)
-    {
-        TriggerBox<StarPoint>("Star", mission.gameObject, position, Vector3.one * 24);
-    }
 
     static Transform PointAt(string name, GameObject parent, Vector3 localPosition)
     {
