@@ -65,7 +65,7 @@ public class Mission40 : MissionSpecs
         m_GamePlayManager.TimerUIObject.SetActive(true);
         m_GamePlayManager.ShootButton.GetComponent<Image>().raycastTarget = false;
         m_GamePlayManager.MissileSelect.GetComponent<Button>().interactable = false;
-        m_GamePlayManager.bulletSelect.AddComponent<Button>().interactable = false;
+        m_GamePlayManager.bulletSelect.GetComponent<Button>().interactable = false;
         m_GamePlayManager.bulletSelect.GetComponent<Image>().raycastTarget = false;
         m_GamePlayManager.LoaderBarUIObject.SetActive(true);
     }
@@ -88,8 +88,8 @@ public class Mission40 : MissionSpecs
             return;
         if (GamePlayManager._Instance._aeroplane.HEALTH <= 0)
         {
-            MissionFailed();
             MissionFailedManager._instance.isHealthEmpty = true;
+            MissionFailed();
         }
 
         bool isInside = false;
