@@ -53,9 +53,9 @@ public static partial class GameplayLayout
     // ---- the HUD parts these missions use ----
 
     /// <summary>
-    /// The race countdown, the follow flights' emergency timer, the eject window with its beacon,
-    /// the layer the enemy pointers lie on, and the images the eject mission switches off on the
-    /// fighter's shoot and bullet buttons.
+    /// The race countdown, the follow flights' emergency timer, the layer the enemy pointers lie on,
+    /// and the images the eject mission switches off on the fighter's shoot and bullet buttons (the
+    /// eject window with its beacon comes with the ejection course, GameplayDrops.cs).
     /// </summary>
     static void CombatHud(GamePlayManager game)
     {
@@ -64,9 +64,6 @@ public static partial class GameplayLayout
         game.emergencyTimerObject = Make("EmergencyTimer", hud, false);
         game.emergencyTimerText = Add<Text>("Label", game.emergencyTimerObject);
         game.emergencyTimer = Add<Text>("Seconds", game.emergencyTimerObject);
-        game.perfectEject = Make("PerfectEject", hud, false);
-        Add<Text>("Text", game.perfectEject).text = "Eject when the beacon is in the middle";
-        Make("Beacon", game.perfectEject);
         Make("Pointers", game.m_GameUI);
         game.ShootButton.AddComponent<Image>();
         game.bulletSelect.AddComponent<Image>();

@@ -249,12 +249,14 @@ public static partial class GameplayLayout
         Make("Canopy", parachute).transform.localPosition = new Vector3(0, 6, 0);
         mission.playerWithParachuteObject = Engine.MakePrefab(parachute);
 
-        // The ejection meter: the beacon sweeps its track; the middle fifth is a good ejection.
-        game.specialMissions = Make("EjectionMeter", game.MainHUD_UI, false);
-        game.perfectEject = Make("PerfectEject", game.specialMissions, false);
-        Add<Text>("Text", game.perfectEject).text = "Eject while the beacon is in the middle!";
-        mission.stopZone = Add<Image>("StopZone", game.specialMissions, false).gameObject;
-        mission.stopBeacon = Add<Image>("Beacon", game.specialMissions).gameObject;
+        // The eject window (Mission40's too): its beacon sweeps the track and the stop zone marks the
+        // middle fifth, a good ejection.
+        game.perfectEject = Make("PerfectEject", game.MainHUD_UI, false);
+        Add<Text>("Text", game.perfectEject).text = "Eject when the beacon is in the middle";
+        mission.stopBeacon = Add<Image>("Beacon", game.perfectEject).gameObject;
+        mission.stopZone = Add<Image>("StopZone", game.perfectEject, false).gameObject;
+        game.specialMissions = Make("EjectionHint", game.MainHUD_UI, false);
+        Add<Text>("Text", game.specialMissions).text = "Reach the safe zone ahead, then eject";
     }
 
     /// <summary>

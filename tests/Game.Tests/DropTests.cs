@@ -211,14 +211,14 @@ public class DropTests : GameplayTest
     {
         Transform beacon = null;
         Play(28, 3);
-        beacon = Find("EjectionMeter/Beacon").transform;
-        Assert.True(Until(() => Find("EjectionMeter/StopZone").activeSelf && Mathf.Abs(beacon.localPosition.x) < 10, 40, () => FlyTo(new Vector3(0, 85, 600), 1, Frame)));
+        beacon = Find("PerfectEject/Beacon").transform;
+        Assert.True(Until(() => Find("PerfectEject/StopZone").activeSelf && Mathf.Abs(beacon.localPosition.x) < 10, 40, () => FlyTo(new Vector3(0, 85, 600), 1, Frame)));
         Click("ActionButton");
         Assert.True(Until(() => Completed, 12));
 
         Play(28, 3);
-        beacon = Find("EjectionMeter/Beacon").transform;
-        Assert.True(Until(() => Find("EjectionMeter/StopZone").activeSelf && beacon.localPosition.x > 120, 40, () => FlyTo(new Vector3(0, 85, 600), 1, Frame)));
+        beacon = Find("PerfectEject/Beacon").transform;
+        Assert.True(Until(() => Find("PerfectEject/StopZone").activeSelf && beacon.localPosition.x > 120, 40, () => FlyTo(new Vector3(0, 85, 600), 1, Frame)));
         Click("ActionButton");
         Assert.True(Until(() => Failed, 1));
         Assert.Equal("Pilot, eject when the beacon is in the middle!", Reason);
