@@ -202,6 +202,8 @@ static class Program
         if (bar != null && bar.fillAmount < 1f) marks += " [fill " + bar.fillAmount.ToString("0.00") + "]";
         // A dial's needle (the fuel meter) shows its turn.
         if (t.GetComponentInParent<Canvas>() != null && t.localEulerAngles.z != 0) marks += " [turned " + Mathf.DeltaAngle(0, t.localEulerAngles.z).ToString("0") + "]";
+        // A marker that slides on its track (the eject beacon, the radar's icons) shows its place.
+        if (t.GetComponentInParent<Canvas>() != null && t.localPosition != Vector3.zero) marks += " [at " + t.localPosition.x.ToString("0") + "," + t.localPosition.y.ToString("0") + "]";
         Console.WriteLine(new string(' ', depth * 2) + t.name + marks);
         Text text = t.GetComponent<Text>();
         if (text != null && text.enabled && !string.IsNullOrEmpty(text.text))
