@@ -209,9 +209,8 @@ public class DropTests : GameplayTest
     [Fact]
     public void EjectionWithTheBeaconInTheMiddleOrAtTheEnd()
     {
-        Transform beacon = null;
         Play(28, 3);
-        beacon = Find("PerfectEject/Beacon").transform;
+        Transform beacon = Find("PerfectEject/Beacon").transform;
         Assert.True(Until(() => Find("PerfectEject/StopZone").activeSelf && Mathf.Abs(beacon.localPosition.x) < 10, 40, () => FlyTo(new Vector3(0, 85, 600), 1, Frame)));
         Click("ActionButton");
         Assert.True(Until(() => Completed, 12));
