@@ -11,14 +11,6 @@ using Xunit;
 /// </summary>
 public class CombatTests : GameplayTest
 {
-    static bool Until(Func<bool> condition, float seconds)
-    {
-        for (float t = 0; t < seconds && !condition(); t += Frame) Engine.Step(Frame);
-        return condition();
-    }
-
-    static bool Shown(string path) { return Find(path).activeInHierarchy; }
-    static string Text(string path) { return Get<Text>(path).text; }
     static FighterAeroplane Fighter { get { return Plane.GetComponent<FighterAeroplane>(); } }
     static AeroplaneCustomAIController[] Enemies { get { return UnityEngine.Object.FindObjectsOfType<AeroplaneCustomAIController>(); } }
     static MissionsObjectConfig Saved(int mission) { return MissionContainer.instance.allMissionsConfig[mission - 1]; }

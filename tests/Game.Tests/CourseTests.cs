@@ -11,14 +11,6 @@ using Xunit;
 /// </summary>
 public class CourseTests : GameplayTest
 {
-    static bool Until(Func<bool> condition, float seconds)
-    {
-        for (float t = 0; t < seconds && !condition(); t += Frame) Engine.Step(Frame);
-        return condition();
-    }
-
-    static bool Shown(string path) { return Find(path).activeInHierarchy; }
-    static string Text(string path) { return Get<Text>(path).text; }
 
     /// <summary>The coins each objective earned, as the result screen shows them.</summary>
     static string[] Rewards() { return new[] { 1, 2, 3 }.Select(i => Text("MissionComplete/Objective" + i + "Reward")).ToArray(); }

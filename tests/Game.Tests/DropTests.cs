@@ -17,18 +17,6 @@ public class DropTests : GameplayTest
 
     static void Toggle(string path, bool on) { Get<Toggle>(path).isOn = on; }
 
-    /// <summary>Runs frames until the condition holds or the time is up; true when it held.</summary>
-    static bool Until(Func<bool> done, float seconds, Action everyFrame = null)
-    {
-        for (float t = 0; t < seconds; t += Frame)
-        {
-            if (done()) return true;
-            everyFrame?.Invoke();
-            Engine.Step(Frame);
-        }
-        return done();
-    }
-
     /// <summary>
     /// Gear down, a low approach to the runway's threshold, touch down on it, roll out with the
     /// engine idle, brake below the braking speed and stop.

@@ -14,20 +14,11 @@ public class FreeFlightTests : GameplayTest
     // A fast plane with fixed gear.
     const int Stunt = 10;
 
-    static bool Until(Func<bool> condition, float seconds)
-    {
-        for (float t = 0; t < seconds && !condition(); t += Frame)
-            Engine.Step(Frame);
-        return condition();
-    }
-
-    static bool Shown(string path) { return Find(path).activeInHierarchy; }
     static bool UntilShown(string path, float seconds)
     {
         GameObject shown = Find(path);
         return Until(() => shown.activeInHierarchy, seconds);
     }
-    static string Text(string path) { return Get<Text>(path).text; }
     // The fuel meter's needle: -100 full, +100 empty.
     static float Needle { get { return Mathf.DeltaAngle(0, Find("FuelNeedle").transform.eulerAngles.z); } }
 

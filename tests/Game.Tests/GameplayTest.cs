@@ -1,4 +1,6 @@
+using System;
 using UnityEngine;
+using UnityEngine.UI;
 using UnityStandardAssets.CrossPlatformInput;
 
 /// <summary>
@@ -29,6 +31,21 @@ public abstract class GameplayTest : EngineTest
     }
 
     protected static void Axis(string name, float value) { CrossPlatformInputManager.SetAxis(name, value); }
+
+    /// <summary>Runs frames until the condition holds or the time is up; true when it held.</summary>
+    protected static bool Until(Func<bool> done, float seconds, Action everyFrame = null)
+    {
+        for (float t = 0; t < seconds; t += Frame)
+        {
+            if (done()) return true;
+            everyFrame?.Invoke();
+            Engine.Step(Frame);
+        }
+        return done();
+    }
+
+    protected static bool Shown(string path) { return Find(path).activeInHierarchy; }
+    protected static string Text(string path) { return Get<Text>(path).text; }
 
     /// <summary>Full throttle down the runway, then the nose up until the plane is this high.</summary>
     protected static void TakeOff(float height = 30)

@@ -7,15 +7,6 @@ using Xunit;
 /// <summary>The gameplay scene's jobs: flying, the tutorial, pause and the result screens.</summary>
 public class GameplayTests : GameplayTest
 {
-    /// <summary>Runs frames until the condition holds; false if the time runs out first.</summary>
-    static bool Until(Func<bool> condition, float seconds)
-    {
-        for (float t = 0; t < seconds && !condition(); t += Frame) Engine.Step(Frame);
-        return condition();
-    }
-
-    static bool Shown(string path) { return Find(path).activeInHierarchy; }
-    static string Text(string path) { return Get<Text>(path).text; }
     static int Hud(string name) { return int.Parse(Text("MainHUD/" + name)); }
 
     [Fact]
