@@ -332,26 +332,15 @@ public static partial class GameplayLayout
     /// </summary>
     static GameObject EnemyMissilePrefab()
     {
-        GameObject missile = Make("EnemyMissile", null);
-        Rigidbody body = missile.AddComponent<Rigidbody>();
-        body.useGravity = false;
-        body.isKinematic = true;
-        CapsuleCollider hull = Add<CapsuleCollider>("Body", missile);
-        hull.direction = 2;
-        hull.radius = 0.3f;
-        hull.height = 3;
-        hull.enabled = false;
-        Make("Trail", missile, false);
+        GameObject missile = MissileBody("EnemyMissile");
         MapMarker marker = missile.AddComponent<MapMarker>();
         marker.markerImage = Add<Image>("MapIcon", missile);
         marker.enabled = false;
         EnemyMissile homing = missile.AddComponent<EnemyMissile>();
-        homing.m_rigibody = body;
+        homing.m_rigibody = missile.GetComponent<Rigidbody>();
         homing.speed = 60;
         homing.rotateSpeed = 5;
-        GameObject blast = Make("MissileBlast", null);
-        blast.AddComponent<Destroy>().time = 3;
-        homing.m_BurntMissile = Engine.MakePrefab(blast);
+        homing.m_BurntMissile = Blast("MissileBlast", 3);
         homing.enabled = false;
         return Engine.MakePrefab(missile);
     }
