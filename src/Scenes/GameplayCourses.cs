@@ -243,11 +243,9 @@ public static partial class GameplayLayout
     static Checkpoint CoursePoint(MissionSpecs mission, string name, Vector3 position)
     {
         Transform points = mission.transform.Find("Checkpoints") ?? Make("Checkpoints", mission.gameObject).transform;
-        GameObject gate = Make(name, points.gameObject, points.childCount == 0);
-        gate.transform.position = position;
-        BoxCollider box = gate.AddComponent<BoxCollider>();
-        box.isTrigger = true;
-        box.size = new Vector3(40, 40, 10);
+        bool first = points.childCount == 0;
+        GameObject gate = TriggerAt(points.gameObject, name, position, new Vector3(40, 40, 10));
+        gate.SetActive(first);
         Checkpoint checkpoint = gate.AddComponent<Checkpoint>();
         SetSerialized(checkpoint, "currentPartical", Make("Ring", gate));
         SetSerialized(checkpoint, "checkedPartical", Make("RingPassed", gate, false));
@@ -258,23 +256,13 @@ public static partial class GameplayLayout
     /// <summary>A star to take (a trigger 24 across).</summary>
     public static StarPoint Star(GameObject parent, string name, Vector3 position)
     {
-        StarPoint star = Add<StarPoint>(name, parent);
-        star.transform.position = position;
-        BoxCollider box = star.gameObject.AddComponent<BoxCollider>();
-        box.isTrigger = true;
-        box.size = new Vector3(24, 24, 24);
-        return star;
+        return TriggerAt(parent, name, position, new Vector3(24, 24, 24)).AddComponent<StarPoint>();
     }
 
     /// <summary>A stop zone on the ground or water (size x by z, 6 high over it) under its mission.</summary>
     public static StopPoint StopZone(GameObject parent, string name, Vector3 center, Vector3 size)
     {
-        StopPoint stop = Add<StopPoint>(name, parent);
-        stop.transform.position = center + new Vector3(0, 3, 0);
-        BoxCollider box = stop.gameObject.AddComponent<BoxCollider>();
-        box.isTrigger = true;
-        box.size = new Vector3(size.x, 6, size.z);
-        return stop;
+        return TriggerAt(parent, name, center + new Vector3(0, 3, 0), new Vector3(size.x, 6, size.z)).AddComponent<StopPoint>();
     }
 
     // The mission's own canvas for its prompts, there only while the mission plays.

@@ -61,19 +61,19 @@ public static partial class GameplayLayout
         {
             string name = names[i];
             Vector3 start = starts[i];
-            FreeModeSelectMission select = FreeZone(freeFlight.SelectMissionObject, name + "Stop", zones[i], new Vector3(60, 3, 600)).AddComponent<FreeModeSelectMission>();
+            FreeModeSelectMission select = TriggerAt(freeFlight.SelectMissionObject, name + "Stop", zones[i], new Vector3(60, 3, 600)).AddComponent<FreeModeSelectMission>();
             select.currentStartPointIndex = i;
             select._freeModeMission = freeFlight;
             select.startPoint = Make("StartPoint", select.gameObject).transform;
             select.startPoint.position = start;
             freeFlight._freeModeSelectMission[i] = select;
 
-            GameObject destination = FreeZone(slot, name + "Destination", zones[i], new Vector3(60, 3, 600));
+            GameObject destination = TriggerAt(slot, name + "Destination", zones[i], new Vector3(60, 3, 600));
             destination.SetActive(false);
             destination.AddComponent<FreeModeArrivalDestination>()._freeModeMission = freeFlight;
             arrival.destinationObject[i] = destination;
 
-            FreeZone(freeFlight.RefulingObjects, name + "Refuelling", zones[i] + new Vector3(0, 40, 0), new Vector3(80, 40, 80)).AddComponent<FreeModeRefuling>();
+            TriggerAt(freeFlight.RefulingObjects, name + "Refuelling", zones[i] + new Vector3(0, 40, 0), new Vector3(80, 40, 80)).AddComponent<FreeModeRefuling>();
 
             // The courses, each point with its radar icon: three checkpoints flown in order (30 s
             // for the first, 20 more for each next), two speed traps and three stars in 50 s.
@@ -85,7 +85,7 @@ public static partial class GameplayLayout
             };
             for (int c = 0; c < 3; c++)
             {
-                GameObject point = FreeZone(checkpointCourse.checkPointObject, "Checkpoint" + (c + 1), start + new Vector3(0, 15 + 5 * c, 300 + 250 * c), new Vector3(30, 30, 30));
+                GameObject point = TriggerAt(checkpointCourse.checkPointObject, "Checkpoint" + (c + 1), start + new Vector3(0, 15 + 5 * c, 300 + 250 * c), new Vector3(30, 30, 30));
                 point.SetActive(false);
                 checkpointCourse._checkpoint[c] = point.AddComponent<FreeModeCheckpoint>();
                 point.AddComponent<MapMarker>();
@@ -100,7 +100,7 @@ public static partial class GameplayLayout
             };
             for (int c = 0; c < 2; c++)
             {
-                GameObject point = FreeZone(trapCourse.checkPointObject, "SpeedTrap" + (c + 1), start + new Vector3(0, 20, 400 + 300 * c), new Vector3(40, 40, 20));
+                GameObject point = TriggerAt(trapCourse.checkPointObject, "SpeedTrap" + (c + 1), start + new Vector3(0, 20, 400 + 300 * c), new Vector3(40, 40, 20));
                 point.SetActive(false);
                 FreeModeSpeedTrapPoint trap = trapCourse._checkpoint[c] = point.AddComponent<FreeModeSpeedTrapPoint>();
                 trap.minimumSpeed = 150;
@@ -117,7 +117,7 @@ public static partial class GameplayLayout
             };
             for (int c = 0; c < 3; c++)
             {
-                GameObject point = FreeZone(starCourse.checkPointObject, "Star" + (c + 1), start + new Vector3(c == 1 ? 40 : 0, 15 + 5 * c, 250 + 200 * c), new Vector3(20, 20, 20));
+                GameObject point = TriggerAt(starCourse.checkPointObject, "Star" + (c + 1), start + new Vector3(c == 1 ? 40 : 0, 15 + 5 * c, 250 + 200 * c), new Vector3(20, 20, 20));
                 point.SetActive(false);
                 starCourse._checkpoint[c] = point.AddComponent<FreeModeGiftpoint>();
                 point.AddComponent<MapMarker>();
@@ -135,16 +135,6 @@ public static partial class GameplayLayout
         manager.minmumDistanceForReward = 1000;
         manager.rewardForDistance = 50;
         FreeModePrompts(manager, freeFlight, game);
-    }
-
-    // A trigger box centred on a world position, under its parent.
-    static GameObject FreeZone(GameObject parent, string name, Vector3 center, Vector3 size)
-    {
-        BoxCollider zone = Add<BoxCollider>(name, parent);
-        zone.isTrigger = true;
-        zone.transform.position = center;
-        zone.size = size;
-        return zone.gameObject;
     }
 
 

@@ -162,6 +162,16 @@ public static partial class GameplayLayout
         return Zone(parent, name, "Water", center - parent.transform.position, size);
     }
 
+    /// <summary>A trigger box centred on a world position, under its parent.</summary>
+    public static GameObject TriggerAt(GameObject parent, string name, Vector3 center, Vector3 size)
+    {
+        BoxCollider box = Add<BoxCollider>(name, parent);
+        box.isTrigger = true;
+        box.transform.position = center;
+        box.size = size;
+        return box.gameObject;
+    }
+
     // A trigger zone three units deep over the ground, local to its parent.
     static GameObject Zone(GameObject parent, string name, string tag, Vector3 localCenter, Vector3 size)
     {
