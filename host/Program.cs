@@ -56,6 +56,12 @@ static class Program
                 else button.OnPointerClick(new UnityEngine.EventSystems.PointerEventData(null));
                 Engine.Step(Frame);
                 break;
+            case "hold":
+            case "release":
+                Need(a, 1, command + " Name");
+                Hold(Find(string.Join(" ", a), true, null) as GameObject, command == "hold");
+                Engine.Step(Frame);
+                break;
             case "press": Need(a, 1, "press Type.Method [args]"); Press(a[0], a.Skip(1).ToList()); break;
             case "toggle":
                 Need(a, 2, "toggle Name on|off");
@@ -77,7 +83,7 @@ static class Program
                 foreach (var p in PlayerPrefs.All)
                     Console.WriteLine(p.Key + " = " + (p.Value is float f ? f.ToString("R") : p.Value));
                 break;
-            default: throw new Exception("unknown command: " + command + " (click, press, toggle, axis, key, tilt, wait, show, prefs, quit)");
+            default: throw new Exception("unknown command: " + command + " (click, hold, release, press, toggle, axis, key, tilt, wait, show, prefs, quit)");
         }
     }
 
@@ -129,6 +135,18 @@ static class Program
             return;
         }
         throw new Exception(why);
+    }
+
+    // ---- hold, release ----
+    /// <summary>A finger held on (or lifted from) the object: pointer down (or up) to its handlers.</summary>
+    static void Hold(GameObject target, bool down)
+    {
+        // A graphic that takes no touches lets the finger through to nothing.
+        Graphic graphic = target.GetComponent<Graphic>();
+        if (graphic != null && !graphic.raycastTarget) { Console.WriteLine(target.name + " takes no touch"); return; }
+        var data = new PointerEventData(null);
+        if (down) foreach (IPointerDownHandler handler in target.GetComponents<IPointerDownHandler>()) handler.OnPointerDown(data);
+        else foreach (IPointerUpHandler handler in target.GetComponents<IPointerUpHandler>()) handler.OnPointerUp(data);
     }
 
     static float Number(string text) { return (float)Convert(text, typeof(float)); }
@@ -185,20 +203,27 @@ static class Program
         var texts = new List<string>();
         foreach (GameObject root in Engine.Roots) ShowTree(root.transform, 1, texts);
         foreach (string t in texts) Console.WriteLine(t);
-        // What the camera shows of the player's plane: where it is and which way it flies (0 north, 90 east).
+        // What the camera shows of the player's plane: where it is, which way it flies (0 north, 90 east), its
+        // nose up (pitch) and its right wing down (bank) in degrees.
         foreach (GameObject root in Engine.Roots)
             if (root.activeInHierarchy && root.tag == "Player")
-                Console.WriteLine("view: " + root.name + " at " + root.transform.position + " heading " + (int)Math.Round(root.transform.eulerAngles.y) % 360);
+            {
+                Vector3 angles = root.transform.eulerAngles;
+                Console.WriteLine("view: " + root.name + " at " + root.transform.position + " heading " + (int)Math.Round(angles.y) % 360
+                    + " pitch " + Mathf.DeltaAngle(angles.x, 0).ToString("0") + " bank " + Mathf.DeltaAngle(angles.z, 0).ToString("0"));
+            }
     }
 
     static void ShowTree(Transform t, int depth, List<string> texts)
     {
         if (!t.gameObject.activeInHierarchy || t.gameObject.hideFlags == HideFlags.HideAndDontSave) return;
+        Image bar = t.GetComponent<Image>();
+        // An icon whose image is switched off (a radar marker not in play) draws nothing.
+        if (bar != null && !bar.enabled && t.childCount == 0 && t.GetComponent<Selectable>() == null) return;
         string marks = "";
         if (t.GetComponent<Button>() != null) marks += " [button]";
         Toggle toggle = t.GetComponent<Toggle>();
         if (toggle != null) marks += toggle.isOn ? " [toggle on]" : " [toggle off]";
-        Image bar = t.GetComponent<Image>();
         if (bar != null && bar.fillAmount < 1f) marks += " [fill " + bar.fillAmount.ToString("0.00") + "]";
         // A dial's needle (the fuel meter) shows its turn.
         if (t.GetComponentInParent<Canvas>() != null && t.localEulerAngles.z != 0) marks += " [turned " + Mathf.DeltaAngle(0, t.localEulerAngles.z).ToString("0") + "]";

@@ -249,7 +249,7 @@ public static partial class GameplayLayout
         Checkpoint checkpoint = gate.AddComponent<Checkpoint>();
         SetSerialized(checkpoint, "currentPartical", Make("Ring", gate));
         SetSerialized(checkpoint, "checkedPartical", Make("RingPassed", gate, false));
-        gate.AddComponent<MapMarker>().markerImage = Add<Image>("MapIcon", gate);
+        Marker(mission, gate);
         return checkpoint;
     }
 

@@ -296,11 +296,12 @@ public static partial class GameplayLayout
         return gate;
     }
 
-    // The object's icon on the radar, shown while its marker is enabled.
-    static void Marker(MissionSpecs mission, GameObject target)
+    // The object's icon on the radar (named after the mission and the object unless named), shown
+    // while its marker is enabled.
+    static void Marker(MissionSpecs mission, GameObject target, string iconName = null)
     {
         MapCanvasController map = mission.GetComponentInParent<Missions>().m_GamePlayManager._mapCanvasController;
-        Image icon = Add<Image>(mission.name + target.name, map.gameObject);
+        Image icon = Add<Image>(iconName ?? mission.name + target.name, map.gameObject);
         icon.enabled = false;
         target.AddComponent<MapMarker>().markerImage = icon;
     }

@@ -88,7 +88,7 @@ public static partial class GameplayLayout
                 GameObject point = TriggerAt(checkpointCourse.checkPointObject, "Checkpoint" + (c + 1), start + new Vector3(0, 15 + 5 * c, 300 + 250 * c), new Vector3(30, 30, 30));
                 point.SetActive(false);
                 checkpointCourse._checkpoint[c] = point.AddComponent<FreeModeCheckpoint>();
-                point.AddComponent<MapMarker>();
+                Marker(freeFlight, point, name + point.name);
             }
             checkpoints._allCheckpoint[i] = checkpointCourse;
 
@@ -105,7 +105,7 @@ public static partial class GameplayLayout
                 FreeModeSpeedTrapPoint trap = trapCourse._checkpoint[c] = point.AddComponent<FreeModeSpeedTrapPoint>();
                 trap.minimumSpeed = 150;
                 trap._text3D = Add<TextMesh>("Sign", point);
-                point.AddComponent<MapMarker>();
+                Marker(freeFlight, point, name + point.name);
             }
             speedTraps._allCheckpoint[i] = trapCourse;
 
@@ -120,7 +120,7 @@ public static partial class GameplayLayout
                 GameObject point = TriggerAt(starCourse.checkPointObject, "Star" + (c + 1), start + new Vector3(c == 1 ? 40 : 0, 15 + 5 * c, 250 + 200 * c), new Vector3(20, 20, 20));
                 point.SetActive(false);
                 starCourse._checkpoint[c] = point.AddComponent<FreeModeGiftpoint>();
-                point.AddComponent<MapMarker>();
+                Marker(freeFlight, point, name + point.name);
             }
             stars._allCheckpoint[i] = starCourse;
         }

@@ -1,4 +1,6 @@
 using UnityEngine;
+using UnityEngine.Events;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using UnityStandardAssets.CrossPlatformInput;
 using static Layout;
@@ -8,8 +10,8 @@ using static Layout;
 /// the map), the flight controls (throttle, joystick or tilt, gear and brake toggles, flip and roll,
 /// the fighter's weapons, the camera views, 2x speed), and the prompts (mission description, pause
 /// with its settings, mission complete with the level-up and combo offers, mission failed). Each
-/// button holds the click listeners the scene gives it; the flip, roll and shoot buttons act on
-/// press and release (the host's press command).
+/// button holds the click listeners the scene gives it; the flip, roll and shoot buttons are held:
+/// their EventTrigger acts on pointer down and up (the host's hold and release).
 /// </summary>
 public static partial class GameplayLayout
 {
@@ -121,8 +123,8 @@ public static partial class GameplayLayout
         brake.gameObject.AddComponent<Image>();
         TouchButton(brake.gameObject, false, true);
 
-        MakeButton("Flip", controls);
-        MakeButton("Roll", controls);
+        Hold(MakeButton("Flip", controls), game.FlipDown, game.FlipUp);
+        Hold(MakeButton("Roll", controls), game.rollDown, game.rollUp);
         game.ActionButton = MakeButton("ActionButton", controls, game.ActionButtonPressed);
         game.ActionButton.AddComponent<Image>();
         game.ActionButton.SetActive(false);
@@ -134,12 +136,25 @@ public static partial class GameplayLayout
 
         game.FighterUIObject = Make("FighterControls", controls, false);
         game.ShootButton = MakeButton("Shoot", game.FighterUIObject);
+        Hold(game.ShootButton, () => game.ShootBulletDown(true), () => game.ShootBulletDown(false));
         game.MissileSelect = MakeButton("Missile", game.FighterUIObject, game.ShootMissle);
         game.bulletSelect = MakeButton("Bullet", game.FighterUIObject);
         game.FighterCrossHairUIObject = Make("CrossHairs", ui);
         game.crossHairMissile = Add<Animator>("CrossHairMissile", game.FighterCrossHairUIObject).gameObject;
         game.crossHairBullet = Add<Animator>("CrossHairBullet", game.FighterCrossHairUIObject).gameObject;
         game.missileLockUI = Make("MissileLock", ui, false);
+    }
+
+    // A button the player holds: its EventTrigger's PointerDown and PointerUp entries.
+    static void Hold(GameObject button, UnityAction down, UnityAction up)
+    {
+        EventTrigger trigger = button.AddComponent<EventTrigger>();
+        foreach (var (id, action) in new[] { (EventTriggerType.PointerDown, down), (EventTriggerType.PointerUp, up) })
+        {
+            var entry = new EventTrigger.Entry { eventID = id };
+            entry.callback.AddListener(data => action());
+            trigger.triggers.Add(entry);
+        }
     }
 
     // The touch handler beside a gear or brake toggle, with the animator it drives.

@@ -88,6 +88,8 @@ public static partial class GameplayLayout
         complete.Stars = new GameObject[3];
         for (int i = 0; i < 3; i++)
             complete.Stars[i] = Make("Star" + (i + 1), screen, false);
+        // The first and third stars are set by the code; the second shows with its clip.
+        Engine.ShowWhile(complete._animatorController, "staranimation2", complete.Stars[1]);
         game.Stars = complete.Stars;
         MakeButton("Next", screen, () => game.NextButton(true));
         MakeButton("Levels", screen, game.Levels);

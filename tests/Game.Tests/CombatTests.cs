@@ -75,14 +75,18 @@ public class CombatTests : GameplayTest
         // In gun range the gun lesson slows time until the guns fire: a volley from both guns,
         // locked on the same enemy, hits it; the missile brings it down.
         Assert.True(Until(() => Shown("BulletTraining"), 5));
-        Game.ShootBulletDown(true);
+        Hold("FighterControls/Shoot");
         Engine.Step(Frame);
         Assert.Equal(2, UnityEngine.Object.FindObjectsOfType<Bullet>().Count(b => b.Target == target.gameObject));
         Assert.False(Shown("BulletTraining"));
         Assert.True(Until(() => target.HelthBar < 100, 1));
         Assert.True(Until(() => target == null, 6));
         Assert.Single(Enemies);
-        Game.ShootBulletDown(false);
+        // Let go, the guns stop: no new rounds.
+        Hold("FighterControls/Shoot", false);
+        Bullet[] rounds = UnityEngine.Object.FindObjectsOfType<Bullet>();
+        Engine.Step(Frame);
+        Assert.Empty(UnityEngine.Object.FindObjectsOfType<Bullet>().Except(rounds));
         Assert.True(FireMissilesUntil(() => Shown("MissionComplete"), 20));
         Assert.True(Saved(13).isObjective1 && Saved(13).isObjective2 && Saved(13).isObjective3);
     }

@@ -59,15 +59,23 @@ public class CourseTests : GameplayTest
         Assert.True(Time.timeScale < 0.01f && Shown("MinimapTutorial/MapFrame/Map"));
         Assert.Equal("1/3", Text("TopLeftBarInfo"));
         Assert.NotEqual("0:00", Text("MissionTimer/TimeLeft"));
+        // The map shows the next checkpoint's icon (not yet the one after) where it lies from the
+        // plane, and moves it as the plane flies on.
+        Image icon = Get<Image>("Map/Mission2Checkpoint2");
+        Assert.True(icon.enabled && !Get<Image>("Map/Mission2Checkpoint3").enabled);
+        Vector3 place = icon.transform.localPosition;
+        Assert.True(place.y > 0);
         Click("MinimapTutorial/Done");
         Assert.True(Time.timeScale == 1 && Shown("MainHUD/Map"));
         Assert.False(Shown("Mission2/Airport/StopPoint"));
         FlyThrough(new Vector3(60, 30, 500), new Vector3(60, 30, 650), new Vector3(60, 25, 800), new Vector3(60, 20, 950));
         Assert.True(Shown("Mission2/Airport/StopPoint"));
+        Assert.NotEqual(place, icon.transform.localPosition);
 
         Land(new Vector3(60, 6, 1350));
         // Both stars, and the stop inside the 90 s; grade 1 pays 500 an objective, once.
         Assert.Equal(new[] { "500", "500", "500" }, Rewards());
+        Assert.True(Shown("MissionComplete/Star1") && Shown("MissionComplete/Star2") && Shown("MissionComplete/Star3"));
         Assert.Equal(1, PlayerPrefsHelper.getMissionCompleteCounter());
     }
 

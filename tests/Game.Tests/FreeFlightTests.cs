@@ -184,6 +184,9 @@ public class FreeFlightTests : GameplayTest
         Accept("Checkpoints", "CheckpointMission");
         Assert.Equal(("Checkpoint Left", "0/3"), (Text("FreeMissionInfo/Kind"), Text("FreeMissionInfo/Count")));
         Assert.True(Shown("HomeCheckpoints/Checkpoint1") && !Find("HomeCheckpoints/Checkpoint2").activeSelf);
+        // The radar shows the checkpoint to fly to, straight ahead.
+        Assert.True(Get<Image>("Map/HomeCheckpoint1").enabled && !Get<Image>("Map/HomeCheckpoint2").enabled);
+        Assert.True(Get<Image>("Map/HomeCheckpoint1").transform.localPosition.y > 0);
         TakeOff(15);
         FlyThrough("HomeCheckpoints/Checkpoint1", "HomeCheckpoints/Checkpoint2", "HomeCheckpoints/Checkpoint3");
         Collect("All checkpoints passed!", 200);

@@ -1,5 +1,6 @@
 using System;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using UnityStandardAssets.CrossPlatformInput;
 
@@ -42,6 +43,14 @@ public abstract class GameplayTest : EngineTest
             Engine.Step(Frame);
         }
         return done();
+    }
+
+    /// <summary>A finger held on a button the player holds (pointer down), or lifted from it (pointer up).</summary>
+    protected static void Hold(string path, bool down = true)
+    {
+        EventTrigger trigger = Get<EventTrigger>(path);
+        if (down) trigger.OnPointerDown(new PointerEventData(null));
+        else trigger.OnPointerUp(new PointerEventData(null));
     }
 
     protected static bool Shown(string path) { return Find(path).activeInHierarchy; }

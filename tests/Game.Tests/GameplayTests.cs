@@ -114,6 +114,31 @@ public class GameplayTests : GameplayTest
     }
 
     [Fact]
+    public void HeldRollRollsThePlaneAndHeldFlipLoopsItAndCountsForTheDailyTask()
+    {
+        Play(2, 4);
+        TakeOff(60);
+        // Held, Roll turns the plane round its nose until it is let go.
+        Hold("Controls/Roll");
+        Assert.True(Until(() => Plane.transform.up.y < -0.5f, 5));
+        Hold("Controls/Roll", false);
+        Assert.True(Until(() => Plane.transform.up.y > 0.9f, 10));
+
+        // Held, Flip pulls the nose up and over: on top of the loop the plane flies back upside down.
+        Hold("Controls/Flip");
+        Assert.True(Until(() => Plane.transform.up.y < -0.5f && Plane.transform.forward.z < 0, 10));
+        Hold("Controls/Flip", false);
+        Click("Pause");
+        Click("PauseButtons/Home");
+        Engine.Run(1);
+        Click("Play");
+        Engine.Run(1);
+        Click("Daily Mission");
+        Engine.Run(1);
+        Assert.Equal("(1/5 FLIP)", Text("Objective13/Panel/Progress"));
+    }
+
+    [Fact]
     public void BrakingSlowStopsThePlaneWhileBrakingFastGearUpOnTheGroundOrWaterExplodeIt()
     {
         // A slow plane on the runway stops on its brakes.
