@@ -14,6 +14,7 @@ public class ExitManager : MonoBehaviour
 	{
 		this.gameObject.SetActive(false);
 		MainMenuManager.instance.m_Panels[0].SetActive(true);
+		PlayerPrefsHelper.setActivePanel(0);
 	}
 	public void ExitURLOpen()
 	{

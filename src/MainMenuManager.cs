@@ -465,6 +465,7 @@ public class MainMenuManager : MonoBehaviour
                 // Back always opens the panel just before the active one in the array, so Back
                 // must never run while panel 0 is active, or the index becomes -1.
                 m_Panels[tempIndex - 1].SetActive(true);
+                PlayerPrefsHelper.setActivePanel(tempIndex - 1);
             }
         }
     }

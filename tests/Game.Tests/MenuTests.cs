@@ -232,7 +232,7 @@ public class MenuTests : EngineTest
     }
 
     [Fact]
-    public void ShopBuysReachTheStoreAndBackReturnsToThePreviousPanel()
+    public void ShopBuysReachTheStoreAndCloseReturnsToThePreviousPanel()
     {
         Open(1);
         Menu.specificPanel(11);
@@ -244,6 +244,24 @@ public class MenuTests : EngineTest
         Click("Shop/Close");
         Engine.Run(Switch);
         Assert.Equal(new[] { 1 }, ActivePanels());
+
+        // Back on the main menu, by a Back or by No on the exit prompt, the shop closes to it.
+        Click("ModeSelect/Back");
+        Engine.Run(Switch);
+        Click("ShopButton");
+        Engine.Run(Switch);
+        Click("Shop/Close");
+        Engine.Run(Switch);
+        Assert.Equal(new[] { 0 }, ActivePanels());
+        Click("Exit");
+        Engine.Run(Switch);
+        Click("No");
+        Engine.Run(Switch);
+        Click("ShopButton");
+        Engine.Run(Switch);
+        Click("Shop/Close");
+        Engine.Run(Switch);
+        Assert.Equal(new[] { 0 }, ActivePanels());
     }
 
     [Fact]
