@@ -168,7 +168,10 @@ public static partial class GameplayLayout
         }
     }
 
-    /// <summary>Slot 26: nine gates in a row against the clock, with the swipe-roll lessons.</summary>
+    /// <summary>
+    /// Slot 26: nine gates in a row against the clock, with the swipe-roll lessons; 170 apart, so the
+    /// slowest plane let through (20 a second) passes them all in time, lessons included.
+    /// </summary>
     static void RollCourse(Mission11 mission)
     {
         InAir(mission, new Vector3(0, 60, 200));
@@ -182,7 +185,7 @@ public static partial class GameplayLayout
         Add<FixedTouchField>("SwipeArea", MissionPrompts(mission));
         mission._racePoints = new Checkpoint[9];
         for (int i = 0; i < 9; i++)
-            mission._racePoints[i] = Gate(mission, "Gate" + (i + 1), new Vector3(0, 60, 450 + 200 * i));
+            mission._racePoints[i] = Gate(mission, "Gate" + (i + 1), new Vector3(0, 60, 450 + 170 * i));
         Star(mission.gameObject, "Star1", new Vector3(0, 60, 950));
         Star(mission.gameObject, "Star2", new Vector3(0, 60, 1750));
         mission.noOfInGameStar = 2;

@@ -160,7 +160,9 @@ public class DropTests : GameplayTest
     [Fact]
     public void RollCourseWithItsSwipeLessonsOnceOrOutOfTime()
     {
-        Play(26, 3);
+        // The slowest plane the garage lets through, at full throttle, with the lessons.
+        Play(26, 0);
+        Axis("Throttle", 1);
         Func<bool> gateLine = () => FlyTo(new Vector3(0, 60, 2500), 1, Frame);
         // The lessons slow the game after the first and the second gate until the roll is swiped.
         Assert.True(Until(() => Find("LeftSwipeTutorial").activeSelf, 15, () => gateLine()));
@@ -169,7 +171,7 @@ public class DropTests : GameplayTest
         Assert.Equal(1f, Time.timeScale);
         Assert.True(Until(() => Find("RightSwipeTutorial").activeSelf, 15, () => gateLine()));
         Swipe(300);
-        Assert.True(Until(() => Completed, 40, () => gateLine()));
+        Assert.True(Until(() => Completed, 90, () => gateLine()));
         Assert.True(PlayerPrefsHelper.getIsSwipeTurorialVisit());
 
         // Seen once, the lessons stay away on the replay.
