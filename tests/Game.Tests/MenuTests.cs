@@ -246,22 +246,22 @@ public class MenuTests : EngineTest
         Assert.Equal(new[] { 1 }, ActivePanels());
 
         // Back on the main menu, by a Back or by No on the exit prompt, the shop closes to it.
+        void ShopClosesToTheMainMenu()
+        {
+            Click("ShopButton");
+            Engine.Run(Switch);
+            Click("Shop/Close");
+            Engine.Run(Switch);
+            Assert.Equal(new[] { 0 }, ActivePanels());
+        }
         Click("ModeSelect/Back");
         Engine.Run(Switch);
-        Click("ShopButton");
-        Engine.Run(Switch);
-        Click("Shop/Close");
-        Engine.Run(Switch);
-        Assert.Equal(new[] { 0 }, ActivePanels());
+        ShopClosesToTheMainMenu();
         Click("Exit");
         Engine.Run(Switch);
         Click("No");
         Engine.Run(Switch);
-        Click("ShopButton");
-        Engine.Run(Switch);
-        Click("Shop/Close");
-        Engine.Run(Switch);
-        Assert.Equal(new[] { 0 }, ActivePanels());
+        ShopClosesToTheMainMenu();
     }
 
     [Fact]
