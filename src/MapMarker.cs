@@ -3,7 +3,9 @@ using UnityEngine.UI;
 
 /// <summary>
 /// An object's icon on the radar: shown while the marker is enabled, hidden while it is disabled,
-/// and kept at the object's place relative to the player, north up.
+/// and kept at the object's place relative to the player, north up. An icon that a prefab keeps on
+/// its object (a launched missile's) moves onto the radar when the marker is enabled, and goes with
+/// its object.
 /// </summary>
 public class MapMarker : MonoBehaviour
 {
@@ -11,7 +13,15 @@ public class MapMarker : MonoBehaviour
 
     void OnEnable()
     {
+        if (MapCanvasController._instance != null && markerImage.transform.parent == transform)
+            markerImage.transform.SetParent(MapCanvasController._instance.transform, false);
         markerImage.enabled = true;
+    }
+
+    void OnDestroy()
+    {
+        if (markerImage != null)
+            Destroy(markerImage.gameObject);
     }
 
     void OnDisable()

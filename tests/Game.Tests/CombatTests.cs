@@ -119,14 +119,21 @@ public class CombatTests : GameplayTest
 
         // Flying on without firing: the nearer enemy circles its spawn point, turns on the player
         // when he comes within reach and off again when he is too close; each round takes 5 off
-        // HEALTH, a missile 50; at 0 it fails.
+        // HEALTH, a missile 50; at 0 it fails. Each missile in flight has its icon on the radar,
+        // gone with the missile.
         Play(24, 3);
         AeroplaneCustomAIController nearer = Enemies.OrderBy(e => e.transform.position.z).First();
         var targets = new System.Collections.Generic.List<string>();
+        var icons = new System.Collections.Generic.Dictionary<EnemyMissile, Image>();
         float health = 100;
-        bool bullet = false, missile = false;
+        bool bullet = false, missile = false, onMap = true;
         Assert.True(Until(() =>
         {
+            foreach (EnemyMissile flying in UnityEngine.Object.FindObjectsOfType<EnemyMissile>())
+            {
+                Image icon = icons[flying] = flying.GetComponent<MapMarker>().markerImage;
+                onMap &= icon.enabled && icon.transform.parent == Game._mapCanvasController.transform;
+            }
             if (targets.LastOrDefault() != nearer.target.name) targets.Add(nearer.target.name);
             bullet |= health - Plane.HEALTH == 5;
             missile |= health - Plane.HEALTH == 50;
@@ -135,6 +142,10 @@ public class CombatTests : GameplayTest
         }, 40));
         Assert.Equal(new[] { "SpawnPoint1", Plane.name, "SpawnPoint1", Plane.name }, targets.Take(4));
         Assert.True(bullet && missile && Plane.HEALTH <= 0);
+        Engine.Run(0.1f);
+        Assert.True(onMap);
+        Assert.Contains(icons, icon => icon.Key == null);
+        Assert.All(icons, icon => Assert.True(icon.Key != null || icon.Value == null));
         Assert.Equal(0, Get<Image>("HealthFill").fillAmount);
         Assert.Equal("No Health", Text("MissionFailed/Heading"));
     }
