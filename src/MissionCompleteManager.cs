@@ -300,13 +300,13 @@ public class MissionCompleteManager : MonoBehaviour
         CheckCurrentLevel();
         finalPilotLevel = pilotLevel;
 
-        // On a level-up the bar fills from the new level's fraction to full and then refills from
-        // zero. Otherwise it grows from the old fill to the new one. The level never drops, so no
-        // other case exists.
+        // On a level-up the bar fills from the old fill to full and then refills from zero to the
+        // new level's fraction. Otherwise it grows from the old fill to the new one. The level never
+        // drops, so no other case exists.
         if (finalPilotLevel > initialPilotLevel)
         {
             Debug.Log("XP 1");
-            StartCoroutine(xpBarLerping(currentLevel, 1f));
+            StartCoroutine(xpBarLerping(initialLevel, 1f));
 
         }
         else if (finalPilotLevel == initialPilotLevel)

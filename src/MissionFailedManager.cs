@@ -188,7 +188,8 @@ public class MissionFailedManager : MonoBehaviour
     }
     /// <summary>
     /// Picks the fail text. Later matching checks overwrite earlier ones, so inside the gear branch
-    /// health and timer failures take priority over crash messages.
+    /// health and timer failures take priority over crash messages, and the brake, health and timer
+    /// checks at the end hold for every plane.
     /// </summary>
     public void CheckFailType()
     {
@@ -247,7 +248,7 @@ public class MissionFailedManager : MonoBehaviour
 
 
         }
-        else if (isBrakeFailed)
+        if (isBrakeFailed)
         {
             Debug.Log("<color=green> Mission Failed Because of Brake </color>");
             FailText.text = "Pilot do not apply brakes in high speed!";

@@ -157,6 +157,15 @@ public class GameplayTests : GameplayTest
         Get<Toggle>("BrakeButton").isOn = true;
         Engine.Run(0.5f);
         Assert.True(Shown("MissionFailed"));
+        Assert.Equal("Braking Error", Text("MissionFailed/Heading"));
+
+        // The same with a plane whose gear stays down.
+        Play(2, 0);
+        Axis("Throttle", 1);
+        Assert.True(Until(() => Plane.ForwardSpeed > 8, 10));
+        Get<Toggle>("BrakeButton").isOn = true;
+        Engine.Run(0.5f);
+        Assert.Equal("Braking Error", Text("MissionFailed/Heading"));
 
         // The gear raised on the ground.
         Play(2, 4);
