@@ -84,12 +84,12 @@ public class Mission4 : MissionSpecs
         }
 
         // Being on the ground stops the timer, so a touchdown freezes helth at its current value.
-        if (!_controller.isInAir)
+        // Before the damage starts the countdown (timer still 0), a stop completes nothing.
+        if (!_controller.isInAir && timer > 0)
         {
             isTimerStart = false;
-            // Completion needs almost no movement, under 2 units per second, with time left. This
-            // check runs every grounded frame, so MISSION_COMPLETE can be called again on later
-            // frames.
+            // Completion needs almost no movement, under 2 units per second, with time left. The
+            // report sets isMissionFailed (Missions.CompleteMission), which stops Update.
             if (_controller.m_Rigidbody.velocity.magnitude < 2f && helth > 0f)
             {
                 Debug.Log("Mission Completed");

@@ -112,6 +112,12 @@ public class CourseTests : GameplayTest
         }
         Assert.True(Plane.isInAir && Shown("MissionFailed"));
         Assert.Equal("No Health", Text("MissionFailed/Heading"));
+
+        // Down on the lake and stopped before anything goes wrong, it completes only at the damage.
+        Play(6, 9);
+        Axis("Throttle", 0);
+        Assert.True(Until(() => Shown("MissionComplete"), 25));
+        Assert.Equal(20, Plane.HEALTH);
     }
 
     [Fact]
