@@ -162,8 +162,8 @@ public class Mission1Copy : MissionSpecs
     }
 
     /// <summary>
-    /// Resets the take-off phase. The gear flag and toggle both start on, and the brake toggle
-    /// starts off, so the UI matches the flags.
+    /// Resets the take-off phase, its tilt latches and gear countdown included. The gear flag and
+    /// toggle both start on, and the brake toggle starts off, so the UI matches the flags.
     /// </summary>
     void setStartingValues()
     {
@@ -171,6 +171,9 @@ public class Mission1Copy : MissionSpecs
         breakUIImage.raycastTarget = false;
         isTakeOff = false;
         isTakeOffinstruction = false;
+        timeTakeOFFMissionComplete = 10;
+        turnLeft = false;
+        turnRight = false;
         isGear = true;
         m_GamePlayManager.GearButton.GetComponent<Toggle>().isOn = true;
         isFirstTaskComplete = false;

@@ -21,16 +21,28 @@ public class GameplayTests : GameplayTest
         Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
         Assert.True(Shown("TutorialPrompts/ThrottleUp"));
 
-        Axis("Throttle", 1);
-        Assert.True(Until(() => Shown("TutorialPrompts/TakeOffJoystick"), 20));
-        Axis("Vertical", -0.6f);
-        Assert.True(Until(() => Plane.transform.position.y > 20, 20));
-        Axis("Vertical", 0);
-        Assert.True(Until(() => Shown("TutorialPrompts/GearUp"), 30));
-        Get<Toggle>("GearButton").isOn = false;
-        Assert.True(Until(() => Shown("TutorialPrompts/TiltLeftJoystick"), 30));
-        Axis("Horizontal", -1);
-        Assert.True(Until(() => Shown("TutorialPrompts/TiltRightJoystick"), 5));
+        // A crash after the first bank restarts the take-off phase with all its lessons.
+        for (int attempt = 0; attempt < 2; attempt++)
+        {
+            if (attempt == 1)
+            {
+                Axis("Horizontal", 0);
+                Axis("Vertical", 1);
+                Assert.True(Until(() => !Plane, 30));
+                Axis("Vertical", 0);
+                Assert.True(Until(() => Plane, 5));
+            }
+            Axis("Throttle", 1);
+            Assert.True(Until(() => Shown("TutorialPrompts/TakeOffJoystick"), 20));
+            Axis("Vertical", -0.6f);
+            Assert.True(Until(() => Plane.transform.position.y > 20, 20));
+            Axis("Vertical", 0);
+            Assert.True(Until(() => Shown("TutorialPrompts/GearUp"), 30));
+            Get<Toggle>("GearButton").isOn = false;
+            Assert.True(Until(() => Shown("TutorialPrompts/TiltLeftJoystick"), 30));
+            Axis("Horizontal", -1);
+            Assert.True(Until(() => Shown("TutorialPrompts/TiltRightJoystick"), 5));
+        }
         Axis("Horizontal", 1);
         Assert.True(Until(() => Shown("TutorialPrompts/GoodJob"), 5));
         Axis("Horizontal", 0);
