@@ -141,9 +141,11 @@ public class Mission10 : MissionSpecs {
         }
 
         // Compares an int counter to a float; completion needs AllRacePoint to be set to a whole
-        // number equal to the checkpoint count. The check repeats each frame while it holds.
+        // number equal to the checkpoint count. Setting the flag stops Update, so the completion
+        // coroutine starts only once.
         if (counter == AllRacePoint)
         {
+            isMissionFailed = true;
             StartCoroutine(MissionComplete(1f));
         }
     }

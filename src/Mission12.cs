@@ -52,6 +52,7 @@ public class Mission12 : MissionSpecs {
         // range.
         if (currentDistance > minDistance && currentDistance<maxDistance)
         {
+            m_GamePlayManager.emergencyTimerObject.SetActive(false);
             outOfRangeText.SetActive(false);
             _animatorController.SetBool("isOn", false);
             m_GamePlayManager.TopLeftBarInfo.color = normal;
@@ -78,8 +79,8 @@ public class Mission12 : MissionSpecs {
         }
         timer += Time.deltaTime;
 
-        // No stop flag is set here, so MissionComplete starts again every frame once timer reaches
-        // timeToFollow.
+        // MissionComplete reports at once, and the report sets isMissionFailed
+        // (Missions.CompleteMission), so it starts only once.
         if(timer>=timeToFollow)
         {
             StartCoroutine(MissionComplete(0.5f));

@@ -32,7 +32,7 @@ public class Mission13 : MissionSpecs
 
     void OnEnable()
     {
-        // Events are subscribed before OnEnableParent here, and OnDisable never removes them.
+        // Events are subscribed before OnEnableParent here, and OnDisable removes them.
         AddEvent();
         OnEnableParent();
         m_GamePlayManager.infoText.text = missionDescription;
@@ -74,6 +74,7 @@ public class Mission13 : MissionSpecs
         GamePlayManager._Instance.timeUIText.text = "" + (int)(timeToFollow - timer);
         if (currentDistance > minDistance && currentDistance < maxDistance)
         {
+            m_GamePlayManager.emergencyTimerObject.SetActive(false);
             _animatorController.SetBool("isOn", false);
             outOfRange.SetActive(false);
             m_GamePlayManager.TopLeftBarInfo.color = normal;
@@ -99,8 +100,10 @@ public class Mission13 : MissionSpecs
         }
         timer += Time.deltaTime;
 
+        // Setting the flag stops Update, so the completion coroutine starts only once.
         if (timer >= timeToFollow)
         {
+            isMissionFailed = true;
             StartCoroutine(MissionComplete(0.5f));
         }
     }
@@ -122,6 +125,7 @@ public class Mission13 : MissionSpecs
     void OnDisable()
     {
         OnDisableParent();
+        RemoveEvent();
     }
     void GetStar()
     {
@@ -132,8 +136,7 @@ public class Mission13 : MissionSpecs
     }
 
     /// <summary>
-    /// The 0.5 second delay runs before reporting, and starts again each frame until the report
-    /// sets the stop flag.
+    /// The 0.5 second delay runs before reporting.
     /// </summary>
     public IEnumerator MissionComplete(float time)
     {

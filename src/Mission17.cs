@@ -17,9 +17,9 @@ public class Mission17 : MissionSpecs {
     }
 
     void Update() {
-        // This becomes true on every frame once fewer than 2 points remain, so a new coroutine
-        // starts each frame.
-        if (numCheckpoints < 2) {
+        // Once fewer than 2 points remain, the flag lets the completion coroutine start only once.
+        if (numCheckpoints < 2 && !isMissionFailed) {
+            isMissionFailed = true;
             StartCoroutine(MissionComplete(1f));
         }
     }

@@ -39,8 +39,8 @@ public class Mission20: MissionSpecs
                 if (_controller.m_Rigidbody.velocity.magnitude < 2)
                 {
                     Debug.Log("Mission Completed");
-                    // Nothing here stops further calls, so this can report on every frame while
-                    // the conditions hold.
+                    // Setting the flag stops Update, so this reports only once.
+                    isMissionFailed = true;
                     MissionCompleteManager._instance.MISSION_COMPLETE(false,false, false,-1);                    
                 }
             }
@@ -58,6 +58,7 @@ public class Mission20: MissionSpecs
             if (_controller.m_Rigidbody.velocity.magnitude < 2)
             {
                 Debug.Log("Mission Completed");
+                isMissionFailed = true;
                 MissionCompleteManager._instance.MISSION_COMPLETE(false, false, false, -1);
             }
         }

@@ -24,7 +24,7 @@ public class Mission6 : MissionSpecs
             return;
 
         // Completion needs the plane on the ground, with forward speed and rigidbody speed both
-        // below 2, within 60 units. It is reported every frame while these hold.
+        // below 2, within 60 units. Setting the flag stops Update, so it is reported only once.
         if (!_controller.isInAir && _controller.ForwardSpeed < 2)
         {
             if ((aeroportCarrer.transform.position - m_aeroplane.transform.position).magnitude < 60)
@@ -32,6 +32,7 @@ public class Mission6 : MissionSpecs
                 if (_controller.m_Rigidbody.velocity.magnitude < 2)
                 {
                     Debug.Log("Mission Completed");
+                    isMissionFailed = true;
                     MissionCompleteManager._instance.MISSION_COMPLETE(false, false,false,-1);
                 }
             }
@@ -50,6 +51,7 @@ public class Mission6 : MissionSpecs
                if (_controller.m_Rigidbody.velocity.magnitude < 2)
                 {
                     Debug.Log("Mission Completed");
+                    isMissionFailed = true;
                     MissionCompleteManager._instance.MISSION_COMPLETE(false, false,false,-1);
                 }
             }
