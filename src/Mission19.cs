@@ -25,6 +25,8 @@ public class Mission19 : MissionSpecs {
             return;
         if (timer <= 0 ) {
             MissionFailedManager._instance.MissionFailed(string.Empty, m_aeroplane);
+            // Setting the flag here stops the fail report from repeating on later frames.
+            isMissionFailed = true;
         }
         else {
             timer -= Time.deltaTime;
