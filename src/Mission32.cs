@@ -27,6 +27,7 @@ public class Mission32 : MissionSpecs
 
     private bool firstAirShow;
     private bool second;
+    private bool missionComplete;
     private void OnEnable()
     {
         OnEnableParent();
@@ -64,9 +65,9 @@ public class Mission32 : MissionSpecs
             Debug.Log("First Air show" + _inputController.isRollingg);
             if (_inputController.isRollingg)
             {
-                // The z euler angle is never negative, so the Abs has no effect. 170 or more means
-                // the roll is near upside down.
-                if (Mathf.Abs(m_aeroplane.transform.eulerAngles.z) >= 170)
+                // The z euler angle runs from 0 to 360; folded into -180 to 180, 170 or more either
+                // way means the roll is near upside down.
+                if (Mathf.Abs(Mathf.DeltaAngle(0, m_aeroplane.transform.eulerAngles.z)) >= 170)
                 {
                     rollTutorial.SetActive(false);
                     StartCoroutine(NormalCamera(5));
@@ -80,9 +81,9 @@ public class Mission32 : MissionSpecs
             Debug.Log("------------2" + m_aeroplane.transform.eulerAngles.x);
             if (_inputController.isFlipbool)
             {
-                // The x euler angle returns to 0 to 90 or 270 to 360 after passing vertical, so
-                // this test depends on the range Unity reports.
-                if (Mathf.Abs(m_aeroplane.transform.eulerAngles.x) >= 180)
+                // The x euler angle stays within 0 to 90 or 270 to 360, so it cannot tell a loop
+                // from a raised nose. Over the top of the loop the plane is on its back.
+                if (m_aeroplane.transform.up.y < 0)
                 {
                     flipTutorial.SetActive(false);
                     StartCoroutine(NormalCamera(5));
@@ -92,10 +93,10 @@ public class Mission32 : MissionSpecs
 
         }
 
-        // Nothing clears these flags, so a new completion coroutine starts on every frame after
-        // both moves are done.
-        if (second && firstAirShow)
+        // Both moves done: the completion starts once.
+        if (second && firstAirShow && !missionComplete)
         {
+            missionComplete = true;
             StartCoroutine(MissionComplete(5));
         }
 

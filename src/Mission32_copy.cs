@@ -234,10 +234,10 @@ public class Mission32_copy : MissionSpecs
             }
         }
 
-        // The counter advances even after a failure. Reaching the array length starts the fade,
-        // the camera shot after 1 s, and the completion report after 6 s.
+        // The counter advances even after a failure. Reaching the array length without a failure
+        // starts the fade, the camera shot after 1 s, and the completion report after 6 s.
         checkPointCounter++;
-        if (checkPointCounter == checkpointScript.Length)
+        if (checkPointCounter == checkpointScript.Length && !isMissionFailed)
         {
             Debug.Log("Mission Completed");
             _fade.setFade();

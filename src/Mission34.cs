@@ -96,12 +96,6 @@ public class Mission34 : MissionSpecs
         m_GamePlayManager.crossHairBullet.SetActive(false);
         _controller.Immobilize(true);
         StartCoroutine(BombExploded(4f));
-        // This tests the counter before this bomb's hit is counted, so completion needs a drop
-        // after three camps are already down.
-        if (shootBaseCampCounter == 3)
-        {
-            StartCoroutine(MissionComplete(4f));
-        }
 
     }
 
@@ -154,6 +148,11 @@ public class Mission34 : MissionSpecs
             {
                 shootBaseCampCounter++;
                 _colliders[index].gameObject.SetActive(false);
+                // The bomb that takes out the third camp completes the mission 4 s later.
+                if (shootBaseCampCounter == 3)
+                {
+                    StartCoroutine(MissionComplete(4f));
+                }
             }
         }
     }

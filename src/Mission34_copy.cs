@@ -71,9 +71,9 @@ public class Mission34_copy : MissionSpecs
         if (isMissionFailed)
             return;
 
-        // The check runs every frame, so spending the last bomb fails the mission at once, even if
-        // that bomb is still falling.
-        if (noOfBomb <= 0)
+        // Out of bombs fails the mission once the last bomb has landed, unless the fourth camp is
+        // down.
+        if (noOfBomb <= 0 && currentBomb == null && shootBaseCampCounter < 4)
         {
             MissionFailed();
             MissionFailedManager._instance.CheckFailType(MissionFailTextDisplay, MissionFailHeaderDisplay);

@@ -90,6 +90,18 @@ public class Mission36 : MissionSpecs
         // further out.
         m_GamePlayManager._cameraFollowScript.currentDistance *= 2;
         m_GamePlayManager._cameraFollowScript.targetObj = currentFoodPackage.transform.GetChild(0).gameObject;
+        // Before the last drop, control and the camera come back after the same five seconds.
+        if (noOFDrops > 0)
+        {
+            StartCoroutine(PackageDropped(5f));
+        }
+    }
+    IEnumerator PackageDropped(float time)
+    {
+        yield return new WaitForSeconds(time);
+        m_GamePlayManager._cameraFollowScript.targetObj = m_aeroplane;
+        m_GamePlayManager.crossHairBullet.SetActive(true);
+        _controller.Reset();
     }
     public IEnumerator MissionComplete( float time)
     {

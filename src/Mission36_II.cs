@@ -129,12 +129,16 @@ public class Mission36_II : MissionSpecs
     {
         Events._Instance._actionButtonOff(dropButton);
         // The burst size is reset to 2 on every accepted press; once noOFDrops is zero a press
-        // still opens the bay and freezes the plane, but no burst starts and nothing closes it.
+        // only hides the button, as no burst would close the bay again.
         if (noOFDrops > 0)
         {
             isTankUnload = true;
             noOFDrops--;
             noOFDropsOneTime = 2;
+        }
+        else
+        {
+            return;
         }
         m_GamePlayManager.crossHairBullet.SetActive(false);
         _controller.Immobilize(true);

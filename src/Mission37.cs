@@ -74,18 +74,18 @@ public class Mission37 : MissionSpecs
         {
             MissionFailed();
         }
-        // Both bounds are strict, so health of exactly 80, 60 or 30, and everything at or below 30
-        // or at or above 80, falls through to speed 40.
-        if (aIController.HelthBar < 80 && aIController.HelthBar > 60)
+        // Healthy (80 or more) the enemy keeps its own speed, and it speeds up as its health
+        // drops: 34 from below 80, 38 from below 60, 40 from below 30.
+        if (aIController.HelthBar < 80 && aIController.HelthBar >= 60)
         {
             aIController.speed = 34;
 
         }
-        else if (aIController.HelthBar < 60 && aIController.HelthBar > 30)
+        else if (aIController.HelthBar < 60 && aIController.HelthBar >= 30)
         {
             aIController.speed = 38;
         }
-        else
+        else if (aIController.HelthBar < 30)
         {
             aIController.speed = 40;
         }

@@ -71,8 +71,9 @@ public class Mission41 : MissionSpecs
             {
                 Events._Instance._actionButtonOn(ActionButtonSprite);
                 Debug.Log("Come in side");
-                       
-                Time.timeScale = 0.2f;
+                // Not while the game is paused, so the pause keeps its own time scale.
+                if (!m_GamePlayManager.isPause)
+                    Time.timeScale = 0.2f;
                 
                 // The early return keeps the lines below from turning the button off and resetting
                 // the time scale in the same frame.
@@ -80,10 +81,11 @@ public class Mission41 : MissionSpecs
             }
 
         }
-        // Reached in every other case, so normal speed and the hidden button are restored each
-        // frame.
+        // Reached in every other case, so normal speed (unless paused) and the hidden button are
+        // restored each frame.
         Events._Instance._actionButtonOff(ActionButtonSprite);
-        Time.timeScale = 1;
+        if (!m_GamePlayManager.isPause)
+            Time.timeScale = 1;
         
     }
 

@@ -14,6 +14,7 @@ public class Mission42 : MissionSpecs
     public GameObject m_ThrottlePointer;
     bool healthDepletion;
     float throttleInput;
+    bool landed;
 
     void OnEnable()
     {
@@ -69,10 +70,10 @@ public class Mission42 : MissionSpecs
             MissionFailed();
         }
         m_GamePlayManager.timeUIText.text = timeTOReachGround + string.Empty;
-        // Every grounded frame starts another completion coroutine, because there is no guard
-        // against it.
-        if (!_controller.isInAir)
+        // The first grounded frame starts the completion, once.
+        if (!_controller.isInAir && !landed)
         {
+            landed = true;
             GamePlayManager._Instance._cameraFollowScript.ShakeStart(false);
             StartCoroutine(MissionComplete(6f));
 

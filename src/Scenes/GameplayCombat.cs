@@ -410,7 +410,7 @@ public static partial class GameplayLayout
     }
 
     /// <summary>
-    /// The chase: one unarmed enemy 300 ahead flees north (at 40, or 34 and 38 while it is damaged)
+    /// The chase: one unarmed enemy 300 ahead flees north (at its own 30, faster as it is damaged)
     /// towards a point 3 km away, which it then circles; 30 seconds to bring it down.
     /// </summary>
     static void Chase(Mission37 mission, GameObject wreck)

@@ -169,13 +169,15 @@ public class CombatTests : GameplayTest
         Play(14, 3);
         AeroplaneCustomAIController enemy = Enemies.Single();
         Engine.Step(Frame);
-        Assert.Equal(40, enemy.speed);
+        // Unhurt it keeps its own speed; it speeds up once hit.
+        Assert.Equal(30, enemy.speed);
         Assert.Equal("29", Text("TimeLeft"));
         Assert.True(FireMissilesUntil(() => Shown("MissionComplete"), 20));
         Assert.True(Saved(14).isObjective1 && Saved(14).isObjective3);
 
+        // Turned away from it, the time runs out.
         Play(14, 3);
-        Assert.True(Until(() => Shown("MissionFailed"), 31));
+        Assert.True(FlyAway(() => new Vector3(0, 80, -3000), () => Shown("MissionFailed"), 31));
         Assert.Equal("0", Text("TimeLeft"));
     }
 

@@ -74,15 +74,22 @@ public class DropTests : GameplayTest
     [Fact]
     public void BombsOnTheFourBaseCampsOrAllBombsWasted()
     {
-        Play(18, 3);
-        for (int camp = 0; camp < 4; camp++)
+        // The second time the first bomb falls short of the zone, so the last bomb takes out the
+        // last camp.
+        foreach (bool shortFirst in new[] { false, true })
         {
-            FlyTo(new Vector3(0, 60, 800 + 300 * camp), 25);
-            Assert.True(Until(() => Game.ActionButton.activeSelf, 10));
-            Click("ActionButton");
+            Play(18, 3);
+            if (shortFirst) Click("ActionButton");
+            for (int camp = 0; camp < 4; camp++)
+            {
+                FlyTo(new Vector3(0, 60, 800 + 300 * camp), 25);
+                Assert.True(Until(() => Game.ActionButton.activeSelf, 10));
+                Click("ActionButton");
+            }
+            Assert.True(Until(() => Completed, 15));
+            Assert.False(Failed);
+            Assert.Equal(4, Find("Mission18").GetComponent<Mission34_copy>().shootBaseCampCounter);
         }
-        Assert.True(Until(() => Completed, 15));
-        Assert.Equal(4, Find("Mission18").GetComponent<Mission34_copy>().shootBaseCampCounter);
 
         // Five bombs dropped circling short of the drop zone.
         Play(18, 3);
@@ -92,7 +99,9 @@ public class DropTests : GameplayTest
             Assert.True(Until(() => Game.ActionButton.activeSelf, 10, () => Bank(45)));
             Click("ActionButton");
         }
-        Assert.True(Until(() => Failed, 1));
+        // Once the last bomb has landed.
+        Assert.False(Until(() => Failed, 1));
+        Assert.True(Until(() => Failed, 5));
         Assert.Equal("Pilot, you are out of bombs!", Reason);
     }
 
@@ -216,19 +225,25 @@ public class DropTests : GameplayTest
     [Fact]
     public void AirShowGreenThenRedSmokeOrRedThroughAGreenGate()
     {
-        Play(29, 10);
-        Assert.True(Until(() => Find("GreenSmokeTutorial").activeSelf, 12, () => FlyTo(new Vector3(0, 60, 600), 1, Frame)));
-        Click("AirShow/Green");
-        for (int gate = 0; gate < 6; gate++)
+        // The second time the smoke is switched back to green for the red gate: failed, not completed.
+        foreach (bool greenLast in new[] { false, true })
         {
-            if (gate == 5)
+            Play(29, 10);
+            Assert.True(Until(() => Find("GreenSmokeTutorial").activeSelf, 12, () => FlyTo(new Vector3(0, 60, 600), 1, Frame)));
+            Click("AirShow/Green");
+            for (int gate = 0; gate < 6; gate++)
             {
-                Assert.True(Until(() => Find("RedSmokeTutorial").activeSelf, 5, () => FlyTo(new Vector3(0, 60, 1350), 1, Frame)));
-                Click("AirShow/Red");
+                if (gate == 5)
+                {
+                    Assert.True(Until(() => Find("RedSmokeTutorial").activeSelf, 5, () => FlyTo(new Vector3(0, 60, 1350), 1, Frame)));
+                    Click("AirShow/Red");
+                    if (greenLast) Click("AirShow/Green");
+                }
+                Assert.True(FlyTo(new Vector3(0, 60, 600 + 150 * gate), 10, 20));
             }
-            Assert.True(FlyTo(new Vector3(0, 60, 600 + 150 * gate), 10, 20));
+            Assert.Equal(!greenLast, Until(() => Completed, 8));
+            Assert.Equal(greenLast, Failed);
         }
-        Assert.True(Until(() => Completed, 8));
 
         Play(29, 10);
         Assert.True(Until(() => Find("GreenSmokeTutorial").activeSelf, 12, () => FlyTo(new Vector3(0, 60, 600), 1, Frame)));
