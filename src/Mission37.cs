@@ -133,6 +133,10 @@ public class Mission37 : MissionSpecs
     {
         isFirstObjCompleted = true;
         yield return new WaitForSeconds(time);
-        GetStar();
+        // Not when a crash into the enemy or the time-out has failed the mission meanwhile.
+        if (!isMissionFailed)
+        {
+            GetStar();
+        }
     }
 }

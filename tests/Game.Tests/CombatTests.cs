@@ -179,6 +179,12 @@ public class CombatTests : GameplayTest
         Play(14, 3);
         Assert.True(FlyAway(() => new Vector3(0, 80, -3000), () => Shown("MissionFailed"), 31));
         Assert.Equal("0", Text("TimeLeft"));
+
+        // Flown straight on, the player rams it: a crash, not a completion.
+        Play(14, 3);
+        Assert.True(Until(() => Shown("MissionFailed"), 31));
+        Engine.Run(1);
+        Assert.False(Shown("MissionComplete"));
     }
 
     [Fact]
