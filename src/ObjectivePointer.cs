@@ -70,25 +70,25 @@ public class ObjectivePointer : MonoBehaviour
                 m_Image.transform.position = new Vector3(0, 0, 0);
             }
         }
-        if (m_Image.transform.position.y >= Screen.width)
+        if (m_Image.transform.position.y >= Screen.height)
         {
-            if (m_Image.transform.position.x >= Screen.height)
+            if (m_Image.transform.position.x >= Screen.width)
             {
-                m_Image.transform.position = new Vector3(screenPos.x * Screen.width, screenPos.y * Screen.height, 0);
+                m_Image.transform.position = new Vector3(Screen.width, Screen.height, 0);
             }
         }
         if (m_Image.transform.position.x >= Screen.width)
         {
             if (m_Image.transform.position.y <= 0)
             {
-                m_Image.transform.position = new Vector3(screenPos.x * Screen.width, 0, 0);
+                m_Image.transform.position = new Vector3(Screen.width, 0, 0);
             }
         }
         if (m_Image.transform.position.x <= 0)
         {
             if (m_Image.transform.position.y >= Screen.height)
             {
-                m_Image.transform.position = new Vector3(0, screenPos.y*Screen.height, 0);
+                m_Image.transform.position = new Vector3(0, Screen.height, 0);
             }
         }
 

@@ -126,13 +126,18 @@ public class CombatTests : GameplayTest
         var targets = new System.Collections.Generic.List<string>();
         var icons = new System.Collections.Generic.Dictionary<EnemyMissile, Image>();
         float health = 100;
-        bool bullet = false, missile = false, onMap = true;
+        bool bullet = false, missile = false, onMap = true, onScreen = true;
         Assert.True(Until(() =>
         {
             foreach (EnemyMissile flying in UnityEngine.Object.FindObjectsOfType<EnemyMissile>())
             {
                 Image icon = icons[flying] = flying.GetComponent<MapMarker>().markerImage;
                 onMap &= icon.enabled && icon.transform.parent == Game._mapCanvasController.transform;
+            }
+            foreach (ObjectivePointer pointer in UnityEngine.Object.FindObjectsOfType<ObjectivePointer>())
+            {
+                Vector3 at = pointer.m_Image.transform.position;
+                onScreen &= at.x >= 0 && at.x <= Screen.width && at.y >= 0 && at.y <= Screen.height;
             }
             if (targets.LastOrDefault() != nearer.target.name) targets.Add(nearer.target.name);
             bullet |= health - Plane.HEALTH == 5;
@@ -142,6 +147,8 @@ public class CombatTests : GameplayTest
         }, 40));
         Assert.Equal(new[] { "SpawnPoint1", Plane.name, "SpawnPoint1", Plane.name }, targets.Take(4));
         Assert.True(bullet && missile && Plane.HEALTH <= 0);
+        // The enemies' screen pointers stay on the screen's edge when their planes pass out of view.
+        Assert.True(onScreen);
         Engine.Run(0.1f);
         Assert.True(onMap);
         Assert.Contains(icons, icon => icon.Key == null);
