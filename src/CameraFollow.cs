@@ -292,7 +292,7 @@ public class CameraFollow : MonoBehaviour
         }
         else if (xpos < -0.5f)
         {
-            xpos += Mathf.Lerp(-10f, 0, 0.5f);
+            xpos -= Mathf.Lerp(-10f, 0, 0.5f);
         }
     }
 
@@ -396,6 +396,7 @@ public class CameraFollow : MonoBehaviour
                 Events._Instance.intriorSoundOFF();
                 GamePlayManager._Instance.Joystick3D.transform.parent.GetComponent<Canvas>().planeDistance=0.5f;
                 break;
+            case CameraType.MoveYAxis:
             case CameraType.MoveAllAxis:
                 _swipeRotation.enabled = false;
 

@@ -621,6 +621,7 @@ public class GamePlayManager : MonoBehaviour {
 
     public void Home()
     {
+        AudioListener.volume = 1.0f;
         GameManager._instance.mainMenuOpenCounter = 0;
         GameManager._instance.LoadScene(1);
         PlayerPrefsHelper.setIsLevelSelectBool(false);

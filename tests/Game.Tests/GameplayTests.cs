@@ -199,6 +199,14 @@ public class GameplayTests : GameplayTest
         Engine.Step(Frame);
         Assert.False(Plane.InteriorCamera.activeSelf);
         Assert.Equal("MainCamera", MyCamera.current.name);
+        // The level view also leaves the cockpit for the chase camera.
+        Click("CameraButton");
+        Click("CameraList/Views/CockpitView");
+        Click("CameraButton");
+        Click("CameraList/Views/LevelView");
+        Engine.Step(Frame);
+        Assert.False(Plane.InteriorCamera.activeSelf);
+        Assert.Equal("MainCamera", MyCamera.current.name);
 
         Axis("Throttle", 1);
         TakeOff(30);
@@ -240,6 +248,7 @@ public class GameplayTests : GameplayTest
         Click("PauseButtons/Home");
         Engine.Run(0.1f);
         Assert.Equal(1, SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal(1, AudioListener.volume);
     }
 
     // Mission 2 reports itself complete, as its stop point's message makes it.
