@@ -13,7 +13,7 @@ public class CameraViewPortForBullet : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider other) {
 		// Logs before the aeroplane check, so it also runs when there is no aeroplane.
-		Debug.Log("Enemy find Bullet"+ other.attachedRigidbody.gameObject);
+		Debug.Log("Enemy find Bullet"+ other.gameObject);
 		// No reports while the player's aeroplane is absent.
 		if(GamePlayManager._Instance._aeroplane == null){
 			return;

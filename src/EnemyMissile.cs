@@ -84,9 +84,10 @@ public class EnemyMissile: MonoBehaviour
             m_rigibody.angularVelocity = -cross * rotateSpeed;
         }
 
-        // Set every physics step, so the lock stays on for as long as any launched enemy missile
-        // exists.
+        // Set every physics step, so the lock and its warning stay on for as long as any launched
+        // enemy missile exists.
         GamePlayManager._Instance.isMissileLock=true;
+        GamePlayManager._Instance.missileLockUI.SetActive(true);
 
         // Velocity is overwritten each step, so the missile always flies straight along its nose
         // at a constant speed.
@@ -122,7 +123,8 @@ public class EnemyMissile: MonoBehaviour
     public void OnDestroy()
     {
         RemoveEvents();
-        // Clears the shared lock and warning even if another enemy missile is still flying.
+        // Clears the shared lock and warning; another enemy missile still flying sets them again on
+        // its next physics step.
         GamePlayManager._Instance.isMissileLock = false;
         if (GamePlayManager._Instance._cameraFollowScript._inputController != null)
         {

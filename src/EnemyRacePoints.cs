@@ -114,7 +114,7 @@ public class EnemyRacePoints : MonoBehaviour {
 			Transform t = other.attachedRigidbody.transform ;
 			// Keeps rolling the enemy at rotatedAngle degrees per second while it is inside, until
 			// isCheckedEnemy is set.
-			t.Rotate(t.forward * rotatedAngle *  Time.deltaTime);
+			t.Rotate(Vector3.forward * rotatedAngle *  Time.deltaTime);
 
 		}
 	}

@@ -31,10 +31,9 @@ public class Flaps_Script : MonoBehaviour
 
 		if(airplanerb.velocity.z > 90 || airplanerb.velocity.z < -90)
 		{
-           	// Any input below -0.2 takes this first branch, so the later branches can never match;
-           	// for example -0.3 < x < -0.5 is never true. Braking is always a 0.999 factor per
-           	// frame.
-           	if(decelerationMultiplier < -0.2)
+           	// The harder the input, the stronger the braking: down to -0.2 a 0.999 factor per frame,
+           	// then 0.997, 0.995, and 0.994 below -0.7.
+           	if(decelerationMultiplier > -0.2)
 		   {
 			   	Debug.Log("this 1");		
 				// Scaling by 0.999 each frame depends on frame rate; at 60 fps speed drops about
@@ -42,15 +41,15 @@ public class Flaps_Script : MonoBehaviour
 				airplanerb.velocity = new Vector3 (airplanerb.velocity.x, airplanerb.velocity.y, airplanerb.velocity.z * 0.999f);
 			   	Debug.Log(airplanerb.velocity.magnitude);
 		   }
-		   else if(-0.2 < decelerationMultiplier && decelerationMultiplier < -0.5)
+		   else if(-0.2 >= decelerationMultiplier && decelerationMultiplier > -0.5)
 		   {
 			    airplanerb.velocity = new Vector3 (airplanerb.velocity.x, airplanerb.velocity.y, airplanerb.velocity.z * 0.997f);
 		   }
-		   else if(-0.5 < decelerationMultiplier && decelerationMultiplier < -0.7)
+		   else if(-0.5 >= decelerationMultiplier && decelerationMultiplier > -0.7)
 		   {
 			    airplanerb.velocity = new Vector3 (airplanerb.velocity.x, airplanerb.velocity.y, airplanerb.velocity.z * 0.995f);
 		   }
-		   else if(-0.7 < decelerationMultiplier && decelerationMultiplier <= -1)
+		   else if(-0.7 >= decelerationMultiplier && decelerationMultiplier >= -1)
 		   {
 			    airplanerb.velocity = new Vector3 (airplanerb.velocity.x, airplanerb.velocity.y, airplanerb.velocity.z * 0.994f);
 		   }
@@ -60,20 +59,20 @@ public class Flaps_Script : MonoBehaviour
 		  // both axes in one frame.
 		  if(airplanerb.velocity.x > 90 || airplanerb.velocity.x < -90)
 		  {
-			  if(decelerationMultiplier < -0.2)
+			  if(decelerationMultiplier > -0.2)
 			{
 				Debug.Log("this 2");
 				airplanerb.velocity = new Vector3 (airplanerb.velocity.x * 0.999f, airplanerb.velocity.y, airplanerb.velocity.z);
 		   }
-		   else if(-0.2 < decelerationMultiplier && decelerationMultiplier < -0.5)
+		   else if(-0.2 >= decelerationMultiplier && decelerationMultiplier > -0.5)
 		   {
 			    airplanerb.velocity = new Vector3 (airplanerb.velocity.x * 0.997f, airplanerb.velocity.y, airplanerb.velocity.z);
 		   }
-		   else if(-0.5 < decelerationMultiplier && decelerationMultiplier < -0.7)
+		   else if(-0.5 >= decelerationMultiplier && decelerationMultiplier > -0.7)
 		   {
 			    airplanerb.velocity = new Vector3 (airplanerb.velocity.x * 0.995f, airplanerb.velocity.y, airplanerb.velocity.z);
 		   }
-		   else if(-0.7 < decelerationMultiplier && decelerationMultiplier <= -1)
+		   else if(-0.7 >= decelerationMultiplier && decelerationMultiplier >= -1)
 		   {
 			    airplanerb.velocity = new Vector3 (airplanerb.velocity.x * 0.994f, airplanerb.velocity.y, airplanerb.velocity.z);
 		   }

@@ -22,7 +22,10 @@ public class GearController : MonoBehaviour
     AeroplaneExplossion m_aeroplaneExplosion;
     void OnEnable()
     {
+        if (m_gearAnimator == null)
+            m_gearAnimator = gameObject.GetComponentInChildren<Animator>();
         m_gearAnimator.SetBool("GearOn", isGearOn);
+        Events._Instance._gearDelegate -= GearChanged;
         Events._Instance._gearDelegate += GearChanged;
         m_aeroplane = GetComponent<AeroplaneCustomeController>();
         m_aeroplaneExplosion = GetComponent<AeroplaneExplossion>();
@@ -74,8 +77,7 @@ public class GearController : MonoBehaviour
 
     public void OnDestroy()
     {
-        // The subscription is made in OnEnable but removed only here, so disabling and re-enabling
-        // the component adds GearChanged again.
+        // The subscription is made in OnEnable (once, however often it is enabled) and removed here.
         Events._Instance._gearDelegate -= GearChanged;
     }
 

@@ -67,6 +67,7 @@ public class PointingTo : MonoBehaviour {
         {
             Debug.Log("Pointer 2 is disabled");
             m_Pointer2.SetActive(false);
+            isLinear = false;
         }
         if (timer > 5f)
         {

@@ -121,7 +121,7 @@ public class RaceCheckedPoint : MonoBehaviour
             var rotEnemy = other.attachedRigidbody.transform.eulerAngles;
 
             Transform planeEn = other.attachedRigidbody.transform;
-            planeEn.Rotate(planeEn.forward * rotatedAngle * Time.deltaTime);
+            planeEn.Rotate(Vector3.forward * rotatedAngle * Time.deltaTime);
 
         }
     }
