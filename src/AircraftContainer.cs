@@ -37,7 +37,7 @@ public class AircraftContainer : MonoBehaviour
 		Debug.Log ("Game Version :: " + PlayerPrefsHelper.getGameVersion ());
         // Application.version must parse as a float, for example 1.5. A newer version deletes the
         // file and rebuilds the defaults, which drops any unlocks.
-        if(float.Parse(Application.version) > PlayerPrefsHelper.getGameVersion())
+        if(float.Parse(Application.version, System.Globalization.CultureInfo.InvariantCulture) > PlayerPrefsHelper.getGameVersion())
         {
             Debug.Log("SOMETHINGGGGG");
             File.Delete(Application.persistentDataPath + "AircraftsavedData.txt");

@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -208,6 +209,13 @@ public class MenuTests : EngineTest
         Click("Gold");
         Assert.Equal(0, PlayerPrefsHelper.GetGold());
         Assert.True(PlayerPrefManager.getFighterUnlock());
+
+        // A restart on a device set to French (decimal commas) loads the planes, with those bought.
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
+        try { Engine.Reset(); Open(); }
+        finally { CultureInfo.CurrentCulture = culture; }
+        Assert.True(AircraftContainer.instance != null && !AircraftContainer.instance.getairplaneObjectDatafromJSON()[13].isLocked);
     }
 
     [Fact]
