@@ -108,19 +108,20 @@ public class ObjectRotator : MonoBehaviour {
 
     void Update()
     {
-        // The startup screen uses only its own drift; every other screen is framed by the current
-        // mission.
+        // The startup screen uses only its own drift; a garage screen is framed by its aeroplanes
+        // below, and every other screen by the current mission.
         if (!isStartupScreen)
         {
-            SetUsingMissions();
+            if (!isGarageScreen)
+                SetUsingMissions();
         }
         else
         {
             MainMenuTransition();
         }
 
-        // Runs after SetUsingMissions in the same frame, so on a garage screen this placement is
-        // the one left on the camera.
+        // The only framing on a garage screen, so a swipe turns the camera and a hold moves the zoom
+        // once per frame.
         if (isGarageScreen)
         {
             SetUsingAirplanes();
@@ -265,14 +266,14 @@ public class ObjectRotator : MonoBehaviour {
     }
 
     /// <summary>
-    /// Garage framing: the camera follows each active aeroplane in turn, so with several active the
-    /// last one in the array ends up framed.
+    /// Garage framing: the camera follows the active aeroplane that is shown (the one chosen in the
+    /// list), so each swipe and hold counts once.
     /// </summary>
     public void SetUsingAirplanes()
     {
         for(int i = 0; i < m_AeroplanesContainer.Aeroplanes.Length; i++)
         {
-            if (m_AeroplanesContainer.Aeroplanes[i].isActive)
+            if (m_AeroplanesContainer.Aeroplanes[i].isActive && m_AeroplanesContainer.Aeroplanes[i].UIObject.activeSelf)
             {
                 target = m_AeroplanesContainer.Aeroplanes[i].UIObject;
 

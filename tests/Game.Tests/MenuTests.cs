@@ -181,6 +181,15 @@ public class MenuTests : EngineTest
         Assert.False(AircraftContainer.instance.getairplaneObjectDatafromJSON()[1].isLocked);
         Assert.Equal(1, PlayerPrefsHelper.getAeroplane());
 
+        // A swipe across the touch field turns the camera once round the plane shown, by 72 degrees.
+        FixedTouchField field = Get<FixedTouchField>("TouchField");
+        field.OnPointerDown(new PointerEventData(null) { position = new Vector2(900, 500) });
+        field.OnDrag(new PointerEventData(null) { position = new Vector2(1200, 500) });
+        Engine.Run(0.1f);
+        field.OnPointerUp(new PointerEventData(null));
+        Vector3 offset = Camera.main.transform.position - Find("Aircraft 2 Model").transform.position;
+        Assert.Equal(72f, Mathf.Atan2(offset.x, offset.z) * Mathf.Rad2Deg, 1);
+
         Engine.RegisterScene(2, "GamePlay", () => { });
         Click("Start");
         Engine.Run(0.1f);
