@@ -149,7 +149,7 @@ public class TopBarEffectFlash : MonoBehaviour
             if (imageFadeOut)
             {
                 if (flashImageCanvasGroup.alpha > 0)
-                    flashImageCanvasGroup.alpha -= Mathf.Lerp(1, 0, 0.9f * Time.deltaTime);
+                    flashImageCanvasGroup.alpha -= Mathf.Lerp(0, 1, 0.9f * Time.deltaTime);
                 
                 if (flashImageCanvasGroup.alpha <= 0)
                 {
@@ -160,7 +160,7 @@ public class TopBarEffectFlash : MonoBehaviour
             if (topBarFadeIn)
             {
                 if (topBarCanvasGroup.alpha <= 1)
-                    topBarCanvasGroup.alpha += Mathf.Lerp(0, 1, 0.9f);
+                    topBarCanvasGroup.alpha += Mathf.Lerp(0, 1, 0.9f * Time.deltaTime);
                 
                 if (topBarCanvasGroup.alpha >= 1)
                 {
@@ -171,7 +171,7 @@ public class TopBarEffectFlash : MonoBehaviour
             if (topBarFadeOut)
             {
                 if (topBarCanvasGroup.alpha > 0)
-                    topBarCanvasGroup.alpha -= Mathf.Lerp(1, 0, 0.9f * Time.deltaTime);
+                    topBarCanvasGroup.alpha -= Mathf.Lerp(0, 1, 0.9f * Time.deltaTime);
                 
                 if (topBarCanvasGroup.alpha <= 0)
                 {

@@ -80,7 +80,10 @@ public class MenuTests : EngineTest
         Click("Info/Close");
         Assert.False(Menu.m_Settings.activeSelf || Menu.m_info.activeSelf);
         Click("Play");
-        Engine.Run(Switch);
+        Engine.Run(Switch + 0.5f);
+        // The mode select's top bar fades in over about a second while the flash over it fades out.
+        Assert.InRange(Get<CanvasGroup>("ModeSelect/TopBar").alpha, 0.1f, 0.9f);
+        Assert.InRange(Get<CanvasGroup>("TopBar/Flash").alpha, 0.1f, 0.9f);
         Click("Flying Mission");
         Engine.Run(0.5f + Switch);
         Assert.Equal(new[] { 2 }, ActivePanels());
