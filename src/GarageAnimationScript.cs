@@ -152,7 +152,7 @@ public class GarageAnimationScript : MonoBehaviour
                 }
 
 
-                if (m_ApContainer.Aeroplanes[index - 1].UIObject.transform.position != indexVectorplus)
+                if (m_ApContainer.Aeroplanes[index - 1].UIObject.transform.position != indexVectorminus)
                 {
                     indexminusPos = Vector3.Lerp(indexminusPos, indexVectorminus, 1f * Time.deltaTime*Factor);
                     m_ApContainer.Aeroplanes[index - 1].UIObject.transform.position = indexminusPos;

@@ -140,23 +140,23 @@ public class MissionManager : MonoBehaviour {
 		}
 
 		// Fade-in takes about 1/15 s for the summary (rate 15 per second) and 1/10 s for the pilot
-		// (rate 10 per second); it stops once the summary reaches full alpha.
+		// (rate 10 per second); it stops once both reach full alpha.
 		if (loadMissionSummary) {
 			if (missionSummaryCanvasGroup.alpha <= 1) {
 				missionSummaryCanvasGroup.alpha += Time.deltaTime * 10 * 1.5f;
 				pilotAlpha.alpha += Time.deltaTime * 10 * 1f;
 			}
-			if (missionSummaryCanvasGroup.alpha >= 1) {
+			if (missionSummaryCanvasGroup.alpha >= 1 && pilotAlpha.alpha >= 1) {
 				loadMissionSummary = false;
 			}
 		}
-		// Fade-out mirrors the fade-in rates and stops when the summary alpha reaches 0.
+		// Fade-out mirrors the fade-in rates and stops when both alphas reach 0.
 		if (unloadMissionSummary) {
 			if (missionSummaryCanvasGroup.alpha >= 0) {
 				missionSummaryCanvasGroup.alpha -= Time.deltaTime * 10 * 1.5f;
 				pilotAlpha.alpha -= Time.deltaTime * 10 * 1f;
 			}
-			if (missionSummaryCanvasGroup.alpha <= 0) {
+			if (missionSummaryCanvasGroup.alpha <= 0 && pilotAlpha.alpha <= 0) {
 				unloadMissionSummary = false;
 			}
 		}
@@ -307,7 +307,7 @@ public class MissionManager : MonoBehaviour {
 
 	/// <summary>
 	/// Walks missions in order and keeps the last consecutive unlocked one as current; the first
-	/// locked mission stops the walk. currentConfig ends on that locked mission if one is reached.
+	/// locked mission stops the walk, so currentConfig, which Back saves, ends on an unlocked one.
 	/// The stored current mission is the index plus one.
 	/// </summary>
 	void SetupSelection ()
@@ -318,11 +318,11 @@ public class MissionManager : MonoBehaviour {
 			for (int i = 0; i < allConfig.Count; i++) {
 				Debug.Log ("<color=red> selected target :: " + selectedTarget + "</color>");
 				allConfig [i].Deselection ();
-				currentConfig = allConfig [i];
-				int selectedIndex = currentConfig.index;
+				int selectedIndex = allConfig [i].index;
 				// config.index is used as an index into allMissionsConfig, so it must be within
 				// that list.
 				if (MissionContainer.instance.allMissionsConfig [selectedIndex].isUnlocked) {
+					currentConfig = allConfig [i];
 					selectedTarget = currentConfig.positionInGrade;
 					PlayerPrefsHelper.setMissionIndex (selectedIndex);
 					PlayerPrefsHelper.setCurrentMission (selectedIndex + 1);
@@ -350,9 +350,9 @@ public class MissionManager : MonoBehaviour {
 			for (int i = 0; i < allConfig.Count; i++) {
 				Debug.Log ("<color=red> selected target :: " + selectedTarget + "</color>");
 				allConfig [i].Deselection ();
-				currentConfig = allConfig [i];
-				int selectedIndex = currentConfig.index;
+				int selectedIndex = allConfig [i].index;
 				if (MissionContainer.instance.allMissionsConfig [selectedIndex].isUnlocked) {
+					currentConfig = allConfig [i];
 					selectedTarget = currentConfig.positionInGrade;
 					PlayerPrefsHelper.setMissionIndex (selectedIndex);
 					PlayerPrefsHelper.setCurrentMission (selectedIndex + 1);
