@@ -1,4 +1,5 @@
 using System;
+using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Reflection;
@@ -79,7 +80,10 @@ public class MenuTests : EngineTest
         Click("Info/Close");
         Assert.False(Menu.m_Settings.activeSelf || Menu.m_info.activeSelf);
         Click("Play");
-        Engine.Run(Switch);
+        Engine.Run(Switch + 0.5f);
+        // The mode select's top bar fades in over about a second while the flash over it fades out.
+        Assert.InRange(Get<CanvasGroup>("ModeSelect/TopBar").alpha, 0.1f, 0.9f);
+        Assert.InRange(Get<CanvasGroup>("TopBar/Flash").alpha, 0.1f, 0.9f);
         Click("Flying Mission");
         Engine.Run(0.5f + Switch);
         Assert.Equal(new[] { 2 }, ActivePanels());
@@ -180,6 +184,15 @@ public class MenuTests : EngineTest
         Assert.False(AircraftContainer.instance.getairplaneObjectDatafromJSON()[1].isLocked);
         Assert.Equal(1, PlayerPrefsHelper.getAeroplane());
 
+        // A swipe across the touch field turns the camera once round the plane shown, by 72 degrees.
+        FixedTouchField field = Get<FixedTouchField>("TouchField");
+        field.OnPointerDown(new PointerEventData(null) { position = new Vector2(900, 500) });
+        field.OnDrag(new PointerEventData(null) { position = new Vector2(1200, 500) });
+        Engine.Run(0.1f);
+        field.OnPointerUp(new PointerEventData(null));
+        Vector3 offset = Camera.main.transform.position - Find("Aircraft 2 Model").transform.position;
+        Assert.Equal(72f, Mathf.Atan2(offset.x, offset.z) * Mathf.Rad2Deg, 1);
+
         Engine.RegisterScene(2, "GamePlay", () => { });
         Click("Start");
         Engine.Run(0.1f);
@@ -208,6 +221,13 @@ public class MenuTests : EngineTest
         Click("Gold");
         Assert.Equal(0, PlayerPrefsHelper.GetGold());
         Assert.True(PlayerPrefManager.getFighterUnlock());
+
+        // A restart on a device set to French (decimal commas) loads the planes, with those bought.
+        CultureInfo culture = CultureInfo.CurrentCulture;
+        CultureInfo.CurrentCulture = new CultureInfo("fr-FR");
+        try { Engine.Reset(); Open(); }
+        finally { CultureInfo.CurrentCulture = culture; }
+        Assert.True(AircraftContainer.instance != null && !AircraftContainer.instance.getairplaneObjectDatafromJSON()[13].isLocked);
     }
 
     [Fact]
