@@ -128,7 +128,7 @@ public class Ads_Manager : MonoBehaviour {
 	public Text debugText;
 	private void Awake()
 	{
-		if (_instance != null) { return ; }
+		if (_instance != null) { Destroy (gameObject); return ; }
 		_instance = this;
 		DontDestroyOnLoad (_instance);
 	}
@@ -149,7 +149,9 @@ public class Ads_Manager : MonoBehaviour {
 
 		StartCoroutine (LoadAllInterstitialAdsAtStart ());
 
-		allRewardedAds [0].theRewardedAd = RewardBasedVideoAd.Instance;
+		foreach (RewardedAds ad in allRewardedAds) {
+			ad.theRewardedAd = RewardBasedVideoAd.Instance;
+		}
 		allRewardedAds [0].theRewardedAd.OnAdClosed += HandleRewardBasedVideoClosed;
 		allRewardedAds [0].theRewardedAd.OnAdRewarded += HandleGivingRewardOnAdCompletion;
 		RequestFirstRewarded ();
@@ -181,7 +183,6 @@ public class Ads_Manager : MonoBehaviour {
 			//destroy previous
 			if (adToShow.theBannerView != null) {
 				adToShow.theBannerView.Destroy ();
-				return;
 			}
 			string adId =
 				#if UNITY_ANDROID
@@ -257,7 +258,7 @@ public class Ads_Manager : MonoBehaviour {
 	//Show Your Interstitial Ads Here with index
 	public void ShowInterstitialAd(int index){
 		InterstitialAds adToShow = allInterstitialAds [index];
-		if (adToShow.theInterstitial.IsLoaded ()) {
+		if (adToShow.theInterstitial != null && adToShow.theInterstitial.IsLoaded ()) {
 			lastInterstitialAdIndex = index;
 			Debug.Log (adToShow.adName + " was loaded! Showing it now!");
 			adToShow.debugText.text = adToShow.adName + " was loaded! Showing it now!";
@@ -333,8 +334,10 @@ public class Ads_Manager : MonoBehaviour {
 		Debug.Log("Starting Loading of interstitals at Start!");
 
 		for (int i = 0; i < allInterstitialAds.Length; i++) {
+			bool failed = false;
 			RequestInterstitial (i);
-			while (!allInterstitialAds [i].theInterstitial.IsLoaded ()) {
+			allInterstitialAds [i].theInterstitial.OnAdFailedToLoad += (sender, args) => failed = true;
+			while (!failed && !allInterstitialAds [i].theInterstitial.IsLoaded ()) {
 				yield return null;
 			}
 		}

@@ -6,7 +6,7 @@ namespace GoogleMobileAds.Api
     /// <summary>Passed with OnAdRewarded; the game reads nothing from it.</summary>
     public class Reward : EventArgs { }
 
-    /// <summary>Named by IAdLoaderClient (src/GoogleMobileAds/Common); never raised here.</summary>
+    /// <summary>Passed with an interstitial's OnAdFailedToLoad (a test's no fill); named by IAdLoaderClient (src/GoogleMobileAds/Common).</summary>
     public class AdFailedToLoadEventArgs : EventArgs { }
 
     /// <summary>Named by IAdLoaderClient (src/GoogleMobileAds/Common); never raised here.</summary>

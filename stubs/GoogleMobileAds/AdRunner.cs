@@ -14,6 +14,8 @@ namespace GoogleMobileAds.Api
     {
         static AdRunner s_Current;
         internal RewardBasedVideoAd m_RewardedVideo;
+        /// <summary>Set by a test: interstitial loads fail, as with no fill or no network.</summary>
+        internal bool m_NoFill;
 
         internal static AdRunner Current
         {

@@ -1,4 +1,4 @@
-// Stand-in for GoogleMobileAds.Api.InterstitialAd: a load completes on the next frame; Show prints and reports the ad closed.
+// Stand-in for GoogleMobileAds.Api.InterstitialAd: a load completes (or, with a test's no fill, fails) on the next frame; Show prints and reports the ad closed.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -13,6 +13,7 @@ namespace GoogleMobileAds.Api
         bool m_Loading, m_Loaded, m_Destroyed;
 
         public event EventHandler<EventArgs> OnAdLoaded;
+        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
         public event EventHandler<EventArgs> OnAdClosed;
 
         public InterstitialAd(string adUnitId) { m_AdUnitId = adUnitId; }
@@ -25,6 +26,7 @@ namespace GoogleMobileAds.Api
             {
                 m_Loading = false;
                 if (m_Destroyed) return;
+                if (AdRunner.Current.m_NoFill) { OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs()); return; }
                 m_Loaded = true;
                 OnAdLoaded?.Invoke(this, EventArgs.Empty);
             });

@@ -176,7 +176,10 @@ public class AdsAndBillingTests : EngineTest
     public void RewardedAdsInvokeTheirRewards()
     {
         Ads_Manager ads = MakeAds();
-        int rewards = 0, unityRewards = 0;
+        var second = new Ads_Manager.RewardedAds { adName = "Second", OnReward = new UnityEvent(), debugText = ads.allRewardedAds[0].debugText };
+        ads.allRewardedAds = new[] { ads.allRewardedAds[0], second };
+        int rewards = 0, unityRewards = 0, secondRewards = 0;
+        second.OnReward.AddListener(() => secondRewards++);
         ads.allRewardedAds[0].OnReward.AddListener(() => rewards++);
         ads.allUnityRewardedAds[0].OnAdComplete.AddListener(() => unityRewards++);
         Engine.Step(Frame);
@@ -198,5 +201,47 @@ public class AdsAndBillingTests : EngineTest
         Assert.Contains("ad shown: unity rewardedVideo", printed);
         Assert.Equal(1, unityRewards);
         Assert.Equal(2, PlayerPrefManager.getAdWatchCount());
+
+        // The second rewarded ad of the list plays the same video, with its own reward.
+        Assert.Contains("ad shown: rewarded", Printed(() => ads.ShowRewardedAd(1)));
+        Engine.Step(Frame);
+        Assert.Equal(new[] { 1, 1 }, new[] { rewards, secondRewards });
+    }
+
+    [Fact]
+    public void InterstitialsAfterOneWithNoFillAreRequestedAndOneNotYetRequestedIsRequestedWhenShown()
+    {
+        Ads_Manager ads = MakeAds();
+        ads.allInterstitialAds = new[] { ads.allInterstitialAds[0], new Ads_Manager.InterstitialAds { adName = "Second", debugText = ads.allInterstitialAds[0].debugText } };
+        AdRunner.Current.m_NoFill = true;
+        Engine.Step(Frame); // Start requests the first
+        ads.ShowInterstitialAd(1);
+        Assert.Equal("Second was not loaded! Requesting it now!", ads.allInterstitialAds[1].debugText.text);
+        Engine.Run(0.2f); // the first finds no fill; the second is requested all the same
+        Assert.Equal("Completing Loading of interstitals at Start!", ads.debugText.text);
+    }
+
+    [Fact]
+    public void ABannerRequestedAgainIsShownAgain()
+    {
+        Ads_Manager ads = MakeAds();
+        ads.allBannerAds = new[] { new Ads_Manager.BannerAds { adName = "Banner", debugText = ads.debugText } };
+        Engine.Step(Frame);
+        for (int i = 0; i < 2; i++)
+            Assert.Contains("ad shown: banner", Printed(() => { ads.RequestBanner(0); Engine.Step(Frame); }));
+    }
+
+    [Fact]
+    public void TheMenuLoadedAgainKeepsOneAdsManagerAndItsRewardsGoThrough()
+    {
+        SceneLayouts.RegisterAll();
+        Engine.LoadScene(1);
+        Engine.Step(Frame);
+        Engine.LoadScene(1);
+        Engine.Run(0.1f);
+        Assert.Single(UnityEngine.Object.FindObjectsOfType<Ads_Manager>());
+        string printed = Printed(() => { Ads_Manager._instance.ShowRewardedAd(0); Engine.Step(Frame); });
+        Assert.Contains("ad shown: rewarded", printed);
+        Assert.DoesNotContain("exception", printed);
     }
 }
