@@ -199,10 +199,10 @@ public class Ads_Manager : MonoBehaviour {
 				adSize = AdSize.Banner;
 				break;
 			case theAdSizes.FullBanner:
-				adSize = AdSize.Leaderboard;
+				adSize = AdSize.IABBanner;
 				break;
 			case theAdSizes.LargeBanner:
-				adSize = AdSize.IABBanner;
+				adSize = new AdSize (320, 100);
 				break;
 			case theAdSizes.MediumRectangle:
 				adSize = AdSize.MediumRectangle;

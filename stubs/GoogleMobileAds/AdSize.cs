@@ -1,4 +1,4 @@
-// Stand-in for GoogleMobileAds.Api.AdSize: the named banner sizes, told apart by identity only.
+// Stand-in for GoogleMobileAds.Api.AdSize: the named banner sizes and a custom width x height, told apart by identity only.
 namespace GoogleMobileAds.Api
 {
     public class AdSize
@@ -10,5 +10,6 @@ namespace GoogleMobileAds.Api
         public static readonly AdSize SmartBanner = new AdSize();
 
         AdSize() { }
+        public AdSize(int width, int height) { }
     }
 }
