@@ -123,11 +123,10 @@ public class TopBarEffectFlash : MonoBehaviour
 
             if (colorChange)
             {                 
-                // The byte cast wraps around on overflow, so the channel values are not clamped
-                // between start and target.
-                flashImageColor.r += (byte)(Mathf.Lerp(flashImageColor.r, m_FinalColor.r, 0.9f * Time.deltaTime) * 255);
-                flashImageColor.g += (byte)(Mathf.Lerp(flashImageColor.g, m_FinalColor.g, 0.9f * Time.deltaTime) * 255);
-                flashImageColor.b += (byte)(Mathf.Lerp(flashImageColor.b, m_FinalColor.b, 0.9f * Time.deltaTime) * 255);
+                // Each channel steps from its current value toward the target.
+                flashImageColor.r = (byte)Mathf.Lerp(flashImageColor.r, m_FinalColor.r, 0.9f * Time.deltaTime);
+                flashImageColor.g = (byte)Mathf.Lerp(flashImageColor.g, m_FinalColor.g, 0.9f * Time.deltaTime);
+                flashImageColor.b = (byte)Mathf.Lerp(flashImageColor.b, m_FinalColor.b, 0.9f * Time.deltaTime);
 
                 if (flashImageColor.Equals(m_FinalColor))
                 {
