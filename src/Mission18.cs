@@ -15,7 +15,7 @@ public class Mission18 : MissionSpecs {
     public StopPoint airport2;
 
     private int counter;
-    private int counter1;
+    private int strikeCounter;
     private bool healthDepletion;
     private float throttleInput;
     private float timer;
@@ -51,10 +51,10 @@ public class Mission18 : MissionSpecs {
         timer += Time.deltaTime;
 
         if (timer > explosionTime) {
-            counter1++;
-            // counter1 lets the strike start only once, although the condition stays true on later
+            strikeCounter++;
+            // strikeCounter lets the strike start only once, although the condition stays true on later
             // frames.
-            if (counter1 == 1) {
+            if (strikeCounter == 1) {
                 CheckPointTriger();
             }
         }
