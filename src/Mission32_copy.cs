@@ -61,7 +61,7 @@ public class Mission32_copy : MissionSpecs
     {
         if (greenParticalObject == null)
         {
-            greenParticalObject = Instantiate(trailGreen, m_aeroplane.transform) as GameObject;
+            greenParticalObject = Instantiate(trailGreen, m_aeroplane.transform);
         }
         else
         {
@@ -93,7 +93,7 @@ public class Mission32_copy : MissionSpecs
     {
         if (redParticalObject == null)
         {
-            redParticalObject = Instantiate(trailRed, m_aeroplane.transform) as GameObject;
+            redParticalObject = Instantiate(trailRed, m_aeroplane.transform);
         }
         else
         {

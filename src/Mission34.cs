@@ -89,7 +89,7 @@ public class Mission34 : MissionSpecs
     {
         Time.timeScale = 1f;
         m_BombDropTutorial.SetActive(false);
-        currentBomb = Instantiate(Bomb, m_aeroplane.transform.position, m_aeroplane.transform.rotation) as GameObject;
+        currentBomb = Instantiate(Bomb, m_aeroplane.transform.position, m_aeroplane.transform.rotation);
         currentBomb.GetComponent<Rigidbody>().velocity = m_aeroplane.GetComponent<Rigidbody>().velocity;
         Events._Instance._actionButtonOff(ActionButtonSprite);
         m_GamePlayManager._cameraFollowScript.targetObj = currentBomb;

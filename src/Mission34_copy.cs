@@ -91,7 +91,7 @@ public class Mission34_copy : MissionSpecs
 
     public void ActionButtonPressed()
     {
-        currentBomb = Instantiate(Bomb, m_aeroplane.transform.position, m_aeroplane.transform.rotation) as GameObject;
+        currentBomb = Instantiate(Bomb, m_aeroplane.transform.position, m_aeroplane.transform.rotation);
         // The bomb inherits one tenth of the plane's velocity, so it falls close to the drop
         // point.
         currentBomb.GetComponent<Rigidbody>().velocity = m_aeroplane.GetComponent<Rigidbody>().velocity / 10f;
