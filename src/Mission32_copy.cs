@@ -124,8 +124,7 @@ public class Mission32_copy : MissionSpecs
 
         // Resets the camera offset every frame, so any other change to it lasts no longer than one
         // frame.
-        Vector3 lookat = new Vector3(0f, 0f, -4f);
-        m_GamePlayManager._cameraFollowScript.CameraTransform.localPosition = lookat;
+        m_GamePlayManager._cameraFollowScript.CameraTransform.localPosition = new Vector3(0f, 0f, -4f);
         // From the second checkpoint on, straying more than 450 units from the next checkpoint
         // fails the mission. The upper bound keeps the index inside the array after the last
         // checkpoint is passed.
