@@ -135,12 +135,12 @@ public class Mission34 : MissionSpecs
         if (other.tag == "PlayerMissile")
         {
             int index = 0;
-            float temp = int.MaxValue;
+            float nearestDistance = int.MaxValue;
             for (int i = 0; i < _colliders.Length; i++)
             {
-                if ((_colliders[i].transform.position - other.transform.position).magnitude < temp)
+                if ((_colliders[i].transform.position - other.transform.position).magnitude < nearestDistance)
                 {
-                    temp = (_colliders[i].transform.position - other.transform.position).magnitude;
+                    nearestDistance = (_colliders[i].transform.position - other.transform.position).magnitude;
                     index = i;
                 }
             }
