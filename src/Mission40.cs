@@ -161,12 +161,12 @@ public class Mission40 : MissionSpecs
 
         float minPerfect = perfect * 0.4f;
         float maxPerfect = perfect * 0.6f;
-        float minPerfectFirstObjective = perfect * 0.45f;
-        float maxPerfectFirstObjective = perfect * 0.55f;
+        float minPerfectThirdObjective = perfect * 0.45f;
+        float maxPerfectThirdObjective = perfect * 0.55f;
         if(pos > minLimit + minPerfect && pos < minLimit + maxPerfect)
         {
          StartCoroutine(MissionComplete(10)); 
-         if(pos >  minLimit + minPerfectFirstObjective && pos < minLimit + maxPerfectFirstObjective)
+         if(pos >  minLimit + minPerfectThirdObjective && pos < minLimit + maxPerfectThirdObjective)
             {
               thirdObjective = true;
               
