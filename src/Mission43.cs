@@ -10,7 +10,7 @@ using UnityStandardAssets.CrossPlatformInput;
 public class Mission43 : MissionSpecs
 {
     int counter;
-    int counter1;
+    int strikeCounter;
     int missionCompleteCounter;
     public int explosionTime;
     public float timeTOReachGround;
@@ -49,10 +49,10 @@ public class Mission43 : MissionSpecs
         timer += Time.deltaTime;
         if(timer > explosionTime)
         {
-            // counter1 rises every frame after explosionTime, so CheckPointTriger runs only on the
+            // strikeCounter rises every frame after explosionTime, so CheckPointTriger runs only on the
             // first such frame.
-            counter1++;
-            if(counter1 == 1)
+            strikeCounter++;
+            if(strikeCounter == 1)
             {
                  CheckPointTriger();
             }
