@@ -89,7 +89,7 @@ public class Mission34 : MissionSpecs
     {
         Time.timeScale = 1f;
         m_BombDropTutorial.SetActive(false);
-        currentBomb = Instantiate(Bomb, m_aeroplane.transform.position, m_aeroplane.transform.rotation) as GameObject;
+        currentBomb = Instantiate(Bomb, m_aeroplane.transform.position, m_aeroplane.transform.rotation);
         currentBomb.GetComponent<Rigidbody>().velocity = m_aeroplane.GetComponent<Rigidbody>().velocity;
         Events._Instance._actionButtonOff(ActionButtonSprite);
         m_GamePlayManager._cameraFollowScript.targetObj = currentBomb;
@@ -135,12 +135,12 @@ public class Mission34 : MissionSpecs
         if (other.tag == "PlayerMissile")
         {
             int index = 0;
-            float temp = int.MaxValue;
+            float nearestDistance = int.MaxValue;
             for (int i = 0; i < _colliders.Length; i++)
             {
-                if ((_colliders[i].transform.position - other.transform.position).magnitude < temp)
+                if ((_colliders[i].transform.position - other.transform.position).magnitude < nearestDistance)
                 {
-                    temp = (_colliders[i].transform.position - other.transform.position).magnitude;
+                    nearestDistance = (_colliders[i].transform.position - other.transform.position).magnitude;
                     index = i;
                 }
             }

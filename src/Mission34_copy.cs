@@ -91,7 +91,7 @@ public class Mission34_copy : MissionSpecs
 
     public void ActionButtonPressed()
     {
-        currentBomb = Instantiate(Bomb, m_aeroplane.transform.position, m_aeroplane.transform.rotation) as GameObject;
+        currentBomb = Instantiate(Bomb, m_aeroplane.transform.position, m_aeroplane.transform.rotation);
         // The bomb inherits one tenth of the plane's velocity, so it falls close to the drop
         // point.
         currentBomb.GetComponent<Rigidbody>().velocity = m_aeroplane.GetComponent<Rigidbody>().velocity / 10f;
@@ -137,13 +137,13 @@ public class Mission34_copy : MissionSpecs
         if (other.tag == "PlayerMissile")
         {
             int index = 0;
-            float temp = int.MaxValue;
+            float nearestDistance = int.MaxValue;
             Debug.Log("PlayerMissile come inside");
             for (int i = 0; i < _colliders.Length; i++)
             {
-                if ((_colliders[i].transform.position - other.transform.position).magnitude < temp)
+                if ((_colliders[i].transform.position - other.transform.position).magnitude < nearestDistance)
                 {
-                    temp = (_colliders[i].transform.position - other.transform.position).magnitude;
+                    nearestDistance = (_colliders[i].transform.position - other.transform.position).magnitude;
                     index = i;
                 }
             }
