@@ -380,8 +380,8 @@ public class MissionCompleteManager : MonoBehaviour
     IEnumerator coinsValueLerp(float finalvalue)
     {
         yield return new WaitForSecondsRealtime(0.5f);
-        float currentcoinValue = (float)initialCoins;
-        float increaseAmount = ((float)finalvalue - (float)initialCoins) / 10f;
+        float currentcoinValue = initialCoins;
+        float increaseAmount = (finalvalue - initialCoins) / 10f;
         Debug.Log("Increase Amount :: " + increaseAmount);
         while (currentcoinValue < finalvalue)
         {
@@ -784,19 +784,19 @@ public class MissionCompleteManager : MonoBehaviour
         switch (tempdefault.grade)
         {
             case 1:
-                baseCoinValue = (int)500;
+                baseCoinValue = 500;
                 break;
             case 2:
-                baseCoinValue = (int)1000;
+                baseCoinValue = 1000;
                 break;
             case 3:
-                baseCoinValue = (int)1500;
+                baseCoinValue = 1500;
                 break;
             case 4:
-                baseCoinValue = (int)2000;
+                baseCoinValue = 2000;
                 break;
             case 5:
-                baseCoinValue = (int)2500;
+                baseCoinValue = 2500;
                 break;
             default:
                 return;
