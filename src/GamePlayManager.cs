@@ -393,12 +393,12 @@ public class GamePlayManager : MonoBehaviour {
     public void FuelMeter(float ValueInPer, bool isAnimated)
     {
         FuelUIObjectAnimator.enabled = isAnimated;
-        Vector3 calculatedSpeed = Vector3.zero;
+        Vector3 needleAngles = Vector3.zero;
         // Maps fuel percent to needle rotation around Z: 0% gives +100°, 50% gives 0°, 100% gives
         // -100°.
-        calculatedSpeed = Vector3.forward * -(ValueInPer * 2 - 100);
-        FuelNeedle.transform.eulerAngles = calculatedSpeed;
-        FuelNeedleBig.transform.eulerAngles = calculatedSpeed;
+        needleAngles = Vector3.forward * -(ValueInPer * 2 - 100);
+        FuelNeedle.transform.eulerAngles = needleAngles;
+        FuelNeedleBig.transform.eulerAngles = needleAngles;
     }
 
     public void infoButton()
