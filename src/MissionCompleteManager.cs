@@ -690,7 +690,7 @@ public class MissionCompleteManager : MonoBehaviour
 
         // Both this mission and the next one are read here, so missionNo + 1 must be a valid index
         // in allMissionsConfig, or this throws before any reward is saved.
-        MissionsObjectConfig tempdefault = MissionContainer.instance.allMissionsConfig[missionNo];
+        MissionsObjectConfig savedConfig = MissionContainer.instance.allMissionsConfig[missionNo];
         nextmissionConfig = MissionContainer.instance.allMissionsConfig[missionNo + 1];
 
         missionBaseReward = BaseRewardsManager.instance.Levels[missionNo];
@@ -700,9 +700,9 @@ public class MissionCompleteManager : MonoBehaviour
         // Mission 0 shows fixed tutorial objective texts instead of the ones in its config.
         if (missionNo > 0)
         {
-            objective1.text = tempdefault.objective1;
-            objective2.text = tempdefault.objective2;
-            objective3.text = tempdefault.objective3;
+            objective1.text = savedConfig.objective1;
+            objective2.text = savedConfig.objective2;
+            objective3.text = savedConfig.objective3;
         }
         else
         {
@@ -714,14 +714,14 @@ public class MissionCompleteManager : MonoBehaviour
 
         // A missionCounter of 0 means a first completion: it grants the mission's XP and the full
         // base reward. Replays give no XP and a quarter of the base reward.
-        if (tempdefault.missionCounter == 0)
+        if (savedConfig.missionCounter == 0)
         {
 
             PlayerPrefsHelper.setXPLevel(PlayerPrefsHelper.getXPLevel() + XPManager.instance.Levels[missionNo]);
             PlayerPrefsHelper.SetCoins(PlayerPrefsHelper.GetCoins() + BaseRewardsManager.instance.Levels[missionNo]);
 
-            missionCounter = tempdefault.missionCounter + 1;
-            Debug.Log("<color=yellow> Coins in Mission Counter:: " + tempdefault.missionCounter + " Coins :: " + PlayerPrefsHelper.GetCoins() + "</color>");
+            missionCounter = savedConfig.missionCounter + 1;
+            Debug.Log("<color=yellow> Coins in Mission Counter:: " + savedConfig.missionCounter + " Coins :: " + PlayerPrefsHelper.GetCoins() + "</color>");
 
 
         }
@@ -729,15 +729,15 @@ public class MissionCompleteManager : MonoBehaviour
         {
             // On a replay, objectives already earned stay earned, so the saved stars can only grow
             // and never drop because of a worse run.
-            if (tempdefault.isObjective1)
+            if (savedConfig.isObjective1)
             {
                 first = true;
             }
-            if (tempdefault.isObjective2)
+            if (savedConfig.isObjective2)
             {
                 second = true;
             }
-            if (tempdefault.isObjective3)
+            if (savedConfig.isObjective3)
             {
                 third = true;
             }
@@ -749,19 +749,19 @@ public class MissionCompleteManager : MonoBehaviour
             // The shown base reward is set to the same quarter that was just credited, so the
             // screen matches the saved coins.
             missionBaseReward = BaseRewardsManager.instance.Levels[missionNo] / 4;
-            missionCounter = tempdefault.missionCounter + 1;
+            missionCounter = savedConfig.missionCounter + 1;
         }
 
         missionNumber = missionNo;
 
-        updatedConfig = new MissionsObjectConfig(tempdefault.isUnlocked,
-                                                 tempdefault.isActive,
-                                                 tempdefault.Name,
-                                                 tempdefault.m_SinglePistonLand,
-                                                 tempdefault.m_Stunt, tempdefault.m_SinglePistonWater, tempdefault.m_Passenger,
-                                                 tempdefault.m_Cargo, tempdefault.m_Fighter, first, second, third,
-                                                 missionCounter, tempdefault.grade,
-                                                 tempdefault.objective1, tempdefault.objective2, tempdefault.objective3);
+        updatedConfig = new MissionsObjectConfig(savedConfig.isUnlocked,
+                                                 savedConfig.isActive,
+                                                 savedConfig.Name,
+                                                 savedConfig.m_SinglePistonLand,
+                                                 savedConfig.m_Stunt, savedConfig.m_SinglePistonWater, savedConfig.m_Passenger,
+                                                 savedConfig.m_Cargo, savedConfig.m_Fighter, first, second, third,
+                                                 missionCounter, savedConfig.grade,
+                                                 savedConfig.objective1, savedConfig.objective2, savedConfig.objective3);
 
         MissionContainer.instance.SaveData(missionNo, updatedConfig);
 
@@ -781,7 +781,7 @@ public class MissionCompleteManager : MonoBehaviour
         // The grade sets the bonus per objective, 500 per grade step. Any other grade returns
         // here, which skips the objective bonus, hiding the game UI, the camera switch and the
         // pause below.
-        switch (tempdefault.grade)
+        switch (savedConfig.grade)
         {
             case 1:
                 baseCoinValue = 500;
@@ -804,18 +804,18 @@ public class MissionCompleteManager : MonoBehaviour
 
         // Only an objective that was false in the saved config and is true now pays the bonus, so
         // replaying a mission never pays the same objective twice.
-        if (!tempdefault.isObjective1 && updatedConfig.isObjective1)
+        if (!savedConfig.isObjective1 && updatedConfig.isObjective1)
         {
             coinCounter++;
             Objective1Reward.text = "" + baseCoinValue;
 
         }
-        if (!tempdefault.isObjective2 && updatedConfig.isObjective2)
+        if (!savedConfig.isObjective2 && updatedConfig.isObjective2)
         {
             coinCounter++;
             Objective2Reward.text = "" + baseCoinValue;
         }
-        if (!tempdefault.isObjective3 && updatedConfig.isObjective3)
+        if (!savedConfig.isObjective3 && updatedConfig.isObjective3)
         {
             coinCounter++;
             Objective3Reward.text = "" + baseCoinValue;
