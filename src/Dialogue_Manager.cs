@@ -32,7 +32,7 @@ public class Dialogue_Manager : MonoBehaviour
 	public RectTransform tutorIMG;
 
 	public bool givingDialogue;
-	int i;
+	int charIndex;
 	public float tempTimer;
 	public allDialogues[] allPossibleDialogues;
 
@@ -198,7 +198,7 @@ public class Dialogue_Manager : MonoBehaviour
 			if(!givingDialogue)
 			{
 				dialogueText.text = dText;
-				i = 0;
+				charIndex = 0;
 				tempTimer = 0.01f;
 			}
 			else
@@ -213,14 +213,14 @@ public class Dialogue_Manager : MonoBehaviour
 					tempTimer = 0;
 					// Shows one more character roughly every 0.01 s; the index stops at the last
 					// character.
-					if(i < dText.Length - 1)
+					if(charIndex < dText.Length - 1)
 					{
-						i = i + 1;
+						charIndex = charIndex + 1;
 					}
 					tempTimer = 0.01f;
 				}
 
-				for(int j = 0; j <= i; j++)
+				for(int j = 0; j <= charIndex; j++)
 				{
 					char c = dText[j];
 					s = s + c;
