@@ -100,12 +100,12 @@ public class PauseManager : MonoBehaviour
     /// visible with checkState true selects tilt, index 1 visible with false selects fixed. Any
     /// other combination leaves everything as is.
     /// </summary>
-    private void Toggle(GameObject[] array)
+    private void Toggle(GameObject[] pair)
     {
-        if (array[0].GetComponent<CanvasGroup>().alpha == 1 && checkState == true)
+        if (pair[0].GetComponent<CanvasGroup>().alpha == 1 && checkState == true)
         {
-            array[(int)JoystickState.TILT].GetComponent<CanvasGroup>().alpha = 1;
-            array[(int)JoystickState.FIXED].GetComponent<CanvasGroup>().alpha = 0;
+            pair[(int)JoystickState.TILT].GetComponent<CanvasGroup>().alpha = 1;
+            pair[(int)JoystickState.FIXED].GetComponent<CanvasGroup>().alpha = 0;
 
             switch (checkType)
             {
@@ -120,10 +120,10 @@ public class PauseManager : MonoBehaviour
             }
         }
 
-        else if (array[1].GetComponent<CanvasGroup>().alpha == 1 && checkState == false)
+        else if (pair[1].GetComponent<CanvasGroup>().alpha == 1 && checkState == false)
         {
-            array[(int)JoystickState.TILT].GetComponent<CanvasGroup>().alpha = 0;
-            array[(int)JoystickState.FIXED].GetComponent<CanvasGroup>().alpha = 1;
+            pair[(int)JoystickState.TILT].GetComponent<CanvasGroup>().alpha = 0;
+            pair[(int)JoystickState.FIXED].GetComponent<CanvasGroup>().alpha = 1;
 
             switch (checkType)
             {
