@@ -107,7 +107,7 @@ public class EnemyMissile: MonoBehaviour
             return;
         isExplosion = true;
 
-        GameObject explossion = (GameObject)Instantiate(m_BurntMissile, transform.position, transform.rotation);
+        Instantiate(m_BurntMissile, transform.position, transform.rotation);
 
         Destroy(gameObject);
     }

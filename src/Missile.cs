@@ -79,7 +79,7 @@ public class Missile : MonoBehaviour
             return;
         isExplosion = true;
 
-        GameObject explossion = (GameObject)Instantiate(m_BurntMissile, transform.position, transform.rotation);
+        Instantiate(m_BurntMissile, transform.position, transform.rotation);
 
         Destroy(gameObject);
     }
