@@ -250,11 +250,11 @@ public class CameraFollow : MonoBehaviour
 
 
         // Direction from the target back toward the camera along the camera's current rotation.
-        Vector3 position = transform.rotation * -Vector3.forward;
+        Vector3 direction = transform.rotation * -Vector3.forward;
         // Pivots above the plane by height so the line-of-sight test starts from the same point
         // the offset is built from.
-        float double_distance = AdjustLineOfSight(targetObj.transform.position + new Vector3(0, height, 0), position);
-        offset = new Vector3(xpos, height, 0) + position * double_distance;
+        float lineOfSightDistance = AdjustLineOfSight(targetObj.transform.position + new Vector3(0, height, 0), direction);
+        offset = new Vector3(xpos, height, 0) + direction * lineOfSightDistance;
 
 
         if (!camfreeze)
