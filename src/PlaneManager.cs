@@ -143,9 +143,9 @@ public class PlaneManager : MonoBehaviour {
             m_ApContainer.Aeroplanes[i].isLocked = _tempList[i].isLocked;
             m_ApContainer.Aeroplanes[i].UIObject.SetActive(false);
         }
-        // Method runs after every UIObject is hidden, so only the aircraft that PlaneClick selects
-        // becomes visible.
-        Method();
+        // ListActivePlanes runs after every UIObject is hidden, so only the aircraft that PlaneClick
+        // selects becomes visible.
+        ListActivePlanes();
     }
     void OnDisable()
     {
@@ -236,7 +236,7 @@ public class PlaneManager : MonoBehaviour {
     /// selecting the first plane of the list
     /// </summary>
 
-    void Method()
+    void ListActivePlanes()
     {
 
         // RearrangePlanes runs again after every addition; only the final pass sets the order that
