@@ -410,13 +410,13 @@ public class PlaneManager : MonoBehaviour {
     {
         m_PlaneType.text = m_ApContainer.Aeroplanes[planeActiveIndex].Type;
         m_PlaneName.text = m_ApContainer.Aeroplanes[planeActiveIndex].Name;
-        m_speed_Image.fillAmount = (float)(m_ApContainer.Aeroplanes[planeActiveIndex].EnginePower / (float)100);
+        m_speed_Image.fillAmount = m_ApContainer.Aeroplanes[planeActiveIndex].EnginePower / (float)100;
         m_Seats.text = string.Empty + m_ApContainer.Aeroplanes[planeActiveIndex].Seats.ToString();
-        m_Seats_Image.fillAmount = (float)(m_ApContainer.Aeroplanes[planeActiveIndex].Speed / (float)100);
+        m_Seats_Image.fillAmount = m_ApContainer.Aeroplanes[planeActiveIndex].Speed / (float)100;
         m_Weight.text = string.Empty + m_ApContainer.Aeroplanes[planeActiveIndex].Weight.ToString() + " Kg";
-        m_Weight_Image.fillAmount = (float)(m_ApContainer.Aeroplanes[planeActiveIndex].Handling / (float)100);
+        m_Weight_Image.fillAmount = m_ApContainer.Aeroplanes[planeActiveIndex].Handling / (float)100;
         m_Fuel.text = string.Empty + m_ApContainer.Aeroplanes[planeActiveIndex].Fuel.ToString() + " Gal";
-        m_Fuel_Image.fillAmount = (float)(m_ApContainer.Aeroplanes[planeActiveIndex].Braking / (float)100);
+        m_Fuel_Image.fillAmount = m_ApContainer.Aeroplanes[planeActiveIndex].Braking / (float)100;
         // Sets isActive on whichever plane was last filled in, which ObjectRotator uses to choose
         // its target.
         m_ApContainer.Aeroplanes[planeActiveIndex].isActive = true;
