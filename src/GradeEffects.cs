@@ -111,8 +111,7 @@ public class GradeEffects : MonoBehaviour
                     }
                     // The entry phase ends only when every image has been seen at zero alpha at
                     // least once.
-                    bool check= (IsAllBoolTrue());
-                    if (check)
+                    if (IsAllBoolTrue())
                     {
                         updateCheck = false;
                     }
