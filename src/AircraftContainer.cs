@@ -145,7 +145,7 @@ public class AircraftContainer : MonoBehaviour
     /// If sv is empty, as it is after a load from disk, it is seeded from allAirplanesConfig so the
     /// index write has entries.
     /// </summary>
-    public void SaveData(int index, AircraftObjectConfig mission)
+    public void SaveData(int index, AircraftObjectConfig aircraft)
 	{
 
 
@@ -160,7 +160,7 @@ public class AircraftContainer : MonoBehaviour
         }
         StreamWriter writer = new StreamWriter(Application.persistentDataPath + "AircraftsavedData.txt", false);
         // index must be below the entry count, or the list throws ArgumentOutOfRangeException.
-        sv.json_data[index] = mission;
+        sv.json_data[index] = aircraft;
 		data = JsonWriter.Serialize(sv);
 		writer.Write(data);
 		writer.Close();
