@@ -161,12 +161,12 @@ public class SettingsManager : MonoBehaviour
 	/// Swaps only when the request differs from what is shown: on plus element 0 visible moves to
 	/// element 1, off plus element 1 visible moves back; any other combination does nothing.
 	/// </summary>
-	void Toggle(GameObject[] array)
+	void Toggle(GameObject[] pair)
     {
-		if (array[0].GetComponent<CanvasGroup>().alpha == 1 && checkState)
+		if (pair[0].GetComponent<CanvasGroup>().alpha == 1 && checkState)
 		{
-			array[1].GetComponent<CanvasGroup>().alpha = 1;
-			array[0].GetComponent<CanvasGroup>().alpha = 0;
+			pair[1].GetComponent<CanvasGroup>().alpha = 1;
+			pair[0].GetComponent<CanvasGroup>().alpha = 0;
 			switch (checkType)
 			{
 				case 4:
@@ -188,10 +188,10 @@ public class SettingsManager : MonoBehaviour
 					break;
 			}
 		}
-		else if (array[1].GetComponent<CanvasGroup>().alpha == 1 && !checkState)
+		else if (pair[1].GetComponent<CanvasGroup>().alpha == 1 && !checkState)
 		{
-			array[1].GetComponent<CanvasGroup>().alpha = 0;
-			array[0].GetComponent<CanvasGroup>().alpha = 1;
+			pair[1].GetComponent<CanvasGroup>().alpha = 0;
+			pair[0].GetComponent<CanvasGroup>().alpha = 1;
 
 			switch (checkType)
 			{
