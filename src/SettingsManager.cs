@@ -140,7 +140,7 @@ public class SettingsManager : MonoBehaviour
 				Toggle(m_Vibration);
 				break;
 
-			case 5:
+			case (int)Settings.ControlScheme:
 				Toggle(m_ControlScheme);
 				break;
         }
@@ -174,7 +174,7 @@ public class SettingsManager : MonoBehaviour
 					Debug.Log("Vibraton State :: " + PlayerPrefManager.getVibrationState());
 					break;
 
-				case 5:
+				case (int)Settings.ControlScheme:
 					PlayerPrefManager.setJoystickState(1);
 					Debug.Log("Joystick State :: " + PlayerPrefManager.getJoystickState());
 
@@ -202,7 +202,7 @@ public class SettingsManager : MonoBehaviour
 
 					break;
 
-				case 5:
+				case (int)Settings.ControlScheme:
 					PlayerPrefManager.setJoystickState(0);
 					Debug.Log("Joystick State :: " + PlayerPrefManager.getJoystickState());
 
