@@ -143,9 +143,9 @@ public class PlaneManager : MonoBehaviour {
             m_ApContainer.Aeroplanes[i].isLocked = _tempList[i].isLocked;
             m_ApContainer.Aeroplanes[i].UIObject.SetActive(false);
         }
-        // Method runs after every UIObject is hidden, so only the aircraft that PlaneClick selects
-        // becomes visible.
-        Method();
+        // ListActivePlanes runs after every UIObject is hidden, so only the aircraft that PlaneClick
+        // selects becomes visible.
+        ListActivePlanes();
     }
     void OnDisable()
     {
@@ -236,7 +236,7 @@ public class PlaneManager : MonoBehaviour {
     /// selecting the first plane of the list
     /// </summary>
 
-    void Method()
+    void ListActivePlanes()
     {
 
         // RearrangePlanes runs again after every addition; only the final pass sets the order that
@@ -410,13 +410,13 @@ public class PlaneManager : MonoBehaviour {
     {
         m_PlaneType.text = m_ApContainer.Aeroplanes[planeActiveIndex].Type;
         m_PlaneName.text = m_ApContainer.Aeroplanes[planeActiveIndex].Name;
-        m_speed_Image.fillAmount = (float)(m_ApContainer.Aeroplanes[planeActiveIndex].EnginePower / (float)100);
+        m_speed_Image.fillAmount = m_ApContainer.Aeroplanes[planeActiveIndex].EnginePower / (float)100;
         m_Seats.text = string.Empty + m_ApContainer.Aeroplanes[planeActiveIndex].Seats.ToString();
-        m_Seats_Image.fillAmount = (float)(m_ApContainer.Aeroplanes[planeActiveIndex].Speed / (float)100);
+        m_Seats_Image.fillAmount = m_ApContainer.Aeroplanes[planeActiveIndex].Speed / (float)100;
         m_Weight.text = string.Empty + m_ApContainer.Aeroplanes[planeActiveIndex].Weight.ToString() + " Kg";
-        m_Weight_Image.fillAmount = (float)(m_ApContainer.Aeroplanes[planeActiveIndex].Handling / (float)100);
+        m_Weight_Image.fillAmount = m_ApContainer.Aeroplanes[planeActiveIndex].Handling / (float)100;
         m_Fuel.text = string.Empty + m_ApContainer.Aeroplanes[planeActiveIndex].Fuel.ToString() + " Gal";
-        m_Fuel_Image.fillAmount = (float)(m_ApContainer.Aeroplanes[planeActiveIndex].Braking / (float)100);
+        m_Fuel_Image.fillAmount = m_ApContainer.Aeroplanes[planeActiveIndex].Braking / (float)100;
         // Sets isActive on whichever plane was last filled in, which ObjectRotator uses to choose
         // its target.
         m_ApContainer.Aeroplanes[planeActiveIndex].isActive = true;

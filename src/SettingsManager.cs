@@ -140,7 +140,7 @@ public class SettingsManager : MonoBehaviour
 				Toggle(m_Vibration);
 				break;
 
-			case 5:
+			case (int)Settings.ControlScheme:
 				Toggle(m_ControlScheme);
 				break;
         }
@@ -161,12 +161,12 @@ public class SettingsManager : MonoBehaviour
 	/// Swaps only when the request differs from what is shown: on plus element 0 visible moves to
 	/// element 1, off plus element 1 visible moves back; any other combination does nothing.
 	/// </summary>
-	void Toggle(GameObject[] array)
+	void Toggle(GameObject[] pair)
     {
-		if (array[0].GetComponent<CanvasGroup>().alpha == 1 && checkState)
+		if (pair[0].GetComponent<CanvasGroup>().alpha == 1 && checkState)
 		{
-			array[1].GetComponent<CanvasGroup>().alpha = 1;
-			array[0].GetComponent<CanvasGroup>().alpha = 0;
+			pair[1].GetComponent<CanvasGroup>().alpha = 1;
+			pair[0].GetComponent<CanvasGroup>().alpha = 0;
 			switch (checkType)
 			{
 				case 4:
@@ -174,7 +174,7 @@ public class SettingsManager : MonoBehaviour
 					Debug.Log("Vibraton State :: " + PlayerPrefManager.getVibrationState());
 					break;
 
-				case 5:
+				case (int)Settings.ControlScheme:
 					PlayerPrefManager.setJoystickState(1);
 					Debug.Log("Joystick State :: " + PlayerPrefManager.getJoystickState());
 
@@ -188,10 +188,10 @@ public class SettingsManager : MonoBehaviour
 					break;
 			}
 		}
-		else if (array[1].GetComponent<CanvasGroup>().alpha == 1 && !checkState)
+		else if (pair[1].GetComponent<CanvasGroup>().alpha == 1 && !checkState)
 		{
-			array[1].GetComponent<CanvasGroup>().alpha = 0;
-			array[0].GetComponent<CanvasGroup>().alpha = 1;
+			pair[1].GetComponent<CanvasGroup>().alpha = 0;
+			pair[0].GetComponent<CanvasGroup>().alpha = 1;
 
 			switch (checkType)
 			{
@@ -202,7 +202,7 @@ public class SettingsManager : MonoBehaviour
 
 					break;
 
-				case 5:
+				case (int)Settings.ControlScheme:
 					PlayerPrefManager.setJoystickState(0);
 					Debug.Log("Joystick State :: " + PlayerPrefManager.getJoystickState());
 
