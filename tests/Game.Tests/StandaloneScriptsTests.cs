@@ -1,8 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>First-commit scripts that run on the engine stand-in alone.</summary>
-public class FirstCommitScriptsTests : EngineTest
+/// <summary>Scripts that run on the engine stand-in alone.</summary>
+public class StandaloneScriptsTests : EngineTest
 {
     static T Add<T>(GameObject inactive) where T : Component { return inactive.AddComponent<T>(); }
 
