@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-public class SharedClassesTests : EngineTest
+public class PlayerPrefsHelperAndTimeFormateTests : EngineTest
 {
     [Fact]
     public void PairsUnderTwoNamesShareOneKey()
