@@ -29,7 +29,6 @@ namespace UnityEngine
 
         /// <summary>Between Play and Stop, while the source is active and enabled.</summary>
         public bool isPlaying { get { return m_Playing && isActiveAndEnabled; } }
-        /// <summary>Stand-in only: the last clip given to PlayOneShot, and how many were played.</summary>
 
         public void Play() { m_Playing = true; }
         public void Stop() { m_Playing = false; }
