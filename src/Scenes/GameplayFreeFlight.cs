@@ -160,19 +160,19 @@ public static partial class GameplayLayout
         manager.AcceptSpeedTrapeAmountText = amounts[2];
         manager.AcceptGiftAmountText = amounts[3];
 
-        manager.ArrivalMissionPrompt = FreeKindPrompt(prompts, "ArrivalMission", "Fly to the airport and stop on its runway", freeFlight.ArrivalMissionAccept, () => freeFlight.ButtonMissionDeny(0));
+        manager.ArrivalMissionPrompt = FreeKindPrompt(prompts, "ArrivalMission", "Fly to the airport and stop on its runway", freeFlight.ArrivalMissionAccept, () => freeFlight.ButtonMissionDeny((int)FreeModeSelectMission.FreeModeMissionType.ArrivalMission));
         manager.ArrivalMissionDistanceText = Add<Text>("Distance", manager.ArrivalMissionPrompt);
         manager.ArrivalMissionTimeText = Add<Text>("Time", manager.ArrivalMissionPrompt);
         manager.ArrivalRewardText = Add<Text>("Reward", manager.ArrivalMissionPrompt);
-        manager.checkpointPromt = FreeKindPrompt(prompts, "CheckpointMission", "Fly through the checkpoints in order", freeFlight.CheckpointMissionAccept, () => freeFlight.ButtonMissionDeny(1));
+        manager.checkpointPromt = FreeKindPrompt(prompts, "CheckpointMission", "Fly through the checkpoints in order", freeFlight.CheckpointMissionAccept, () => freeFlight.ButtonMissionDeny((int)FreeModeSelectMission.FreeModeMissionType.CheckpointMission));
         manager.ChekpointNoText = Add<Text>("Count", manager.checkpointPromt);
         manager.CheckPointMissionTimeText = Add<Text>("Time", manager.checkpointPromt);
         manager.CheckpointRewardText = Add<Text>("Reward", manager.checkpointPromt);
-        manager.speedTrapePrompt = FreeKindPrompt(prompts, "SpeedTrapMission", "Pass every speed trap at its speed", freeFlight.SpeedTrapMissionAccept, () => freeFlight.ButtonMissionDeny(2));
+        manager.speedTrapePrompt = FreeKindPrompt(prompts, "SpeedTrapMission", "Pass every speed trap at its speed", freeFlight.SpeedTrapMissionAccept, () => freeFlight.ButtonMissionDeny((int)FreeModeSelectMission.FreeModeMissionType.SpeedTrap));
         manager.SpeedTrapeNoText = Add<Text>("Count", manager.speedTrapePrompt);
         manager.SpeedTrapMissionTimeText = Add<Text>("Time", manager.speedTrapePrompt);
         manager.SpeedTrapRewardText = Add<Text>("Reward", manager.speedTrapePrompt);
-        manager.giftPrompt = FreeKindPrompt(prompts, "StarMission", "Collect the stars", freeFlight.GiftPointMissionAccept, () => freeFlight.ButtonMissionDeny(3));
+        manager.giftPrompt = FreeKindPrompt(prompts, "StarMission", "Collect the stars", freeFlight.GiftPointMissionAccept, () => freeFlight.ButtonMissionDeny((int)FreeModeSelectMission.FreeModeMissionType.CollectGifts));
         manager.GiftNoText = Add<Text>("Count", manager.giftPrompt);
         manager.GiftMissionTimeText = Add<Text>("Time", manager.giftPrompt);
         manager.GiftRewardText = Add<Text>("Reward", manager.giftPrompt);
