@@ -9,6 +9,6 @@ public static class SceneLayouts
     public static void RegisterAll()
     {
         Engine.RegisterScene(1, "MainMenu", MenuLayout.Build);
-        Engine.RegisterScene(2, "Gameplay", GameplayLayout.Build);
+        Engine.RegisterScene((int)Scenes.Gameplay, "Gameplay", GameplayLayout.Build);
     }
 }
