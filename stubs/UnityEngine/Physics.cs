@@ -178,14 +178,14 @@ namespace UnityEngine
 
         // Moves the body out of the still box along the axis of least penetration and removes its
         // velocity into that box; the boxes of the body's colliders move with it.
-        static void PushOut(Rigidbody body, int m, int s, Rigidbody[] rbs, Vector3[] centers, Vector3[] halves)
+        static void PushOut(Rigidbody body, int moving, int still, Rigidbody[] rbs, Vector3[] centers, Vector3[] halves)
         {
             int axis = 0;
             float best = float.PositiveInfinity, sign = 1f;
             for (int k = 0; k < 3; k++)
             {
-                float up = centers[s][k] + halves[s][k] - (centers[m][k] - halves[m][k]);
-                float down = centers[m][k] + halves[m][k] - (centers[s][k] - halves[s][k]);
+                float up = centers[still][k] + halves[still][k] - (centers[moving][k] - halves[moving][k]);
+                float down = centers[moving][k] + halves[moving][k] - (centers[still][k] - halves[still][k]);
                 float pen = Math.Min(up, down);
                 if (pen < best) { best = pen; axis = k; sign = up <= down ? 1f : -1f; }
             }
