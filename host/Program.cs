@@ -45,39 +45,39 @@ static class Program
         return 0;
     }
 
-    static void Run(string command, List<string> a)
+    static void Run(string command, List<string> args)
     {
         switch (command)
         {
             case "click":
-                Need(a, 1, "click Name");
-                Button button = Find(string.Join(" ", a), true, typeof(Button)) as Button;
+                Need(args, 1, "click Name");
+                Button button = Find(string.Join(" ", args), true, typeof(Button)) as Button;
                 if (!button.interactable) Console.WriteLine(button.name + " is not interactable");
                 else button.OnPointerClick(new UnityEngine.EventSystems.PointerEventData(null));
                 Engine.Step(Frame);
                 break;
             case "hold":
             case "release":
-                Need(a, 1, command + " Name");
-                Hold(Find(string.Join(" ", a), true, null) as GameObject, command == "hold");
+                Need(args, 1, command + " Name");
+                Hold(Find(string.Join(" ", args), true, null) as GameObject, command == "hold");
                 Engine.Step(Frame);
                 break;
-            case "press": Need(a, 1, "press Type.Method [args]"); Press(a[0], a.Skip(1).ToList()); break;
+            case "press": Need(args, 1, "press Type.Method [args]"); Press(args[0], args.Skip(1).ToList()); break;
             case "toggle":
-                Need(a, 2, "toggle Name on|off");
-                string state = a[a.Count - 1];
+                Need(args, 2, "toggle Name on|off");
+                string state = args[args.Count - 1];
                 if (state != "on" && state != "off") throw new Exception("toggle takes on or off, not " + state);
-                Toggle toggle = Find(string.Join(" ", a.Take(a.Count - 1)), true, typeof(Toggle)) as Toggle;
+                Toggle toggle = Find(string.Join(" ", args.Take(args.Count - 1)), true, typeof(Toggle)) as Toggle;
                 toggle.isOn = state == "on";
                 break;
-            case "axis": Need(a, 2, "axis Name value"); CrossPlatformInputManager.SetAxis(a[0], Number(a[1])); break;
+            case "axis": Need(args, 2, "axis Name value"); CrossPlatformInputManager.SetAxis(args[0], Number(args[1])); break;
             case "key":
-                Need(a, 1, "key Name");
-                Engine.PressKey((KeyCode)Convert(a[0], typeof(KeyCode)));
+                Need(args, 1, "key Name");
+                Engine.PressKey((KeyCode)Convert(args[0], typeof(KeyCode)));
                 Engine.Step(Frame);
                 break;
-            case "tilt": Need(a, 3, "tilt x y z"); Engine.SetAcceleration(new Vector3(Number(a[0]), Number(a[1]), Number(a[2]))); break;
-            case "wait": Need(a, 1, "wait seconds"); Engine.Run(Number(a[0])); break;
+            case "tilt": Need(args, 3, "tilt x y z"); Engine.SetAcceleration(new Vector3(Number(args[0]), Number(args[1]), Number(args[2]))); break;
+            case "wait": Need(args, 1, "wait seconds"); Engine.Run(Number(args[0])); break;
             case "show": Show(); break;
             case "prefs":
                 foreach (var p in PlayerPrefs.All)
@@ -87,9 +87,9 @@ static class Program
         }
     }
 
-    static void Need(List<string> a, int count, string usage)
+    static void Need(List<string> args, int count, string usage)
     {
-        if (a.Count < count) throw new Exception("usage: " + usage);
+        if (args.Count < count) throw new Exception("usage: " + usage);
     }
 
     /// <summary>Words split on blanks; "double quotes" keep a word with blanks together.</summary>
