@@ -1,6 +1,7 @@
 using System;
 using System.IO;
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 using Pathfinding.Serialization.JsonFx;
 
@@ -37,7 +38,7 @@ public class AircraftContainer : MonoBehaviour
 		Debug.Log ("Game Version :: " + PlayerPrefsHelper.getGameVersion ());
         // Application.version must parse as a float, for example 1.5. A newer version deletes the
         // file and rebuilds the defaults, which drops any unlocks.
-        if(float.Parse(Application.version, System.Globalization.CultureInfo.InvariantCulture) > PlayerPrefsHelper.getGameVersion())
+        if(float.Parse(Application.version, CultureInfo.InvariantCulture) > PlayerPrefsHelper.getGameVersion())
         {
             Debug.Log("SOMETHINGGGGG");
             File.Delete(Application.persistentDataPath + "AircraftsavedData.txt");

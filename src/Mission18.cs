@@ -52,8 +52,8 @@ public class Mission18 : MissionSpecs {
 
         if (timer > explosionTime) {
             strikeCounter++;
-            // strikeCounter lets the strike start only once, although the condition stays true on later
-            // frames.
+            // strikeCounter lets the strike start only once, although the condition stays true on
+            // later frames.
             if (strikeCounter == 1) {
                 CheckPointTriger();
             }

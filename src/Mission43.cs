@@ -49,8 +49,8 @@ public class Mission43 : MissionSpecs
         timer += Time.deltaTime;
         if(timer > explosionTime)
         {
-            // strikeCounter rises every frame after explosionTime, so CheckPointTriger runs only on the
-            // first such frame.
+            // strikeCounter rises every frame after explosionTime, so CheckPointTriger runs only on
+            // the first such frame.
             strikeCounter++;
             if(strikeCounter == 1)
             {

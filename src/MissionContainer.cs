@@ -1,5 +1,6 @@
 using Pathfinding.Serialization.JsonFx;
 using System.Collections.Generic;
+using System.Globalization;
 using System.IO;
 using UnityEngine;
 
@@ -145,7 +146,7 @@ public class MissionContainer : MonoBehaviour
         // The version is compared as a float, so "1.10" parses to 1.1 and counts as lower than
         // "1.9". It is read with a dot for the decimal point whatever the device's language, and
         // float.Parse throws if the version string is not numeric.
-        if(float.Parse(Application.version, System.Globalization.CultureInfo.InvariantCulture) > PlayerPrefsHelper.getGameVersion())
+        if(float.Parse(Application.version, CultureInfo.InvariantCulture) > PlayerPrefsHelper.getGameVersion())
         {
             // The order matters. oldConfigSave reads the save, writes the backup, fills the unlock
             // and objective arrays and stores the new version. TemporaryConfigSave then copies
@@ -478,8 +479,8 @@ public class MissionContainer : MonoBehaviour
    /// </summary>
    public List<MissionsObjectConfig> UpdateOldConfig()
     {
-        Debug.Log("<color=red> Application Version :: " + float.Parse(Application.version, System.Globalization.CultureInfo.InvariantCulture) + "</color>");
-        if (float.Parse(Application.version, System.Globalization.CultureInfo.InvariantCulture) > PlayerPrefsHelper.getGameVersion())
+        Debug.Log("<color=red> Application Version :: " + float.Parse(Application.version, CultureInfo.InvariantCulture) + "</color>");
+        if (float.Parse(Application.version, CultureInfo.InvariantCulture) > PlayerPrefsHelper.getGameVersion())
         {
             Debug.Log("Creating an Old File");
             // The save must exist here, because ReadAllText throws on a missing file.
@@ -556,7 +557,7 @@ public class MissionContainer : MonoBehaviour
             // The stored version is raised only after the backup is written and the arrays are
             // filled. A later OnEnable in the same version then takes the plain reload branch
             // instead of copying the backup again.
-            PlayerPrefsHelper.setGameVersion(float.Parse(Application.version, System.Globalization.CultureInfo.InvariantCulture));
+            PlayerPrefsHelper.setGameVersion(float.Parse(Application.version, CultureInfo.InvariantCulture));
             return savedMissionsData;
         }  else
         {
